@@ -1,0 +1,27 @@
+using System.Linq;
+
+namespace BluePrismCnv.Business.BluePrism.Models;
+
+public class ParentOfAttribute : System.Attribute
+{
+    public ParentOfAttribute(IdentifierTypesEm childIdType)
+    {
+        ChildType = childIdType;
+    }
+
+    public IdentifierTypesEm ChildType { get; }
+
+    /// <summary>
+    /// Uses the first ParentOf attribute on the enum value, or returns idType itself when the value
+    /// has none.
+    /// </summary>
+    public static IdentifierTypesEm GetChildType(IdentifierTypesEm idType)
+    {
+        System.Enum enumValue = idType;
+
+        return Helpers.EnumTools
+            .GetAttributes<ParentOfAttribute>(enumValue, false)
+            .FirstOrDefault()?.ChildType
+            ?? idType;
+    }
+}

@@ -1,0 +1,12 @@
+using SherpaCore;
+using SherpaCore.Models;
+using Helpers;
+using BluePrismCnv.Business.BluePrism.Models;
+using static ConvertToPS.PSEvaluator;
+
+namespace BluePrismCnv.Business.ConvertRules
+{
+    #region ConvertResult types
+
+    #endregion ConvertResult types
+}

@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+using System.Linq.Expressions;
+using BluePrismCnv.Business.BluePrism.Models;
+using BluePrismCnv.Business.Sherpa;
+using Helpers;
+using SherpaCore.Models;
+
+namespace BluePrismCnv.Business.ConvertRules
+{
+    internal abstract class StartOrEndRule<TRule> : Rule<TRule> where TRule : IStageConvertRule
+    {
+        #region StartOrEnd
+        #region Convert Parametrs
+
+        /// <summary>
+        /// Converts the parameters of the Start or End stage, and returns the "var1 = $var2" strings that map the stage parameters to the variables
+        /// </summary>
+        protected IEnumerable<string> _getParamsToVarsMapList(XStage xStage, in bool isStart, in ConvertContext contex)
+        {
+            // Start stages read inputs and assign them into stage data; End stages read stage data
+            // into outputs, so the assignment direction flips.
+            List<string> paramsToVars = new ();
+
+            foreach (var xParam in isStart ? xStage.GetInputs() : xStage.GetOutputs() )
+            {
+                Expression<Func<bool>> @abstractBoolLambda = () => xParam.Expression == null;
+                Helpers.Should.True(@abstractBoolLambda);
+                Expression<Func<bool>> @abstractBoolLambda1 = () => xParam.Stage != null;
+                Helpers.Should.True(@abstractBoolLambda1);
+
+                // A parameter named the same as its data item, ignoring case, needs no mapping
+                // line and is skipped.
+                if ( string.Compare(xParam.Name, xParam.Stage, ignoreCase: true) == 0 )
+                    continue;
+
+                var addedVarible = contex.AddBluePrismVarible(xParam.Name, isTmp: false, type: BluePrismCnv.Business.BluePrism.Models.TypeInfoBp.GetTypeInfo(xParam.ParamType), null, default, xStage.Subsheet);
+                // Prefer a converted variable already registered for the data item, either global
+                // or in this subsheet.
+                Varible? addedSherpaVarible = contex.SherpaVaribles.FirstOrDefault(v => v.BpName == xParam.Stage
+                                                                                     && (v.IsGlobal || v.SubsheetId == xStage.Subsheet.SubsheetId));
+                if (addedSherpaVarible == null)
+                {
+                    // Otherwise the data item name is bracketed and run through the expression
+                    // converter like any other reference.
+                    var wvStage = Helpers.StringExtentions.WrapWithSqureBrackets(xParam.Stage);
+                    var bpStage = IExConverters.convertExpression(wvStage, contex, xStage, xParam);
+                    paramsToVars.Add(isStart ? $"{bpStage} = ${addedVarible.Name}" : $"{addedVarible.Name} = ${bpStage}");
+                }
+                else
+                {
+                    paramsToVars.Add(isStart ? $"${addedSherpaVarible.Name} = ${addedVarible.Name}" : $"${addedVarible.Name} = ${addedSherpaVarible.Name}");
+                }
+            }
+
+            return paramsToVars;
+        }
+        #endregion Convert Parametrs
+        #endregion StartOrEnd
+    }
+}

@@ -3,7 +3,6 @@ using System.IO;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using SherpaCore.Models;
-using SherpaCore.Models.Presenters;
 using static Helpers.Should;
 
 namespace BluePrismCnv.Business.BluePrism;

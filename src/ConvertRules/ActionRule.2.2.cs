@@ -1,7 +1,6 @@
 namespace BluePrismCnv.Business.ConvertRules
 {
     using BluePrismCnv.Business.BluePrism.Models;
-    using BluePrismCnv.Models;
 
     using Helpers;
 

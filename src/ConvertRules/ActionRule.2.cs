@@ -1,5 +1,4 @@
 using Helpers;
-using SherpaCore.Collections;
 using SherpaCore.Models;
 using BluePrismCnv.Business.BluePrism;
 using BluePrismCnv.Business.BluePrism.Models;

@@ -10,15 +10,11 @@ using System.Xml;
 using System.Collections;
 using System.ComponentModel.Design;
 using System.Drawing;
-using Helper;
-using Point = SherpaCore.Models.Point;
 using System.Linq.Expressions;
 using Microsoft.CodeAnalysis.CSharp;
-using ConvertToSherpa;
 using Newtonsoft.Json;
 
 namespace BluePrismCnv.Business.ConvertRules;
-using static Helper.PropertyExploringUtils;
 internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertResultConverter, IExConverters
 {
     partial class WorkQueuesConverter : IBOConverter<WorkQueuesConverter>

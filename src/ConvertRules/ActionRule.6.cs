@@ -3,9 +3,6 @@ using SherpaCore.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BluePrismCnv.Business.Algorithms;
-using BluePrismCnv.Business.BluePrism.Models.EnumsExtension;
-using BluePrismCnv.Business.Extentions;
 using BluePrismCnv.Business.Sherpa;
 using DesignerItem = SherpaCore.Models.DesignerItem;
 

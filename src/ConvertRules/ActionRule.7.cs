@@ -1,16 +1,13 @@
 using BluePrismCnv.Business.BluePrism;
 using BluePrismCnv.Business.BluePrism.Models;
-using BluePrismCnv.Business.GUI.Views;
 using BluePrismCnv.Business.Sherpa;
 using Helpers;
 using Microsoft.SqlServer.Server;
 using SherpaCore;
-using SherpaCore.Converters;
 using SherpaCore.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Type = BluePrismCnv.Business.BluePrism.Models.Type;
 
 namespace BluePrismCnv.Business.ConvertRules;
 

@@ -1,6 +1,5 @@
 using SherpaCore.Models;
 using BluePrismCnv.Business.BluePrism.Models;
-using BluePrismCnv.Business.CommonUtils;
 
 namespace BluePrismCnv.Business.ConvertRules
 {

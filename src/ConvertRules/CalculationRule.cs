@@ -1,7 +1,6 @@
 using SherpaCore;
 using SherpaCore.Models;
 using Helpers;
-using Globals;
 using BluePrismCnv.Business.BluePrism.Models;
 
 

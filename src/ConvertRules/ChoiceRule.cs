@@ -2,7 +2,6 @@ using SherpaCore;
 using SherpaCore.Models;
 using Helpers;
 using BluePrismCnv.Business.BluePrism.Models;
-using static ConvertToPS.PSEvaluator;
 
 namespace BluePrismCnv.Business.ConvertRules
 {

@@ -1,6 +1,5 @@
 using System.Net.Http.Headers;
 using System.Security.Principal;
-using static ConvertToPS.PSEvaluator;
 
 using BluePrismCnv.Business.BluePrism.Models;
 using Helpers;

@@ -2,7 +2,6 @@ using BluePrismCnv.Business.BluePrism.Models;
 using BluePrismCnv.Business.Sherpa;
 using Helpers;
 using SherpaCore.Models;
-using SherpaCore.Models.DiagramProperty;
 using System;
 using System.Collections.Generic;
 using System.Linq;

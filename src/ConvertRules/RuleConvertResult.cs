@@ -1,6 +1,5 @@
 using BluePrismCnv.Business.Sherpa;
 using Helpers;
-using SherpaCore.Extensions;
 using SherpaCore.Models;
 
 namespace BluePrismCnv.Business.ConvertRules;

@@ -1,8 +1,6 @@
 using BluePrismCnv.Business.BluePrism;
 using BluePrismCnv.Business.BluePrism.Models;
 using BluePrismCnv.Business.Sherpa;
-using BluePrismCnv.Business.Sherpa.EvaluateModels;
-using BluePrismCnv.Business.Translator;
 using Helpers;
 using Microsoft.CodeAnalysis.CSharp;
 using SherpaCore;

@@ -1,9 +1,6 @@
 using System.Collections;
 using System.Xml.Linq;
 using Helpers;
-using BluePrismCnv.Business.BluePrism.Models.BusinessObjects;
-using BluePrismCnv.Business.BluePrism.Models.Zookeeper;
-using BluePrismCnv.Business.Sherpa.Models;
 using System.Web;
 
 namespace BluePrismCnv.Business.BluePrism.Models;

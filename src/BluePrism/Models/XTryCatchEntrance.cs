@@ -1,6 +1,4 @@
-using SherpaCore.Extensions;
 using SherpaCore.Models;
-using SherpaCore.Models.Options;
 using System.Xml.Linq;
 
 namespace BluePrismCnv.Business.BluePrism.Models;

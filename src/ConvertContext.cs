@@ -29,6 +29,11 @@ namespace BluePrismCnv.Business
         ParamDirectionEm Direction, XProcess Process, Guid SubsheetId, TypeInfoBp Type, object Value,
         bool IsSingleRowCollection, IEnumerable<XCollectionField> Fields);
 
+    /// <summary>
+    /// Fixed settings of the converted code, such as the line break between script lines.
+    /// </summary>
+    internal record ConvertConfig(string NewLineChar);
+
     #endregion
 
     public class ConvertContext
@@ -260,6 +265,8 @@ namespace BluePrismCnv.Business
         internal IReadOnlyDictionary<string, string> PageDuplicatesMapDic { get; }
 
         internal ConvertPolicy ConvertPolicy { get; }
+
+        internal ConvertConfig Config { get; } = new(Environment.NewLine);
         #endregion
 
         #region AddMessageToLogWithHead
@@ -267,14 +274,14 @@ namespace BluePrismCnv.Business
         /// Produces a head such as "'Calculation' stage (Sum)': message". The parenthesised part is
         /// left out when the stage name is blank.
         /// </summary>
-        internal void AddMessageToLogWithHead(in MsgLevelEm level, in XStage xStage, in string message, in StageEm stage)
+        internal void AddMessageToLogWithHead(in MsgLevelEm level, in XStage xStage, in string message, in StageEm stage = StageEm.ConvertRule)
             => AddMessageToLog(level, xStage.Subsheet.FullPageName, $"'{xStage.Type}' stage{(String.IsNullOrWhiteSpace(xStage.Name) ? "" : $" ({xStage.Name})")}': {message}", stage);
 
         internal void AddMessageToLogWithHead(in MsgLevelEm level, in string fullPageName, in string message, in StageEm stage)
             => AddMessageToLog.Invoke(level, fullPageName, message, stage);
 
-        internal void AddMessageToLogWithHead(in MsgLevelEm level, in XSubsheet xSubsheet, in string message, in StageEm stage)
-            => AddMessageToLogWithHead(in level, in xSubsheet.FullPageName, in message, in stage);
+        internal void AddMessageToLogWithHead(in MsgLevelEm level, in XSubsheet xSubsheet, in string message, in StageEm stage = StageEm.ConvertRule)
+            => AddMessageToLogWithHead(in level, xSubsheet.FullPageName, in message, in stage);
 
         /// <summary>
         /// Process-level messages have no page, so "Process: &lt;name&gt;" is used in the page

@@ -24,7 +24,7 @@ public partial class Convertor
     {
         // Первый проход (новые vbo с одним процессом)
         var vboMap = new List<ProcessConvertResult>();
-        var objects = new List<(XObject xObject, XProcess xProcess, string filePath)>();
+        var objects = new List<(BluePrism.Models.XObject xObject, XProcess xProcess, string filePath)>();
         foreach (var filePath in Directory.EnumerateFiles(context.ConvertSettings.VBOFolder, "*.xml", SearchOption.TopDirectoryOnly))
         {
             context.Cancellation.Check();
@@ -36,12 +36,12 @@ public partial class Convertor
             // Folder names come from the process name attribute, so two files with the same name
             // give only one object.
             if (objectsLib.IsContainObjectByFolderPath(folderPath)) continue;
-            var xObject = XObject.CreateVboObject(objectsLib, fileName, false);
+            var xObject = BluePrism.Models.XObject.CreateVboObject(objectsLib, fileName, false);
             if (xObject.LibInfo.IsNew)
             {
                 context.Cancellation.Check();
                 var xProcess = XProcess.Create(in xRoot, in xObject, context, false);
-                XObject.IFriendForConvertor.setProcess(in xObject, in xProcess);
+                BluePrism.Models.XObject.IFriendForConvertor.setProcess(in xObject, in xProcess);
                 objects.Add((xObject, xProcess, filePath));
             }
         }

@@ -13,7 +13,7 @@ using BluePrismCnv.Business.ConvertRules;
 
 namespace BluePrismCnv.Business;
 
-public partial class Convertor : IConvertor, XObject.IFriendForConvertor
+public partial class Convertor : IConvertor, BluePrism.Models.XObject.IFriendForConvertor
 {
     #region Properties, Indexers
 
@@ -400,6 +400,101 @@ public partial class Convertor : IConvertor, XObject.IFriendForConvertor
         var xDoc = BluePrismXmlParser.PreLoadXDocument(in bluePrismProjectFile);
 
         return getBluePrismProcessesNames(in xDoc);
+    }
+
+    /// <summary>
+    /// Конвертировать процесс БП в Sherpa-проект: папка проекта &lt;sherpaProjectsFolder&gt;/&lt;процесс&gt;,
+    /// новые объекты - в библиотеку объектов
+    /// </summary>
+    public ConvertResult Convert(
+        in string bluePrismProjectFile,
+        in string bluePrismProcessName,
+        in string sherpaProjectsFolder,
+        in ConvertSettings settings,
+        in Action<MsgLevelEm, string, string, StageEm> addMessageToLog,
+        in ICancellationCheck cancellation,
+        in IProgessCallback progessCallback,
+        in IConvertStatistics statistics)
+    {
+        #region Инициализация
+
+        // The project folder is cleaned before anything is compiled or saved into it.
+        var projectFolder = Path.Combine(sherpaProjectsFolder, bluePrismProcessName);
+        if (settings.IsCleanProjectResultFolder)
+            FileHelper.CleanFolder(in projectFolder);
+        FileHelper.EnsureFolderExists(in projectFolder);
+
+        // The library and its page-duplicates map must be loaded before the objects are created.
+        var libraryFolder = settings.ObjectsLibraryFolder;
+        FileHelper.EnsureFolderExists(in libraryFolder);
+        var objectsLib = ObjectsLib.LoadAsync(libraryFolder, settings.IsCleanObjFilesFunc).GetAwaiter().GetResult();
+        var pageDuplicatesMapDic = DuplicatesMappingCreator.Load(Path.Combine(libraryFolder, DuplicatesMappingCreator.DuplicatesMapFileName));
+        cancellation.Check();
+
+        // The context loads the convert policies and the compilers that XContents.Create needs.
+        var context = new ConvertContext(in _blocksPalette, in settings, in addMessageToLog, in cancellation, in progessCallback, in statistics,
+            in projectFolder, in objectsLib, in pageDuplicatesMapDic);
+
+        #endregion
+
+        #region Конвертация
+
+        progessCallback.Convert.Start?.Invoke();
+
+        // New VBOs are registered in the library before any action of the process looks them up.
+        if (!string.IsNullOrWhiteSpace(settings.VBOFolder) && Directory.Exists(settings.VBOFolder))
+            convertVboObjects(this, in context, in objectsLib);
+
+        var xDoc = BluePrismXmlParser.LoadXDocument(in bluePrismProjectFile, in addMessageToLog);
+        // Without spaces and line breaks, as checkProcessForXmlErrors searches the text.
+        var bluePrismProjectText = File.ReadAllText(bluePrismProjectFile)
+            .Replace(" ", "")
+            .Replace("\r", "")
+            .Replace("\n", "");
+        var xContents = XContents.Create(xDoc, bluePrismProcessName, objectsLib, context, false);
+        objectsLib.PresetIsUsedForXProcess(xContents.MainProcess);
+        cancellation.Check();
+
+        // Objects already in the library are used as they are; only new ones are converted.
+        var objectsResults = xContents.Objects
+            .Where(o => o.LibInfo.IsNew)
+            .Select(o => ProcessConvertResult.ConvertProcess(o.Process, this, in context, in bluePrismProjectText))
+            .ToList();
+        var processResult = ProcessConvertResult.ConvertProcess(xContents.MainProcess, this, in context, in bluePrismProjectText);
+
+        progessCallback.Convert.End?.Invoke();
+        progessCallback.Link.End?.Invoke();
+        progessCallback.Arrangement.End?.Invoke();
+
+        #endregion
+
+        #region Сохранение
+
+        progessCallback.Save.Start?.Invoke();
+        saveConvertedPages(in processResult, objectsResults, in xContents, in context, in objectsLib);
+
+        // The project tree: the main pages, then a folder per used object with links to its pages
+        // in the library; the Initialise and Clean Up pages search those links.
+        var sherpaProject = new SherpaProject();
+        var mainSherpaFolder = processResult.CreateSherpaFolder();
+        foreach (var objName in xContents.MainProcess.GetAllUsedObjectsNames(in objectsLib, xContents.Objects.Select(o => o.Process)))
+        {
+            cancellation.Check();
+            mainSherpaFolder.AddUniqueFolder(objectsLib.SearchObjectByName(objName).CreateSherpaFolder());
+        }
+        sherpaProject.AddUniqueFolder(mainSherpaFolder);
+        addInitialiseOrCleanUpPage(true, in mainSherpaFolder, in xContents, in context);
+        addInitialiseOrCleanUpPage(false, in mainSherpaFolder, in xContents, in context);
+        checkPagesNamesDuplicates(in mainSherpaFolder, in context);
+        cancellation.Check();
+
+        var sherpaProjectPath = Path.Combine(projectFolder, xContents.MainProcess.Name + ".sherpa");
+        File.WriteAllText(sherpaProjectPath, JsonConvert.SerializeObject(sherpaProject, Formatting.Indented));
+        progessCallback.Save.End?.Invoke();
+
+        #endregion
+
+        return new ConvertResult(sherpaProjectPath);
     }
 
     #endregion

@@ -135,7 +135,7 @@ public class ObjectsLib
 
               // Created with isClean true and never added to Objects, so later lookups by name
               // will not find it.
-              dependenceObj = LObjectInfo.IFriendForObjectsLib.create(in lib, in folderPath, isClean:true, in isVbo);
+              dependenceObj = LObjectInfo.IFriendForObjectsLib.create(in lib, in folderPath, isNew:true, in isVbo);
               foreach (var link in folder.Links)
                 dependenceObj.AddPage(new LPageInfo(link.AbsolutePath));
             }
@@ -158,6 +158,14 @@ public class ObjectsLib
   public IEnumerable<LObjectInfo> Objects => _Objects;
   readonly HashSet<LObjectInfo> _Objects = [];
 
+  /// <summary> регистрирует новый объект библиотеки </summary>
+  public LObjectInfo AddObject(in string folderPath, in bool isNew, in bool isVbo)
+  {
+    var objInfo = LObjectInfo.IFriendForObjectsLib.create(this, in folderPath, in isNew, in isVbo);
+    _addUniqueObject(objInfo);
+    return objInfo;
+  }
+
   private void _addUniqueObject(LObjectInfo objectInfo)
   {
     // Two objects with the same folder path would break name and path lookups.
@@ -179,7 +187,7 @@ public class ObjectsLib
   internal static LObjectInfo createObjectInfo(in ObjectsLib lib, in string dir, in bool isVbo)
   {
     var objectName = Path.GetFileName(dir);
-    var objInfo = LObjectInfo.IFriendForObjectsLib.create(in lib, in dir, isClean:false, in isVbo);
+    var objInfo = LObjectInfo.IFriendForObjectsLib.create(in lib, in dir, isNew:false, in isVbo);
     // Union drops duplicate paths, so a page file is added once.
     var pageFilesStack = Directory.EnumerateFiles(dir, "*.process", SearchOption.TopDirectoryOnly)
                                   .Union(Directory.EnumerateFiles(dir, "*.dll", SearchOption.TopDirectoryOnly));

@@ -20,6 +20,7 @@ namespace BluePrismCnv.Business.ConvertRules
 
         private partial class LibMail_v2Converter : IBOConverter<LibMail_v2Converter>
         {
+            public LibMail_v2Converter(in ConvertContext contex) : base("LibMail_v2", contex) { }
             #region Action activities
 
             /// <summary>
@@ -37,15 +38,15 @@ namespace BluePrismCnv.Business.ConvertRules
                     // the two mappings must be kept apart.
                     var xParams = xAction.GetInputs();
 
-                    setPropertyByParamName(in item.Content.Properties["MailBox"], in xAction, "ln_db_name", in xParams);
-                    setPropertyByParamName(in item.Content.Properties["Principal"], in xAction, "principal", in xParams);
-                    setPropertyByParamName(in item.Content.Properties["SendTo"], in xAction, "send_to", in xParams);
-                    setPropertyByParamName(in item.Content.Properties["CopyTo"], in xAction, "copy_to", in xParams);
-                    setPropertyByParamName(in item.Content.Properties["BlindCopyTo"], in xAction, "blind_copy_to", in xParams);
-                    setPropertyByParamName(in item.Content.Properties["Subject"], in xAction, "subject", in xParams);
-                    setPropertyByParamName(in item.Content.Properties["Body"], in xAction, "message_body", in xParams);
-                    setPropertyByParamName(in item.Content.Properties["Attachments"], in xAction, "attachments", in xParams);
-                    setPropertyByParamName(in item.Content.Properties["Id"], in xAction, "ItemId", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["MailBox"], in xAction, "ln_db_name", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["Principal"], in xAction, "principal", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["SendTo"], in xAction, "send_to", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["CopyTo"], in xAction, "copy_to", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["BlindCopyTo"], in xAction, "blind_copy_to", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["Subject"], in xAction, "subject", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["Body"], in xAction, "message_body", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["Attachments"], in xAction, "attachments", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["Id"], in xAction, "ItemId", in xParams);
                     // Service is always set to "Lotus", whatever the recorded inputs say.
                     item.Content.Properties["Service"].Value = "Lotus";
 
@@ -68,16 +69,16 @@ namespace BluePrismCnv.Business.ConvertRules
                     var item = DesignerItem.Create(contex.BlocksPalette, "MyBlock6c9aa306066c44f0878f9455db85bb12", xAction.Stageid);
                     var xParams = xAction.GetInputs();
 
-                    setPropertyByParamName(in item.Content.Properties["MailBox"], in xAction, "LnDbName", in xParams);
-                    setPropertyByParamName(in item.Content.Properties["Principal"], in xAction, "Principal", in xParams);
-                    setPropertyByParamName(in item.Content.Properties["SendTo"], in xAction, "SendTo", in xParams);
-                    setPropertyByParamName(in item.Content.Properties["CopyTo"], in xAction, "CopyTo", in xParams);
-                    setPropertyByParamName(in item.Content.Properties["BlindCopyTo"], in xAction, "BlindCopyTo", in xParams);
-                    setPropertyByParamName(in item.Content.Properties["Subject"], in xAction, "Subject", in xParams);
-                    setPropertyByParamName(in item.Content.Properties["Body"], in xAction, "Body", in xParams);
-                    setPropertyByParamName(in item.Content.Properties["Attachments"], in xAction, "Attachments", in xParams);
-                    setPropertyByParamName(in item.Content.Properties["Id"], in xAction, "Id", in xParams);
-                    setPropertyByParamName(in item.Content.Properties["SendAsMime"], in xAction, "SendAsMime", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["MailBox"], in xAction, "LnDbName", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["Principal"], in xAction, "Principal", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["SendTo"], in xAction, "SendTo", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["CopyTo"], in xAction, "CopyTo", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["BlindCopyTo"], in xAction, "BlindCopyTo", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["Subject"], in xAction, "Subject", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["Body"], in xAction, "Body", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["Attachments"], in xAction, "Attachments", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["Id"], in xAction, "Id", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["SendAsMime"], in xAction, "SendAsMime", in xParams);
                     item.Content.Properties["Service"].Value = "Lotus";
 
 
@@ -110,6 +111,7 @@ namespace BluePrismCnv.Business.ConvertRules
 
         private partial class LibSql_v2Converter : IBOConverter<LibSql_v2Converter>
         {
+            public LibSql_v2Converter(in ConvertContext contex) : base("LibSql_v2", contex) { }
             #region Action activities
 
             /// <summary>
@@ -124,16 +126,16 @@ namespace BluePrismCnv.Business.ConvertRules
                     var item = DesignerItem.Create(contex.BlocksPalette, "MyBlock821477c9e6ad4e848ac12efe56bd837b", xAction.Stageid);
                     var xParams = xAction.GetInputs();
 
-                    setPropertyByParamName(in item.Content.Properties["Credentials"], in xAction, "Credentials", in xParams);
-                    setPropertyByParamName(in item.Content.Properties["Server"], in xAction, "Server", in xParams);
-                    setPropertyByParamName(in item.Content.Properties["DataBase"], in xAction, "Database", in xParams);
-                    setPropertyByParamName(in item.Content.Properties["Sql"], in xAction, "Sql", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["Credentials"], in xAction, "Credentials", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["Server"], in xAction, "Server", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["DataBase"], in xAction, "Database", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["Sql"], in xAction, "Sql", in xParams);
 
                     // Results is an output parameter, so it must be looked up among the outputs. A
                     // search of the inputs would not find it.
                     var xOutputs = xAction.GetOutputs();
 
-                    setPropertyByParamName(in item.Content.Properties["Results"], in xAction, "Results", in xOutputs);
+                    _setPropertyByParamName(item.Content.Properties["Results"], in xAction, "Results", in xOutputs);
 
                     return createResult(in xAction, in item);
                 }
@@ -152,13 +154,13 @@ namespace BluePrismCnv.Business.ConvertRules
                     var item = DesignerItem.Create(contex.BlocksPalette, "MyBlockadf9d944013b4670b40d32ce5b6d6850", xAction.Stageid);
                     var xParams = xAction.GetInputs();
 
-                    setPropertyByParamName(in item.Content.Properties["Credentials"], in xAction, "Credentials", in xParams);
-                    setPropertyByParamName(in item.Content.Properties["Server"], in xAction, "Server", in xParams);
-                    setPropertyByParamName(in item.Content.Properties["DataBase"], in xAction, "Database", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["Credentials"], in xAction, "Credentials", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["Server"], in xAction, "Server", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["DataBase"], in xAction, "Database", in xParams);
                     // The block's Table property is filled from the "InsertData" input.
-                    setPropertyByParamName(in item.Content.Properties["Table"], in xAction, "InsertData", in xParams);
-                    setPropertyByParamName(in item.Content.Properties["TableName"], in xAction, "TableName", in xParams);
-                    setPropertyByParamName(in item.Content.Properties["TypeName"], in xAction, "TypeName", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["Table"], in xAction, "InsertData", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["TableName"], in xAction, "TableName", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["TypeName"], in xAction, "TypeName", in xParams);
                     return createResult(in xAction, in item);
                 }
 
@@ -177,10 +179,10 @@ namespace BluePrismCnv.Business.ConvertRules
                     var item = DesignerItem.Create(contex.BlocksPalette, "MyBlock53a54447061e43d4a3f573ef1f50b6b8", xAction.Stageid);
                     var xParams = xAction.GetInputs();
 
-                    setPropertyByParamName(in item.Content.Properties["Credentials"], in xAction, "Credentials", in xParams);
-                    setPropertyByParamName(in item.Content.Properties["Server"], in xAction, "Server", in xParams);
-                    setPropertyByParamName(in item.Content.Properties["DataBase"], in xAction, "Database", in xParams);
-                    setPropertyByParamName(in item.Content.Properties["Sql"], in xAction, "Sql", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["Credentials"], in xAction, "Credentials", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["Server"], in xAction, "Server", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["DataBase"], in xAction, "Database", in xParams);
+                    _setPropertyByParamName(item.Content.Properties["Sql"], in xAction, "Sql", in xParams);
                     return createResult(in xAction, in item);
                 }
 

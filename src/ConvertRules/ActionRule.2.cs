@@ -158,6 +158,7 @@ namespace BluePrismCnv.Business.ConvertRules
 
         private partial class CollectionConverter : IBOConverter<CollectionConverter>
         {
+            public CollectionConverter(in ConvertContext contex) : base("Blueprism.AutomateProcessCore.clsCollectionActions", contex) { }
             /// <summary>
             /// Marked as non-convert so the reflection scan in IBOConverter doesn't treat it as an
             /// action handler.
@@ -281,6 +282,7 @@ namespace BluePrismCnv.Business.ConvertRules
 
         private partial class CalendarsConverter : IBOConverter<CalendarsConverter>
         {
+            public CalendarsConverter(in ConvertContext contex) : base("Blueprism.AutomateProcessCore.clsCalendarsActions", contex) { }
             /// <summary>
             /// Calendars can't be passed by name in the target, so every calendar block gets the
             /// fixed $CalendarObj variable. An informational log entry reminds the user to obtain

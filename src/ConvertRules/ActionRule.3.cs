@@ -12,6 +12,7 @@ partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertResultConv
 {
     private class CredentialsActionsConverter: IBOConverter<CredentialsActionsConverter>
     {
+        public CredentialsActionsConverter(in ConvertContext contex) : base("Blueprism.AutomateProcessCore.clsCredentialsActions", contex) { }
         /// <summary>
         /// Converts the credentials "Get" action. Every converter method returns null for any
         /// action it does not handle.
@@ -109,6 +110,7 @@ partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertResultConv
 
     private partial class WorkQueuesConverter : IBOConverter<WorkQueuesConverter>
     {
+        public WorkQueuesConverter(in ConvertContext contex) : base("Blueprism.AutomateProcessCore.clsWorkQueuesActions", contex) { }
         /// <summary>
         /// Joins with commas the map values whose same-named parameter expression is "true",
         /// ignoring case. Single throws when a map key matches no parameter or more than one.

@@ -46,7 +46,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
 
                 _setPropertyByParamName(item.Content.Properties[nameof(OrchGetListTaskWorkArg.ListTaskGuid)], xAction, "Exception Items", xAction.GetOutputs());
 
-                return xAction.createResult(item);
+                return createResult(xAction, item);
             }
             return null;
         }
@@ -71,7 +71,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
 
                 _setPropertyByParamName(item.Content.Properties[nameof(OrchGetListTaskWorkArg.ListTaskGuid)], xAction, "Completed Items", xAction.GetOutputs());
 
-                return xAction.createResult(item);
+                return createResult(xAction, item);
             }
             return null;
         }
@@ -90,7 +90,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
                 item.Content.Properties[nameof(OrchSetTaskStatusWorkArg.Status)].Value = "Postponed";
                 _setPropertyByParamName(item.Content.Properties[nameof(OrchSetTaskStatusWorkArg.PostponedTo)], xAction, "Until", inputs);
 
-                return xAction.createResult(item);
+                return createResult(xAction, item);
             }
             return null;
         }
@@ -122,7 +122,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
 
                 _setPropertyByParamName(item.Content.Properties[nameof(OrchGetListTaskWorkArg.ListTaskGuid)], xAction, "Item IDs", xAction.GetOutputs());
 
-                return xAction.createResult(item);
+                return createResult(xAction, item);
             }
             return null;
         }
@@ -144,7 +144,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
 
                 _setPropertyByParamName(item.Content.Properties[nameof(OrchGetListTaskWorkArg.ListTaskGuid)], xAction, "Locked Items", xAction.GetOutputs());
 
-                return xAction.createResult(item);
+                return createResult(xAction, item);
             }
             return null;
         }
@@ -159,7 +159,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
 
                 _setPropertyByParamName(item.Content.Properties[nameof(OrchRemoveTaskWorkArg.FilterTaskGuid)], xAction, "Item ID", inputs);
 
-                return xAction.createResult(item);
+                return createResult(xAction, item);
             }
             return null;
         }
@@ -178,7 +178,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
                 _setPropertyByParamName(item.Content.Properties[nameof(OrchSetTaskStatusWorkArg.TaskGuid)], xAction, "Item ID", inputs);
                 _setPropertyByParamName(item.Content.Properties[nameof(OrchSetTaskStatusWorkArg.Priority)], xAction, "Priority", inputs);
 
-                return xAction.createResult(item);
+                return createResult(xAction, item);
             }
             return null;
         }
@@ -194,7 +194,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
                 _setPropertyByParamName(item.Content.Properties[nameof(OrchRemoveTagWorkArg.TaskGuid)], xAction, "Item ID", inputs);
                 _setPropertyByParamName(item.Content.Properties[nameof(OrchRemoveTagWorkArg.TagNames)], xAction, "Tag", inputs);
 
-                return xAction.createResult(item);
+                return createResult(xAction, item);
             }
             return null;
         }
@@ -226,7 +226,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
 
                 _setPropertyByParamName(item.Content.Properties[nameof(OrchGetListTaskWorkArg.ListTaskGuid)], xAction, "Item IDs", xAction.GetOutputs());
 
-                return xAction.createResult(item);
+                return createResult(xAction, item);
             }
             return null;
         }
@@ -241,7 +241,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
         /// reading the first row. For example, collection "[MailOut]" with field "Subject" gives
         /// "$MailOut.Rows[0].'Subject'".
         /// </summary>
-        [NonConvertMethod]
+        [IWithConvertResultConverter.NonConvertMethod]
         private void setPropertyByBPColletionVariables(DesignerItem item, string BPCollectionName, in string sherpaProp, in IEnumerable<XParam> xParams)
         {
             XParam paramContainedProcessCollection = xParams.FirstOrDefault(x => x.Name == BPCollectionName);
@@ -279,7 +279,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
             return;
         }
 
-        [NonConvertMethod]
+        [IWithConvertResultConverter.NonConvertMethod]
         protected List<string>? GetBPCollectionVar_ByName(string BluePrismCollectionName, in XParam xParam)
         {
             // The whole containing document is taken from the parameter's element and reloaded as
@@ -343,7 +343,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
                 _setPropertyByParamName(item.Content.Properties[nameof(EmailWorkArgs.Tag)], xAction, "Tag", inputs);
                 _setPropertyByParamName(item.Content.Properties[nameof(EmailWorkArgs.DeferUntil)], xAction, "Defer Until", inputs);
 
-                return xAction.createResult(item);
+                return createResult(xAction, item);
             }
             return null;
         }
@@ -367,7 +367,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
                 _setPropertyByParamName(item.Content.Properties[nameof(EmailWorkArgs.Attachments)], xAction, "Attachments", inputs);
                 _setPropertyByParamName(item.Content.Properties[nameof(EmailWorkArgs.DeferUntil)], xAction, "DeferUntil", inputs);
 
-                return xAction.createResult(item);
+                return createResult(xAction, item);
             }
             return null;
         }

@@ -21,6 +21,7 @@ namespace BluePrismCnv.Business.ConvertRules
         /// </summary>
         private class LibEfficiency_v2Converter : IBOConverter<LibEfficiency_v2Converter>
         {
+            public LibEfficiency_v2Converter(in ConvertContext contex) : base("LibEfficiency_v2", contex) { }
             private RuleConvertResult BotAlive(in XAction xAction)
             {
                 // Returns null for any other action name, meaning this method does not handle it.
@@ -28,7 +29,7 @@ namespace BluePrismCnv.Business.ConvertRules
                 {
                     DesignerItem result;
                     {
-                        result = DesignerItem.Create(in contex.BlocksPalette, "MyBlock3874c056461b4af9aafc77dca385848b", xAction.Stageid);
+                        result = DesignerItem.Create(contex.BlocksPalette, "MyBlock3874c056461b4af9aafc77dca385848b", xAction.Stageid);
 
                         var inputs = xAction.GetInputs();
                         // The block property names differ from the source parameter names, so each
@@ -48,6 +49,7 @@ namespace BluePrismCnv.Business.ConvertRules
         /// </summary>
         private partial class LibEmail_v1Converter : IBOConverter<LibEmail_v1Converter>
         {
+            public LibEmail_v1Converter(in ConvertContext contex) : base("LibEmail_v1", contex) { }
             #region Send
             #region To Work (signatures)
             private RuleConvertResult SendMailUniversal(in XAction xAction)
@@ -59,7 +61,7 @@ namespace BluePrismCnv.Business.ConvertRules
                     {
                         // Same block type as Send Mail in the mail library converter, so both
                         // source libraries end up as one kind of send block.
-                        result = DesignerItem.Create(in contex.BlocksPalette, "MyBlock794a0d8ad10c47778213fdb183457a9e", xAction.Stageid);
+                        result = DesignerItem.Create(contex.BlocksPalette, "MyBlock794a0d8ad10c47778213fdb183457a9e", xAction.Stageid);
 
                         var inputs = xAction.GetInputs();
                         _setPropertyByParamName(result.Content.Properties["Tag"], in xAction, "Tag", in inputs);
@@ -104,6 +106,7 @@ namespace BluePrismCnv.Business.ConvertRules
         /// </summary>
         private class LibMail_v1Converter : IBOConverter<LibMail_v1Converter>
         {
+            public LibMail_v1Converter(in ConvertContext contex) : base("LibMail_v1", contex) { }
             #region Send
             #region To Work (signatures)
             private RuleConvertResult Send_Mail(in XAction xAction)
@@ -114,7 +117,7 @@ namespace BluePrismCnv.Business.ConvertRules
                     {
                         // Only four of the send block's properties are filled here. The others
                         // keep whatever values the palette block starts with.
-                        result = DesignerItem.Create(in contex.BlocksPalette, "MyBlock794a0d8ad10c47778213fdb183457a9e", xAction.Stageid);
+                        result = DesignerItem.Create(contex.BlocksPalette, "MyBlock794a0d8ad10c47778213fdb183457a9e", xAction.Stageid);
 
                         var inputs = xAction.GetInputs();
                         // The source library uses its own labels, "Email address" and "Theme",
@@ -157,7 +160,7 @@ namespace BluePrismCnv.Business.ConvertRules
             [IWithConvertResultConverter.NonConvertMethod]
             private MultipleConvertResult WriteCorrectResult(in XAction xAction, DesignerItem xItem)
             {
-                DesignerItem codeItem = DesignerItem.Create(in contex.BlocksPalette, "InvokeExpression");
+                DesignerItem codeItem = DesignerItem.Create(contex.BlocksPalette, "InvokeExpression");
 
                 // Set all stage that was mentioned with #Columns
                 var categories = xAction.GetOutputs().Where(x => x.Stage.Trim() != "");
@@ -203,7 +206,7 @@ namespace BluePrismCnv.Business.ConvertRules
                 {
                     DesignerItem result;
                     {
-                        result = DesignerItem.Create(in contex.BlocksPalette, "MyBlock34e777d363374a9e8baca604f45ef6e1", xAction.Stageid);
+                        result = DesignerItem.Create(contex.BlocksPalette, "MyBlock34e777d363374a9e8baca604f45ef6e1", xAction.Stageid);
 
                         // Add XP as appropriately.
                         // We start with first property
@@ -232,7 +235,7 @@ namespace BluePrismCnv.Business.ConvertRules
                 {
                     DesignerItem result;
                     {
-                        result = DesignerItem.Create(in contex.BlocksPalette, "MyBlock34e777d363374a9e8baca604f45ef6e1", xAction.Stageid);
+                        result = DesignerItem.Create(contex.BlocksPalette, "MyBlock34e777d363374a9e8baca604f45ef6e1", xAction.Stageid);
 
                         // Add XP as appropriately.
                         // We start with first property
@@ -261,7 +264,7 @@ namespace BluePrismCnv.Business.ConvertRules
                     {
                         // Lotus and Exchange moves share one block type, with Service set to tell
                         // them apart.
-                        result = DesignerItem.Create(in contex.BlocksPalette, "MyBlockc16c0bef2d134b4985ccaad6a045f156", xAction.Stageid);
+                        result = DesignerItem.Create(contex.BlocksPalette, "MyBlockc16c0bef2d134b4985ccaad6a045f156", xAction.Stageid);
 
                         // Add XP as appropriately.
                         // We start with first property
@@ -287,7 +290,7 @@ namespace BluePrismCnv.Business.ConvertRules
                 {
                     DesignerItem result;
                     {
-                        result = DesignerItem.Create(in contex.BlocksPalette, "MyBlockc16c0bef2d134b4985ccaad6a045f156", xAction.Stageid);
+                        result = DesignerItem.Create(contex.BlocksPalette, "MyBlockc16c0bef2d134b4985ccaad6a045f156", xAction.Stageid);
 
                         // Add XP as appropriately.
                         // We start with first property
@@ -317,7 +320,7 @@ namespace BluePrismCnv.Business.ConvertRules
                     {
                         // Lotus and Exchange sends share this block type. The Exchange version
                         // maps more properties, for example CopyTo and SendAsMime.
-                        result = DesignerItem.Create(in contex.BlocksPalette, "MyBlock6c9aa306066c44f0878f9455db85bb12", xAction.Stageid);
+                        result = DesignerItem.Create(contex.BlocksPalette, "MyBlock6c9aa306066c44f0878f9455db85bb12", xAction.Stageid);
 
                         // Add XP as appropriately.
                         // We start with first property
@@ -345,7 +348,7 @@ namespace BluePrismCnv.Business.ConvertRules
                 {
                     DesignerItem result;
                     {
-                        result = DesignerItem.Create(in contex.BlocksPalette, "MyBlock6c9aa306066c44f0878f9455db85bb12", xAction.Stageid);
+                        result = DesignerItem.Create(contex.BlocksPalette, "MyBlock6c9aa306066c44f0878f9455db85bb12", xAction.Stageid);
 
                         // Add XP as appropriately.
                         // We start with first property
@@ -381,13 +384,14 @@ namespace BluePrismCnv.Business.ConvertRules
         /// </summary>
         private class LibEqInformation_v1Converter : IBOConverter<LibEqInformation_v1Converter>
         {
+            public LibEqInformation_v1Converter(in ConvertContext contex) : base("LibEqInformation_v1", contex) { }
             private RuleConvertResult GetUnitByDate(in XAction xAction)
             {
                 if (xAction.Resource.Action == "GetUnitByDate")
                 {
                     DesignerItem result;
                     {
-                        result = DesignerItem.Create(in contex.BlocksPalette, "MyBlock25c7b7ac3c3640fab5a290472a6f9d1a", xAction.Stageid);
+                        result = DesignerItem.Create(contex.BlocksPalette, "MyBlock25c7b7ac3c3640fab5a290472a6f9d1a", xAction.Stageid);
 
                         // Add XP as appropriately.
                         // We start with first property
@@ -410,7 +414,7 @@ namespace BluePrismCnv.Business.ConvertRules
                 {
                     DesignerItem result;
                     {
-                        result = DesignerItem.Create(in contex.BlocksPalette, "MyBlockf08f9f4faa7c43f099a05a40b6fbad88", xAction.Stageid);
+                        result = DesignerItem.Create(contex.BlocksPalette, "MyBlockf08f9f4faa7c43f099a05a40b6fbad88", xAction.Stageid);
 
                         // Add XP as appropriately.
                         // We start with first property

@@ -20,6 +20,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>
     /// </summary>
     private partial class LibEquationConverter : IBOConverter<LibEquationConverter>
     {
+        public LibEquationConverter(in ConvertContext contex) : base("LibEquation", contex) { }
         /// <summary>
         /// Builds a write block from the action's inputs and pairs it with the already-built xItem
         /// as two linked results. The combined status is Skip, so the caller takes the pair as-is
@@ -383,6 +384,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>
     /// </summary>
     private partial class LibSeleniumConverter : IBOConverter<LibSeleniumConverter>
     {
+        public LibSeleniumConverter(in ConvertContext contex) : base("LibSelenium_v1", contex) { }
         /// <summary>
         /// This converter only handles actions from the "LibSelenium_v1" object. For any other
         /// object it returns null, so a different converter gets the chance to handle it.

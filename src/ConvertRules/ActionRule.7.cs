@@ -51,7 +51,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
                                         prpty.Value = "";
                                         break;
                                 }
-                                (prpty.Value, value, prpty.Name).SetWarningSave(in xAction);
+                                (prpty.Value, value, prpty.Name).SetWarningSave(in xAction, in contex);
                                 break;
                             case "RightClick":
                                 prpty = property;
@@ -67,7 +67,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
                                         prpty.Value = "";
                                         break;
                                 }
-                                (prpty.Value, value, prpty.Name).SetWarningSave(in xAction);
+                                (prpty.Value, value, prpty.Name).SetWarningSave(in xAction, in contex);
                                 break;
                             // JSClick changes the property only when its value is "true". Any
                             // other value keeps whatever the RightClick mapping already wrote, so
@@ -90,7 +90,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
                                         prpty.Value = "";
                                         break;
                                 }
-                                (prpty.Value, value, prpty.Name).SetWarningSave(in xAction);
+                                (prpty.Value, value, prpty.Name).SetWarningSave(in xAction, in contex);
                                 break;
                             // For these names the source expression is ignored and a fixed mode
                             // text is written whenever the input is non-blank.

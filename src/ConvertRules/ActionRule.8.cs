@@ -27,7 +27,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
                 var (prop, varExpr, expr, checkProp, checkExpr, needsFix) =
                     GetCorrectParam(xAction, inputs, xAction.Stageid);
                 var head = DesignerItem.Create(contex.BlocksPalette, "MyBlock74e1fc",
-                    xAction.Stageid);
+                    prop);
                 var prop1 = head.Content.Properties["XPath"];
                 _setSeleniumPropertyByParamName(prop1, xAction, "XPath", inputs);
                 prop1 = head.Content.Properties["AttributeName"];
@@ -42,7 +42,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
                 _setSeleniumPropertyByParamName(prop1, xAction, "WaitSuccess", outputs);
                 // WriteCorrectResult may return null; the plain result below is the fallback and
                 // uses the same head block.
-                var result = WriteCorrectResult(xAction, head, varExpr, expr, checkProp, outputs, checkExpr, needsFix);
+                RuleConvertResult result = WriteCorrectResult(xAction, head, varExpr, expr, checkProp, outputs, checkExpr, needsFix);
                 result ??= 
                     IWithConvertResultConverter.ToConvertResultConverter.createResult(xAction, head);
                 return result;
@@ -86,7 +86,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
                 // This block is created after GetCorrectParam has run, so it is built from the
                 // same action data.
                 var head = DesignerItem.Create(contex.BlocksPalette, "MyBlockc3497e",
-                    xAction.Stageid);
+                    prop);
                 var prop1 = head.Content.Properties["XPath"];
                 _setSeleniumPropertyByParamName(prop1, xAction, "XPath", inputs);
                 prop1 = head.Content.Properties["Value"];
@@ -95,7 +95,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
                 _setSeleniumPropertyByParamName(prop1, xAction, "Timeout", inputs);
                 prop1 = head.Content.Properties["Exist"];
                 _setSeleniumPropertyByParamName(prop1, xAction, "WaitSuccess", outputs);
-                var result = WriteCorrectResult(xAction, head, varExpr, expr, checkProp, outputs, checkExpr, needsFix);
+                RuleConvertResult result = WriteCorrectResult(xAction, head, varExpr, expr, checkProp, outputs, checkExpr, needsFix);
                 result ??= 
                     IWithConvertResultConverter.ToConvertResultConverter.createResult(xAction, head);
                 return result;
@@ -132,14 +132,14 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
                 var (prop, varExpr, expr, checkProp, checkExpr, needsFix) =
                     GetCorrectParam(xAction, inputs, xAction.Stageid);
                 var head = DesignerItem.Create(contex.BlocksPalette, "MyBlocked3f52",
-                    xAction.Stageid);
+                    prop);
                 var prop1 = head.Content.Properties["XPath"];
                 _setSeleniumPropertyByParamName(prop1, xAction, "XPath", inputs);
                 prop1 = head.Content.Properties["Timeout"];
                 _setSeleniumPropertyByParamName(prop1, xAction, "Timeout", inputs);
                 prop1 = head.Content.Properties["Exist"];
                 _setSeleniumPropertyByParamName(prop1, xAction, "WaitSuccess", outputs);
-                var result = WriteCorrectResult(xAction, head, varExpr, expr, checkProp, outputs, checkExpr, needsFix);
+                RuleConvertResult result = WriteCorrectResult(xAction, head, varExpr, expr, checkProp, outputs, checkExpr, needsFix);
                 result ??= 
                     IWithConvertResultConverter.ToConvertResultConverter.createResult(xAction, head);
                 return result;

@@ -16,7 +16,7 @@ namespace BluePrismCnv.Business.ConvertRules
                 if (xAction.Resource.Action == "DownloadFile")
                 {
                     var block = DesignerItem.Create(
-                        in contex.BlocksPalette, "MyBlock192af3", xAction.Stageid);
+                        contex.BlocksPalette, "MyBlock192af3", xAction.Stageid);
                     var inputs = xAction.GetInputs();
                     _setSeleniumPropertyByParamName(block.Content.Properties["XPath"],
                         in xAction, "XPath", inputs);
@@ -46,7 +46,7 @@ namespace BluePrismCnv.Business.ConvertRules
                 if (xAction.Resource.Action == "Focus")
                 {
                     var block = DesignerItem.Create(
-                        in contex.BlocksPalette, "MyBlockb2a762", xAction.Stageid);
+                        contex.BlocksPalette, "MyBlockb2a762", xAction.Stageid);
                     var inputs = xAction.GetInputs();
                     _setSeleniumPropertyByParamName(block.Content.Properties["XPath"],
                         in xAction, "XPath", inputs);
@@ -65,7 +65,7 @@ namespace BluePrismCnv.Business.ConvertRules
                 if (xAction.Resource.Action == "GetAlertText")
                 {
                     var block = DesignerItem.Create(
-                        in contex.BlocksPalette, "MyBlockb7a493", xAction.Stageid);
+                        contex.BlocksPalette, "MyBlockb7a493", xAction.Stageid);
                     // This literal is compared by the designer as a mode name; translating or
                     // retyping it would leave the block in a different or unknown mode.
                     block.Content.Properties["Mode"].Value = "Получить текст алерта";
@@ -84,7 +84,7 @@ namespace BluePrismCnv.Business.ConvertRules
                 if (xAction.Resource.Action == "GetAttribute")
                 {
                     var block = DesignerItem.Create(
-                        in contex.BlocksPalette, "MyBlocke55cbd", xAction.Stageid);
+                        contex.BlocksPalette, "MyBlocke55cbd", xAction.Stageid);
 
                     var inputs = xAction.GetInputs();
                     _setSeleniumPropertyByParamName(block.Content.Properties["XPath"],
@@ -119,7 +119,7 @@ namespace BluePrismCnv.Business.ConvertRules
                         = GetCorrectParam(xAction, inputs, xAction.Stageid);
 
                     var block = DesignerItem.Create(
-                        in contex.BlocksPalette, "MyBlocke55cbd", xAction.Stageid);
+                        contex.BlocksPalette, "MyBlocke55cbd", nextStageId);
                     _setSeleniumPropertyByParamName(block.Content.Properties["XPath"],
                         in xAction, "XPath", inputs);
                     _setSeleniumPropertyByParamName(block.Content.Properties["AttributeName"],
@@ -153,7 +153,7 @@ namespace BluePrismCnv.Business.ConvertRules
                 if (xAction.Resource.Action == "GetCountTabs")
                 {
                     var block = DesignerItem.Create(
-                        in contex.BlocksPalette, "MyBlock71401f", xAction.Stageid);
+                        contex.BlocksPalette, "MyBlock71401f", xAction.Stageid);
 
                     var outputs = xAction.GetOutputs();
                     _setSeleniumPropertyByParamName(block.Content.Properties["CountTabs"],
@@ -173,7 +173,7 @@ namespace BluePrismCnv.Business.ConvertRules
                 if (xAction.Resource.Action == "GetCssValue")
                 {
                     var block = DesignerItem.Create(
-                        in contex.BlocksPalette, "MyBlocke55cbd", xAction.Stageid);
+                        contex.BlocksPalette, "MyBlocke55cbd", xAction.Stageid);
                     var inputs = xAction.GetInputs();
                     _setSeleniumPropertyByParamName(block.Content.Properties["XPath"],
                         in xAction, "XPath", inputs);
@@ -196,7 +196,7 @@ namespace BluePrismCnv.Business.ConvertRules
                 if (xAction.Resource.Action == "GetCurrentTabTitle")
                 {
                     var block = DesignerItem.Create(
-                        in contex.BlocksPalette, "MyBlock71401f", xAction.Stageid);
+                        contex.BlocksPalette, "MyBlock71401f", xAction.Stageid);
 
                     var outputs = xAction.GetOutputs();
                     _setSeleniumPropertyByParamName(block.Content.Properties["CurrentTabTitle"],
@@ -212,7 +212,7 @@ namespace BluePrismCnv.Business.ConvertRules
                 if (xAction.Resource.Action == "GetCurrentUrl")
                 {
                     var block = DesignerItem.Create(
-                        in contex.BlocksPalette, "MyBlock71401f", xAction.Stageid);
+                        contex.BlocksPalette, "MyBlock71401f", xAction.Stageid);
 
                     var outputs = xAction.GetOutputs();
                     _setSeleniumPropertyByParamName(block.Content.Properties["CurrentUrl"],
@@ -228,7 +228,7 @@ namespace BluePrismCnv.Business.ConvertRules
                 if (xAction.Resource.Action == "GetScreenshot")
                 {
                     var block = DesignerItem.Create(
-                        in contex.BlocksPalette, "MyBlock2cd6a2", xAction.Stageid);
+                        contex.BlocksPalette, "MyBlock2cd6a2", xAction.Stageid);
                     var inputs = xAction.GetInputs();
                     _setSeleniumPropertyByParamName(block.Content.Properties["XPath"],
                         in xAction, "XPath", inputs);
@@ -253,7 +253,7 @@ namespace BluePrismCnv.Business.ConvertRules
                 if (xAction.Resource.Action == "GetText")
                 {
                     var block = DesignerItem.Create(
-                        in contex.BlocksPalette, "MyBlock2c3645", xAction.Stageid);
+                        contex.BlocksPalette, "MyBlock2c3645", xAction.Stageid);
                     var inputs = xAction.GetInputs();
                     _setSeleniumPropertyByParamName(block.Content.Properties["XPath"],
                         in xAction, "XPath", inputs);
@@ -282,7 +282,7 @@ namespace BluePrismCnv.Business.ConvertRules
                         = GetCorrectParam(xAction, inputs, xAction.Stageid);
 
                     var block = DesignerItem.Create(
-                        in contex.BlocksPalette, "MyBlock2c3645", xAction.Stageid);
+                        contex.BlocksPalette, "MyBlock2c3645", nextStageId);
                     _setSeleniumPropertyByParamName(block.Content.Properties["XPath"],
                         in xAction, "XPath", inputs);
                     _setSeleniumPropertyByParamName(block.Content.Properties["Timeout"],
@@ -305,7 +305,7 @@ namespace BluePrismCnv.Business.ConvertRules
                 if (xAction.Resource.Action == "GetValue")
                 {
                     var block = DesignerItem.Create(
-                        in contex.BlocksPalette, "MyBlock7bf1b5", xAction.Stageid);
+                        contex.BlocksPalette, "MyBlock7bf1b5", xAction.Stageid);
                     var inputs = xAction.GetInputs();
                     _setSeleniumPropertyByParamName(block.Content.Properties["XPath"],
                         in xAction, "XPath", inputs);
@@ -324,7 +324,7 @@ namespace BluePrismCnv.Business.ConvertRules
                 if (xAction.Resource.Action == "GoToUrl")
                 {
                     var block = DesignerItem.Create(
-                        in contex.BlocksPalette, "MyBlockad61ba", xAction.Stageid);
+                        contex.BlocksPalette, "MyBlockad61ba", xAction.Stageid);
 
                     var inputs = xAction.GetInputs();
                     _setSeleniumPropertyByParamName(block.Content.Properties["Url"],
@@ -349,7 +349,7 @@ namespace BluePrismCnv.Business.ConvertRules
                 if (xAction.Resource.Action == "SelectOption")
                 {
                     var block = DesignerItem.Create(
-                        in contex.BlocksPalette, "MyBlock21469e", xAction.Stageid);
+                        contex.BlocksPalette, "MyBlock21469e", xAction.Stageid);
 
                     var inputs = xAction.GetInputs();
                     _setSeleniumPropertyByParamName(block.Content.Properties["XPath"],
@@ -387,7 +387,7 @@ namespace BluePrismCnv.Business.ConvertRules
                         = GetCorrectParam(xAction, inputs, xAction.Stageid);
 
                     var block = DesignerItem.Create(
-                        in contex.BlocksPalette, "MyBlock21469e", xAction.Stageid);
+                        contex.BlocksPalette, "MyBlock21469e", nextStageId);
 
                     _setSeleniumPropertyByParamName(block.Content.Properties["XPath"],
                         in xAction, "XPath", inputs);
@@ -422,7 +422,7 @@ namespace BluePrismCnv.Business.ConvertRules
                 if (xAction.Resource.Action == "SendKeys")
                 {
                     var block = DesignerItem.Create(
-                        in contex.BlocksPalette, "MyBlock55eaf1", xAction.Stageid);
+                        contex.BlocksPalette, "MyBlock55eaf1", xAction.Stageid);
 
                     var inputs = xAction.GetInputs();
                     _setSeleniumPropertyByParamName(block.Content.Properties["XPath"],
@@ -458,7 +458,7 @@ namespace BluePrismCnv.Business.ConvertRules
                         = GetCorrectParam(xAction, inputs, xAction.Stageid);
 
                     var block = DesignerItem.Create(
-                        in contex.BlocksPalette, "MyBlock55eaf1", xAction.Stageid);
+                        contex.BlocksPalette, "MyBlock55eaf1", nextStageId);
 
                     _setSeleniumPropertyByParamName(block.Content.Properties["XPath"],
                         in xAction, "XPath", inputs);
@@ -495,7 +495,7 @@ namespace BluePrismCnv.Business.ConvertRules
                 if (xAction.Resource.Action == "SetAttribute")
                 {
                     var block = DesignerItem.Create(
-                        in contex.BlocksPalette, "MyBlock74e1fc", xAction.Stageid);
+                        contex.BlocksPalette, "MyBlock74e1fc", xAction.Stageid);
                     var inputs = xAction.GetInputs();
                     _setSeleniumPropertyByParamName(block.Content.Properties["XPath"],
                         in xAction, "XPath", inputs);

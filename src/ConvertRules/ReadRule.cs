@@ -186,10 +186,10 @@ namespace BluePrismCnv.Business.ConvertRules
                     string selector = convertSelector(xStep);
                     // Row and column default to "1" when the step omits them, and both pass
                     // through expression conversion before they are placed into the selector.
-                    string rowExpr = convertExpression(getParam(xStep, ParameterNamesEm.Drow, "1"), contex, xStep.StageOwner);
-                    string colExpr = convertExpression(getParam(xStep, ParameterNamesEm.Column, "1"), contex, xStep.StageOwner);
+                    string rowExpr = IExConverters.convertExpression(getParam(xStep, ParameterNamesEm.Drow, "1"), contex, xStep.StageOwner);
+                    string colExpr = IExConverters.convertExpression(getParam(xStep, ParameterNamesEm.Column, "1"), contex, xStep.StageOwner);
 
-                    selector = replaceTableSelector(selector, rowExpr, colExpr);
+                    selector = replaceTableSelector(selector, colExpr, rowExpr);
 
                     designerItem = DesignerItem.Create(contex.BlocksPalette, "GetUITextInternet", id);
                     designerItem.Content.Properties["Selector"].Value = selector;

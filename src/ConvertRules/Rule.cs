@@ -44,10 +44,10 @@ namespace BluePrismCnv.Business.ConvertRules
 				if (ruleConvertResult is MultipleConvertResult multipleConvertResult)
 				{
 					foreach (RuleConvertResult itemResult in multipleConvertResult.Results)
-						context.ConvertPolicy.ApplyTo<DesignerItem>(itemResult.HeadItem, context);
+						context.ConvertPolicy.ApplyTo(itemResult.HeadItem, context);
 				}
 				else
-					context.ConvertPolicy.ApplyTo<DesignerItem>(ruleConvertResult.HeadItem, context);
+					context.ConvertPolicy.ApplyTo(ruleConvertResult.HeadItem, context);
 				return ruleConvertResult;
 			}
 			catch (OperationCanceledException)

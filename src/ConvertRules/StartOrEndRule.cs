@@ -36,7 +36,7 @@ namespace BluePrismCnv.Business.ConvertRules
                 if ( string.Compare(xParam.Name, xParam.Stage, ignoreCase: true) == 0 )
                     continue;
 
-                var addedVarible = contex.AddBluePrismVarible(xParam.Name, isTmp: false, type: BluePrismCnv.Business.BluePrism.Models.TypeInfoBp.GetTypeInfo(xParam.ParamType), null, default, xStage.Subsheet);
+                var addedVarible = contex.AddBluePrismVarible(xParam.Name, isGlobal: false, typeInfo: BluePrismCnv.Business.BluePrism.Models.TypeInfoBp.GetTypeInfo(xParam.ParamType), null, default, xStage.Subsheet);
                 // Prefer a converted variable already registered for the data item, either global
                 // or in this subsheet.
                 Varible? addedSherpaVarible = contex.SherpaVaribles.FirstOrDefault(v => v.BpName == xParam.Stage
@@ -47,7 +47,7 @@ namespace BluePrismCnv.Business.ConvertRules
                     // converter like any other reference.
                     var wvStage = Helpers.StringExtentions.WrapWithSqureBrackets(xParam.Stage);
                     var bpStage = IExConverters.convertExpression(wvStage, contex, xStage, xParam);
-                    paramsToVars.Add(isStart ? $"{bpStage} = ${addedVarible.Name}" : $"{addedVarible.Name} = ${bpStage}");
+                    paramsToVars.Add(isStart ? $"{bpStage} = ${addedVarible.Name}" : $"${addedVarible.Name} = {bpStage}");
                 }
                 else
                 {

@@ -11,6 +11,7 @@ namespace BluePrismCnv.Business.ConvertRules
         public static ToDoConvertResult Create(in BluePrism.Models.XStage xStage, in ConvertContext contex, in string prefixTag = "", in Sherpa.ConvertStatusEm status = Sherpa.ConvertStatusEm.Unconverted)
         {
             var item = SherpaCore.Models.DesignerItem.Create(contex.BlocksPalette, "ToDoBlock", xStage.Stageid);
+            item.Content.IsCollapsedBlock = contex.ConvertSettings.IsCollapsedToDoContainers;
 
             var mot = $"Unknown {xStage.Type} '{xStage.Name}'";
             // The prefix tag, when given, sits on its own line above either the stage's raw XML or
@@ -39,6 +40,7 @@ namespace BluePrismCnv.Business.ConvertRules
             )
         {
             var item = SherpaCore.Models.DesignerItem.Create(contex.BlocksPalette, "ToDoBlock", xStage.Stageid);
+            item.Content.IsCollapsedBlock = contex.ConvertSettings.IsCollapsedToDoContainers;
 
             item.Content.DisplayName = errorMessage + Environment.NewLine +
                                        (contex.ConvertSettings.IsOuterXmlAsToDoName ? Helpers.XmlHelper.OuterXml(xStage.Element) : "");

@@ -22,6 +22,54 @@ namespace BluePrismCnv.Business.Sherpa
             => Link(page, in subsheetId, in convertResult, in bpProcessName, in contex);
 
         /// <summary>
+        /// Connects every result of the page to what follows it: its NextId through LinkCases, and
+        /// its other exits (getExits) through AddConnection. An exit whose block is not on the page
+        /// is left unlinked, as LinkCases leaves a NextId.
+        /// </summary>
+        internal void Link(SherpaPage page, in Guid subsheetId, in IEnumerable<RuleConvertResult> convertResult, in string bpProcessName, in ConvertContext contex)
+        {
+            contex.Cancellation.Check();
+            contex.ProgessCallback.Link.Start?.Invoke();
+            var connections = get_Connections(page);
+            foreach (var result in convertResult)
+            {
+                contex.Cancellation.Check();
+                LinkCases(result, in convertResult, in connections);
+                foreach (var (id, connectorName) in getExits(result))
+                {
+                    var next = convertResult.FirstOrDefault(r => r.HeadItem.ID == id);
+                    if (next != null)
+                        AddConnection(in connections, in result, in next, in connectorName, in bpProcessName, in contex, page);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The exits of a result besides NextId, each with its output connector: the two branches of
+        /// an If, the body of a ForEach, each choice of a WaitStart, and the error path of any result.
+        /// </summary>
+        internal static IEnumerable<(Guid? Id, string ConnectorName)> getExits(RuleConvertResult result)
+        {
+            switch (result)
+            {
+                case IfConvertResult ifResult:
+                    yield return (ifResult.OnTrueId, "True");
+                    yield return (ifResult.OnFalseId, "False");
+                    break;
+                case ForEachConvertResult forEachResult:
+                    yield return (forEachResult.BodyStartId, forEachResult.OutIterationConnection);
+                    break;
+                case WaitStartResult waitStartResult:
+                    var number = 0;
+                    foreach (var choice in waitStartResult.Choices)
+                        yield return (choice.HeadItem.ID, $"Choice{++number}");
+                    break;
+            }
+            if (result.ErrorId != null)
+                yield return (result.ErrorId, "Error");
+        }
+
+        /// <summary>
         /// Comment blocks take no incoming connection, so such an attempt is only logged as a
         /// warning. Any exception from building or adding the connection is logged as an error, and
         /// linking of the page goes on.
@@ -38,7 +86,7 @@ namespace BluePrismCnv.Business.Sherpa
 
             try
             {
-                _ = connections.Add(convertResult.HeadItem.To(next.HeadItem, outConnectorName, "Input"));
+                connections.Add(convertResult.HeadItem.To(next.HeadItem, outConnectorName, "Input"));
             }
             catch (Exception e)
             {
@@ -57,7 +105,7 @@ namespace BluePrismCnv.Business.Sherpa
 
             if (next != null)
             {
-                _ = connections.Add(convertResult.HeadItem.To(next.HeadItem, "Next", "Input"));
+                connections.Add(convertResult.HeadItem.To(next.HeadItem, "Next", "Input"));
             }
         }
     }

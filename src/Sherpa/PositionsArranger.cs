@@ -40,7 +40,7 @@ namespace BluePrismCnv.Business.Sherpa
         public void Arrange(in SherpaPage page, in ConvertContext contex, in string bpProcessName, in IEnumerable<RuleConvertResult> convertResults)
         {
             contex.Cancellation.Check();
-            contex.ProgessCallback.Arrangement.Start.Invoke();
+            contex.ProgessCallback.Arrangement.Start?.Invoke();
             // Resetting here makes the step sequence, and so the layout, the same for a page no
             // matter how many pages ran before.
             _horizontalStepCount = 0;
@@ -124,5 +124,37 @@ namespace BluePrismCnv.Business.Sherpa
             }
         }
         internal static void setLeft(in DesignerItem item, int value) => changeLeft(item, _ => value);
+
+        /// <summary>
+        /// Places the result at left and top, then each exit besides Next (Linker.getExits) in a new
+        /// column right of every block placed so far, one step below it, and then the next result
+        /// below it in the same column. The stack holds the blocks placed so far: a block reached
+        /// again, by a loop or a join, keeps its first place, which is reported.
+        /// </summary>
+        internal static void setRelative(in RuleConvertResult res, in IEnumerable<RuleConvertResult> convertResults, in int left, in int top, in Stack<Guid> guids, in Action<MsgLevelEm, string> addMessageToLog)
+        {
+            var item = res.HeadItem;
+            if (guids.Contains(item.ID))
+            {
+                addMessageToLog(MsgLevelEm.Info, $"The '{item.Content.DisplayName}' block is reached again, by a loop or a join: it keeps its place.");
+                return;
+            }
+            guids.Push(item.ID);
+            setLeftValue(item, left);
+            setTop(item, top);
+
+            var columnWidth = convertResults.Max(r => r.HeadItem.Width) + getHorizontalStep();
+            var branchTop = top + item.Height + getHorizontalStep();
+            foreach (var (id, _) in Linker.getExits(res))
+            {
+                var branch = convertResults.FirstOrDefault(r => r.HeadItem.ID == id);
+                if (branch == null)
+                    continue;
+                var placed = guids;
+                var column = convertResults.Where(r => placed.Contains(r.HeadItem.ID)).Max(r => r.HeadItem.Left) + columnWidth;
+                setRelative(branch, convertResults, column, branchTop, guids, addMessageToLog);
+            }
+            setRelativeNext(in res, in convertResults, in left, in top, in guids, in addMessageToLog);
+        }
     }
 }

@@ -147,5 +147,20 @@ namespace BluePrismCnv.Business.BluePrism.Models
         /// The underscore is part of the name and must appear in any text parsed to this member.
         /// </summary>
         Session_ID,
+        keys,
+        app,
+        @params,
+        workingDir,
+        title,
+        process,
+        url,
+        posx,
+        posy,
+        js,
+        screenX,
+        screenY,
+        TextLanguage,
+        Drow,
+        Column,
     }
 }

@@ -2322,6 +2322,8 @@ namespace BluePrismCnv.Business.BluePrism.Models
         Select = 454,
         GetUIAIdentifier = 455,
         ListReadTextOCR = 456,
-        GetHTMLIdentifier = 457
+        GetHTMLIdentifier = 457,
+        WebInjectForClick = 458,
+        WebInjectForSelection = 459
     }
 }

@@ -191,4 +191,20 @@ public record TypeInfoBp : SherpaModels.DiagramProperty.TypeInfo
         else
             return (null, "");
     }
+
+    /// <summary>
+    /// The type name code of the language declares an argument with: C#, or else Visual Basic as
+    /// the VB code block runs every other language.
+    /// </summary>
+    public string GetArgType(in SherpaModels.ExpressionLangEm lang)
+        => argTypeNames.TryGetValue(Type, out var names) ? (lang == SherpaModels.ExpressionLangEm.CSharp ? names.cs : names.vb) : Type.FullName!;
+
+    private static readonly Dictionary<Type, (string cs, string vb)> argTypeNames = new()
+    {
+        [typeof(string)] = ("string", "String"),
+        [typeof(double)] = ("double", "Double"),
+        [typeof(bool)] = ("bool", "Boolean"),
+        [typeof(DateTime)] = ("System.DateTime", "Date"),
+        [typeof(object)] = ("object", "Object"),
+    };
 }

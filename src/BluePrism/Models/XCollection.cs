@@ -47,6 +47,20 @@ public record XCollection : XVar
 	/// </summary>
 	public IEnumerable<XCollectionRow> Rows => _rows;
 
+	public XCollection(in XElement xElement, in XSubsheet xSubsheet, in int index, in ConvertContext contex)
+		: base(xElement, xSubsheet, index)
+	{
+		Should.True(() => this.Type == StageTypesEm.Collection);
+
+		var xCollectionInfo = xElement.GetChild("collectioninfo");
+		// Only the presence of the singlerow element counts, as for the private element.
+		_isSingleRow = xCollectionInfo?.GetChild("singlerow") is not null;
+		_fields = xCollectionInfo?.GetChildren("field").Select(f => new XCollectionField(f)).ToList() ?? new List<XCollectionField>();
+		// Rows are parsed after the fields, since each row pairs its values with them.
+		_rows = xElement.GetChild("initialvalue")?.GetChildren("row").Select(parseRow).ToList() ?? new List<XCollectionRow>();
+		_initialValue = convertCollection(this, contex);
+	}
+
 	/// <summary>
 	/// Converts SherpaFlow Blue Prism Collection variable with its rows and fields.
 	/// </summary>

@@ -10,7 +10,7 @@ public record XSherpaAbortContainer : XStage
     public static XSherpaAbortContainer Create(in XSubsheet xSubsheet, in string name = null)
     {
         return new XSherpaAbortContainer(createStageXElement(
-                subsheetId: xSubsheet.SubsheetId,
+                subsheetid: xSubsheet.SubsheetId,
                 stageType: StageTypesEm.SherpaAbortContainer, name),
             xSubsheet);
     }

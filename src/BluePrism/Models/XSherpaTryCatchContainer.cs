@@ -11,7 +11,7 @@ public record XSherpaTryCatchContainer : XStage
         Guid? stageId = null)
     {
         return new XSherpaTryCatchContainer(createStageXElement(
-                subsheetId: xSubsheet.SubsheetId,
+                subsheetid: xSubsheet.SubsheetId,
                 stageType: StageTypesEm.SherpaTryCatchContainer, name),
             xSubsheet);
     }

@@ -11,7 +11,7 @@ public record XTryCatchEntrance : XStage
     public static XTryCatchEntrance Create(in XSubsheet xSubsheet, in string name = null)
     {
         return new XTryCatchEntrance(XStage.createStageXElement(
-                subsheetId: xSubsheet.SubsheetId,
+                subsheetid: xSubsheet.SubsheetId,
                 StageTypesEm.TryCatchEntrance, name),
             xSubsheet);
     }

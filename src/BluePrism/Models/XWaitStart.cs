@@ -23,8 +23,9 @@ public record XWaitStart : XStage
 
         // ToList builds the choice records once, so every enumeration of Choices yields the same
         // instances.
+        var subsheet = xSubsheet;
         Choices = GetChild(xElement, "choices")
-            .GetChildren("choice").Select(x => new XWaitChoice(x, xSubsheet)).ToList();
+            .GetChildren("choice").Select(x => new XWaitChoice(x, subsheet)).ToList();
 
         // Timeout keeps the raw inner markup as text and is not parsed.
         Timeout = GetChild(xElement, "timeout").InnerXml();

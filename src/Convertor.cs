@@ -608,7 +608,7 @@ public partial class Convertor : IConvertor, BluePrism.Models.XObject.IFriendFor
         // null or empty.
         var convertContext = new ConvertContext(
             in _blocksPalette,
-            null,
+            new ConvertSettings(false, false, false, false, null, null, null, []),
             addMessageToLog,
             cancellation,
             null,

@@ -98,7 +98,8 @@ public class ObjectsLib
 
     foreach (var objInfo in lib.Objects)
     {
-      var sherpas = Directory.EnumerateFiles(objInfo.FolderPath, "*.sherpa",
+      // The project file of an object lies beside its folder, as isObjFolder expects it.
+      var sherpas = Directory.EnumerateFiles(Path.GetDirectoryName(objInfo.FolderPath)!, objInfo.Name + ".sherpa",
                             SearchOption.TopDirectoryOnly);
 
       if (sherpas.Count() > 0)

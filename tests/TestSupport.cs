@@ -24,7 +24,7 @@ internal static class TestSupport
     }
 }
 
-internal class Cancellation : ICancellationCheck, ICancel
+public class Cancellation : ICancellationCheck, ICancel
 {
     public bool IsCancelled { get; private set; }
     public void Cancel() => IsCancelled = true;
@@ -34,7 +34,7 @@ internal class Cancellation : ICancellationCheck, ICancel
     }
 }
 
-internal class Progress : IProgessCallback
+public class Progress : IProgessCallback
 {
     public record Step(Action Start, Action End) : IStartEndCallback;
     public List<string> Calls { get; } = new();
@@ -44,7 +44,7 @@ internal class Progress : IProgessCallback
     public IStartEndCallback Save => new Step(() => Calls.Add("Save.Start"), () => Calls.Add("Save.End"));
 }
 
-internal class ConvertStatistics : IConvertStatistics
+public class ConvertStatistics : IConvertStatistics
 {
     private readonly Dictionary<ConvertStatusEm, Dictionary<string, int>> _byStatus = new();
     public List<(string Name, ConvertStatusEm Status)> Stages { get; } = new();

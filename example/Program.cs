@@ -15,6 +15,12 @@ if (args.Length < 3)
     return 2;
 }
 
+if (!File.Exists(args[0]))
+{
+    Console.Error.WriteLine($"The export '{args[0]}' does not exist.");
+    return 1;
+}
+
 var palette = new BlocksPalette(Path.Combine(AppContext.BaseDirectory, "SherpaCore", "toolbox.txt"));
 IConvertor convertor = new Convertor(palette, new Linker(), new PositionsArranger());
 var settings = new ConvertSettings(

@@ -20,13 +20,13 @@ public class Conversion
 
     public Conversion() : this("Release.bprelease", "Main Process") { }
 
-    internal Conversion(string export, string process, string libraryFolder = null, IEnumerable<string> policies = null, Cancellation cancellation = null)
+    internal Conversion(string export, string process, string libraryFolder = null, IEnumerable<string> policies = null, Cancellation cancellation = null, List<string> log = null)
     {
         LibraryFolder = libraryFolder ?? TestSupport.NewFolder();
         var settings = new ConvertSettings(true, true, false, false, LibraryFolder, null, null, policies ?? []);
         IConvertor convertor = new Convertor(TestSupport.Palette, new Linker(), new PositionsArranger());
         Result = convertor.Convert(TestSupport.DataPath("Exports", export), process, ProjectsFolder, settings,
-            (level, page, message, stage) => Log.Add((level, page, message)), cancellation ?? new Cancellation(), Progress, Statistics);
+            (level, page, message, stage) => { Log.Add((level, page, message)); log?.Add(message); }, cancellation ?? new Cancellation(), Progress, Statistics);
     }
 
     public string ProjectFile(params string[] parts) => Path.Combine([Path.GetDirectoryName(Result.SherpaProjectFilePath), .. parts]);

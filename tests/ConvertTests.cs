@@ -36,6 +36,24 @@ public class Conversion
 
     public static string Property(XElement item, string name)
         => item.Descendants("Property").Single(p => p.Attribute("Name").Value == name).Attribute("Value").Value;
+
+    public static IEnumerable<(string From, string To, string Exit)> Connections(XDocument page)
+        => page.Descendants("Connection").Select(c => (c.Attribute("SourceID").Value, c.Attribute("SinkID").Value, c.Attribute("SourceConnectorName").Value));
+
+    /// <summary>
+    /// What every converted page must hold: each connection joins two blocks of the page, every
+    /// block is reached from the one Start, and no two blocks share a place.
+    /// </summary>
+    public static void AssertLinkedFromStartWithoutOverlap(XDocument page)
+    {
+        var ids = Items(page).ToDictionary(i => i.Attribute("ID").Value);
+        var connections = Connections(page).ToList();
+        Assert.All(connections, c => Assert.True(ids.ContainsKey(c.From) && ids.ContainsKey(c.To)));
+        var reached = new HashSet<string> { Items(page, "Start").Single().Attribute("ID").Value };
+        while (connections.Where(c => reached.Contains(c.From)).Select(c => c.To).Where(reached.Add).ToList().Count > 0) { }
+        Assert.Equal(ids.Keys.Order(), reached.Order());
+        Assert.Equal(ids.Count, ids.Values.Select(i => (i.Attribute("Left").Value, i.Attribute("Top").Value)).Distinct().Count());
+    }
 }
 
 public class ConvertTests : IClassFixture<Conversion>
@@ -88,16 +106,7 @@ public class ConvertTests : IClassFixture<Conversion>
     public void Converted_pages_are_linked_from_Start_and_laid_out_without_overlap()
     {
         foreach (var file in Directory.EnumerateFiles(Path.GetDirectoryName(_release.Result.SherpaProjectFilePath), "*.process", SearchOption.AllDirectories))
-        {
-            var page = XDocument.Load(file);
-            var ids = Conversion.Items(page).ToDictionary(i => i.Attribute("ID").Value);
-            var connections = page.Descendants("Connection").Select(c => (From: c.Attribute("SourceID").Value, To: c.Attribute("SinkID").Value, Exit: c.Attribute("SourceConnectorName").Value)).ToList();
-            Assert.All(connections, c => Assert.True(ids.ContainsKey(c.From) && ids.ContainsKey(c.To)));
-            var reached = new HashSet<string> { Conversion.Items(page, "Start").Single().Attribute("ID").Value };
-            while (connections.Where(c => reached.Contains(c.From)).Select(c => c.To).Where(reached.Add).ToList().Count > 0) { }
-            Assert.Equal(ids.Keys.Order(), reached.Order());
-            Assert.Equal(ids.Count, ids.Values.Select(i => (i.Attribute("Left").Value, i.Attribute("Top").Value)).Distinct().Count());
-        }
+            Conversion.AssertLinkedFromStartWithoutOverlap(XDocument.Load(file));
         var main = XDocument.Load(_release.ProjectFile("Main.process"));
         var decision = Conversion.Items(main, "IfCondition").Single().Attribute("ID").Value;
         Assert.Equal(["False", "True"], main.Descendants("Connection").Where(c => c.Attribute("SourceID").Value == decision).Select(c => c.Attribute("SourceConnectorName").Value).Order());

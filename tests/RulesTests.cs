@@ -125,23 +125,32 @@ public class RulesTests : IClassFixture<RulesConversion>
     }
 
     /// <summary>
-    /// "_SetValue+Wait" runs through GetCorrectParam and WriteCorrectResult like every "+Wait"
-    /// action; the converters of ActionRule.Selenium.cs ("_GetText+Wait"...) are not reached today.
+    /// "_SetValue+Wait" (ActionRule.8.cs) and "_GetText+Wait" (ActionRule.Selenium.cs, reached only
+    /// when the catch-all TODO converter is tried last) run through GetCorrectParam and
+    /// WriteCorrectResult like every "+Wait" action.
     /// </summary>
     [Fact]
     public void A_Selenium_action_that_waits_first_becomes_a_wait_block_with_the_stage_id_then_the_action_block()
     {
         var page = _rules.Page("Selenium");
-        var wait = Conversion.Items(page, "MyBlock93f006").Single();
+        var waits = Conversion.Items(page, "MyBlock93f006").ToDictionary(id);
+        var wait = waits[RulesConversion.StageId(602)];
         var action = Conversion.Items(page, "MyBlockc3497e").Single();
-        Assert.Equal(RulesConversion.StageId(602), id(wait));
         Assert.NotEqual(id(wait), id(action));
         Assert.Equal(["Next->Browser: wait for element"], exits(page, Conversion.Items(page, "Start").Single()));
         Assert.Equal(["Next->Browser: set value"], exits(page, wait));
-        Assert.Equal(["Next->End"], exits(page, action));
         Assert.Equal(["\"//form\"", "10"], new[] { "XPath", "Timeout" }.Select(p => Conversion.Property(wait, p)));
         // The wait has run already, so the action only waits a second.
         Assert.Equal(["\"//input\"", "\"Bob\"", "1", "$Found"], new[] { "XPath", "Value", "Timeout", "Exist" }.Select(p => Conversion.Property(action, p)));
+
+        var readWait = waits[RulesConversion.StageId(605)];
+        var read = Conversion.Items(page, "MyBlock2c3645").Single();
+        Assert.NotEqual(id(readWait), id(read));
+        Assert.Equal([id(readWait)], Conversion.Connections(page).Where(c => c.From == id(action)).Select(c => c.To));
+        Assert.Equal([id(read)], Conversion.Connections(page).Where(c => c.From == id(readWait)).Select(c => c.To));
+        Assert.Equal(["\"//output\"", "$Name_Read"], new[] { "XPath", "Text" }.Select(p => Conversion.Property(read, p)));
+        Assert.Equal(["Next->End"], exits(page, read));
+        Assert.Empty(Conversion.Items(page, "ToDoBlock"));
     }
 
     [Fact]

@@ -151,6 +151,8 @@ namespace BluePrismCnv.Business.ConvertRules
                 typeof(T).GetMethods(BindingFlags.DeclaredOnly | BindingFlags.Instance |
                                               BindingFlags.NonPublic)
                 .Where(m => m.GetCustomAttribute(typeof(IWithConvertResultConverter.NonConvertMethodAttribute)) == null)
+                // The catch-all TODO method answers every action, so it is tried after the others.
+                .OrderBy(m => m.Name == "TODO")
                 .ToList();
         }
 

@@ -45,7 +45,7 @@ try
     }
     return 0;
 }
-catch (Exception e) when (e is IOException or UnauthorizedAccessException or System.Xml.XmlException or ArgumentException or InvalidOperationException)
+catch (Exception e) when (e is OperationCanceledException or IOException or UnauthorizedAccessException or System.Xml.XmlException or ArgumentException or InvalidOperationException)
 {
     Console.Error.WriteLine($"The export '{args[0]}' could not be converted: {e.Message}");
     return 1;

@@ -477,10 +477,16 @@ public partial class Convertor : IConvertor, BluePrism.Models.XObject.IFriendFor
         // in the library; the Initialise and Clean Up pages search those links.
         var sherpaProject = new SherpaProject();
         var mainSherpaFolder = processResult.CreateSherpaFolder();
-        foreach (var objName in xContents.MainProcess.GetAllUsedObjectsNames(in objectsLib, xContents.Objects.Select(o => o.Process)))
+        var usedObjects = xContents.MainProcess.GetAllUsedObjectsNames(in objectsLib, xContents.Objects.Select(o => o.Process))
+            .Select(objectsLib.SearchObjectByName).ToList();
+        // The objects that a used object depends on, as its conversion or the library recorded them,
+        // get a folder too.
+        for (var i = 0; i < usedObjects.Count; i++)
+            usedObjects.AddRange(usedObjects[i].Dependencies.Except(usedObjects));
+        foreach (var usedObject in usedObjects)
         {
             cancellation.Check();
-            mainSherpaFolder.AddUniqueFolder(objectsLib.SearchObjectByName(objName).CreateSherpaFolder());
+            mainSherpaFolder.AddUniqueFolder(usedObject.CreateSherpaFolder());
         }
         sherpaProject.AddUniqueFolder(mainSherpaFolder);
         addInitialiseOrCleanUpPage(true, in mainSherpaFolder, in xContents, in context);

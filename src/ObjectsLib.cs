@@ -110,11 +110,11 @@ public class ObjectsLib
         var sherpaText = File.ReadAllText(sherpas.First()!);
         var sherpaProject = JsonConvert.DeserializeObject<SherpaProject>(sherpaText);
 
-        // Only the first top-level folder of the project is read; its subfolders are the
-        // dependencies.
+        // Only the first top-level folder of the project is read; the subfolders of the object's
+        // own folder are the dependencies. A VBO's project wraps that folder in an unnamed root.
         if (sherpaProject!.Folders.Count() > 0)
         {
-          foreach (var folder in sherpaProject.Folders.First()!.Folders)
+          foreach (var folder in (objInfo.IsVbo ? sherpaProject.Folders.First()!.Folders.First() : sherpaProject.Folders.First()!).Folders)
           {
             LObjectInfo? dependenceObj = lib.Objects.FirstOrDefault(o => o.Name == folder.RelativePath);
             if (dependenceObj is null)

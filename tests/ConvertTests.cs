@@ -20,10 +20,10 @@ public class Conversion
 
     public Conversion() : this("Release.bprelease", "Main Process") { }
 
-    internal Conversion(string export, string process, string libraryFolder = null, IEnumerable<string> policies = null, Cancellation cancellation = null, List<string> log = null)
+    internal Conversion(string export, string process, string libraryFolder = null, IEnumerable<string> policies = null, Cancellation cancellation = null, List<string> log = null, string vboFolder = null)
     {
         LibraryFolder = libraryFolder ?? TestSupport.NewFolder();
-        var settings = new ConvertSettings(true, true, false, false, LibraryFolder, null, null, policies ?? []);
+        var settings = new ConvertSettings(true, true, false, false, LibraryFolder, vboFolder, null, policies ?? []);
         IConvertor convertor = new Convertor(TestSupport.Palette, new Linker(), new PositionsArranger());
         Result = convertor.Convert(TestSupport.DataPath("Exports", export), process, ProjectsFolder, settings,
             (level, page, message, stage) => { Log.Add((level, page, message)); log?.Add(message); }, cancellation ?? new Cancellation(), Progress, Statistics);
@@ -126,6 +126,22 @@ public class ConvertTests : IClassFixture<Conversion>
         Assert.Contains(again.Statistics.Stages, s => s.Name == "Double It");
         Assert.Contains(Path.Combine(objectFolder, "Do Work.process"), File.ReadAllText(again.Result.SherpaProjectFilePath));
         Assert.True(File.Exists(again.ProjectFile(Convertor.PagesFolder, "_Initialise_objects.process")));
+    }
+
+    [Fact]
+    public async Task A_VBO_that_another_VBO_uses_reaches_the_project_on_every_run_and_stays_its_dependency_in_the_library()
+    {
+        var library = TestSupport.NewFolder();
+        foreach (var run in new[] { new Conversion("UsesVbo.xml", "Uses Vbo", library, vboFolder: TestSupport.DataPath("Vbo")), new Conversion("UsesVbo.xml", "Uses Vbo", library, vboFolder: TestSupport.DataPath("Vbo")) })
+        {
+            var root = JObject.Parse(File.ReadAllText(run.Result.SherpaProjectFilePath))["Folders"].Single();
+            Assert.Equal(["Date Tools", "Text Tools"], root["Folders"].Select(f => (string)f["RelativePath"]).Where(n => n != Convertor.PagesFolder));
+        }
+
+        var lib = await ObjectsLib.LoadAsync(library, null);
+
+        Assert.Equal("Text Tools", Assert.Single(lib.SearchObjectByName("Date Tools").Dependencies).Name);
+        Assert.Empty(lib.SearchObjectByName("Text Tools").Dependencies);
     }
 
     [Fact]

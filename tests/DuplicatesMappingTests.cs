@@ -16,7 +16,7 @@ public class DuplicatesMappingTests
             "[Main Process]⛒[Prepare] → [Main Process - Prepare]" + Environment.NewLine +
             "[Single Process]⛒[Prepare] → [Single Process - Prepare]",
             string.Join(Environment.NewLine, map.Split(Environment.NewLine).Order()));
-        Assert.Equal([2], counts);
+        Assert.Equal([3], counts);
 
         var mapFile = Path.Combine(TestSupport.NewFolder(), DuplicatesMappingCreator.DuplicatesMapFileName);
         File.WriteAllText(mapFile, map);

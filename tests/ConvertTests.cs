@@ -132,8 +132,9 @@ public class ConvertTests : IClassFixture<Conversion>
     public async Task A_VBO_that_another_VBO_uses_reaches_the_project_on_every_run_and_stays_its_dependency_in_the_library()
     {
         var library = TestSupport.NewFolder();
-        foreach (var run in new[] { new Conversion("UsesVbo.xml", "Uses Vbo", library, vboFolder: TestSupport.DataPath("Vbo")), new Conversion("UsesVbo.xml", "Uses Vbo", library, vboFolder: TestSupport.DataPath("Vbo")) })
+        for (var time = 0; time < 2; time++)
         {
+            var run = new Conversion("UsesVbo.xml", "Uses Vbo", library, vboFolder: TestSupport.DataPath("Vbo"));
             var root = JObject.Parse(File.ReadAllText(run.Result.SherpaProjectFilePath))["Folders"].Single();
             Assert.Equal(["Date Tools", "Text Tools"], root["Folders"].Select(f => (string)f["RelativePath"]).Where(n => n != Convertor.PagesFolder));
         }

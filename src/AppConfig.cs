@@ -56,9 +56,8 @@ namespace BluePrismCnv.Business
             }
             catch (Exception)
             {
-                // Any read or parse error overwrites the existing file with defaults, losing its
-                // contents.
-                return _createAndSave(jsonFilePath, defaultLogTemplateFilePath);
+                // On a read or parse error the defaults are used and the file is kept as it is.
+                return new AppConfig() { LogTemplateFilePath = defaultLogTemplateFilePath };
             }
         }
 

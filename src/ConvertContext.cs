@@ -170,7 +170,7 @@ namespace BluePrismCnv.Business
 
             if (duplicateVariable != null)
             {
-                if (string.Compare(duplicateVariable.Name, sherpaVarName, ignoreCase: true) == 0)
+                if (string.Compare(duplicateVariable.Name, sherpaVarName, ignoreCase: false) != 0)
                 {
                     // The new suffix is one more than the largest suffix among the candidates.
                     // With "Total", "total_1" and "Total_4" taken, a second "TOTAL" becomes

@@ -45,7 +45,7 @@ namespace BluePrismCnv.Business
                     && tryBody.HeadItem.Content.CanRaiseError)
                 {
                     var afterTryCatch = convertResult.FirstOrDefault(x => x.HeadItem.ID == tryBody.NextId);
-                    if (afterTryCatch.HeadItem.Content.InternalName == "AbortContainer")
+                    if (afterTryCatch?.HeadItem.Content.InternalName == "AbortContainer")
                     {
                         // The body takes over the try-catch's id, so incoming links still resolve.
                         // Its NextId skips the abort container. If the error path pointed at the

@@ -100,6 +100,12 @@ public class ConvertTests : IClassFixture<Conversion>
         Assert.Contains("::Instance.Work($Value, [ref] $__Result)", Conversion.Property(Conversion.Items(work, "InvokeExpression").Single(), "Expression1"));
         Assert.Equal(["Convert.Start", "Link.Start", "Save.Start", "Save.End"], _release.Progress.Calls.Distinct().Where(c => c != "Convert.End" && c != "Arrangement.End"));
         Assert.DoesNotContain(_release.Log, l => l.Level >= MsgLevelEm.Warning);
+
+        // An object whose name holds an ampersand gets its pages like any other.
+        var export = Path.Combine(TestSupport.NewFolder(), "Ampersand.bprelease");
+        File.WriteAllText(export, File.ReadAllText(TestSupport.DataPath("Exports", "Release.bprelease")).Replace("Utility Object", "Utility &amp; Object"));
+        var ampersand = new Conversion(export, "Main Process");
+        Assert.True(File.Exists(Path.Combine(ampersand.LibraryFolder, "Utility & Object", "Utility & Object - Initialise.process")));
     }
 
     [Fact]

@@ -43,7 +43,7 @@ public class RulesTests : IClassFixture<RulesConversion>
     public void Every_page_is_linked_from_Start_laid_out_and_only_the_unknown_action_is_reported()
     {
         var files = Directory.EnumerateFiles(Path.GetDirectoryName(_rules.Result.SherpaProjectFilePath), "*.process", SearchOption.AllDirectories).ToList();
-        Assert.Equal(["Choice", "GlobalRecover", "Main", "MultiCalc", "Params", "Selenium", "TryBlock", "Wait"], files.Select(Path.GetFileNameWithoutExtension).Order());
+        Assert.Equal(["Choice", "GlobalRecover", "Main", "MultiCalc", "Params", "Queues", "Selenium", "TryBlock", "Wait"], files.Select(Path.GetFileNameWithoutExtension).Order());
         foreach (var file in files)
             Conversion.AssertLinkedFromStartWithoutOverlap(XDocument.Load(file));
         Assert.Equal(["'Action' stage (Call Missing)': Unknown action: 'Missing Object.Do It'."],
@@ -60,6 +60,8 @@ public class RulesTests : IClassFixture<RulesConversion>
         Assert.Empty(Conversion.Items(page, "TryCatchContainer"));
         Assert.Empty(Conversion.Items(page, "AbortContainer"));
         var action = Conversion.Items(page, "ProcessContainer").Single();
+        // The try/catch takes the Recover's stage id and hands it on to the block it collapses into.
+        Assert.Equal(RulesConversion.StageId(103), id(action));
         Assert.Equal(["Error->Handle", "Next->End"], exits(page, action));
         Assert.Equal(["Next->Call Missing"], exits(page, Conversion.Items(page, "Start").Single()));
         Assert.Equal(["Next->End"], exits(page, named(page, "Handle")));
@@ -127,7 +129,8 @@ public class RulesTests : IClassFixture<RulesConversion>
     /// <summary>
     /// "_SetValue+Wait" (ActionRule.8.cs) and "_GetText+Wait" (ActionRule.Selenium.cs, reached only
     /// when the catch-all TODO converter is tried last) run through GetCorrectParam and
-    /// WriteCorrectResult like every "+Wait" action.
+    /// WriteCorrectResult like every "+Wait" action; the second has no WaitBefore input and no
+    /// WaitSuccess output, so it takes their defaults.
     /// </summary>
     [Fact]
     public void A_Selenium_action_that_waits_first_becomes_a_wait_block_with_the_stage_id_then_the_action_block()
@@ -151,6 +154,18 @@ public class RulesTests : IClassFixture<RulesConversion>
         Assert.Equal(["\"//output\"", "$Name_Read"], new[] { "XPath", "Text" }.Select(p => Conversion.Property(read, p)));
         Assert.Equal(["Next->End"], exits(page, read));
         Assert.Empty(Conversion.Items(page, "ToDoBlock"));
+    }
+
+    [Fact]
+    public void Work_queue_and_email_actions_fill_their_blocks_from_the_mapped_parameters()
+    {
+        var page = _rules.Page("Queues");
+        // Of the three datetime outputs only the deferred one is mapped; the unmapped others keep it.
+        Assert.Equal("$When", Conversion.Property(Conversion.Items(page, "OrchGetTask").Single(), "ResultTaskUpdated"));
+        // Pending items are those not worked yet.
+        Assert.Equal("New", Conversion.Property(Conversion.Items(page, "OrchGetListTask").Single(), "FilterTaskStatus"));
+        // A collection of one field still gives that field.
+        Assert.Equal("$Mail.Rows[0].'Subject'", Conversion.Property(Conversion.Items(page, "MyBlock794a0d8ad10c47778213fdb183457a9e").Single(), "Subject"));
     }
 
     [Fact]

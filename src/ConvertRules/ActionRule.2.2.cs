@@ -382,9 +382,9 @@ namespace BluePrismCnv.Business.ConvertRules
                     {
                         // Case is kept here because the codes are case-sensitive. For example "@a"
                         // gives "F10" while "@A" gives "Alt", and "@E" differs from "@e". Only
-                        // surrounding whitespace and quotes are removed, so a code with inner
-                        // spaces will not match.
-                        expression = p.Expression.Replace("\"", "").Trim();
+                        // surrounding whitespace and quotes are removed, and a doubled quote inside
+                        // is one quote, so a code with inner spaces will not match.
+                        expression = System.Text.RegularExpressions.Regex.Replace(p.Expression.Trim(), "^\"(.*)\"$", "$1").Replace("\"\"", "\"");
                         property.Value = expression switch
                         {
                             "@E" => "Enter",

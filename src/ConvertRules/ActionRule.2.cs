@@ -249,9 +249,8 @@ namespace BluePrismCnv.Business.ConvertRules
 
                     XParam outputParam = xAction.GetOutputs().Single(x => x.Name == "Count");
                     Property targetProperty = item.Content.Properties["Expression1"];
-                    // A null stage falls back to the parameter name. An empty stage does not fall
-                    // back and produces "[]".
-                    string outputExpression = "[" + (outputParam.Stage ?? outputParam.Name) + "]";
+                    // A null or empty stage falls back to the parameter name.
+                    string outputExpression = "[" + (string.IsNullOrEmpty(outputParam.Stage) ? outputParam.Name : outputParam.Stage) + "]";
                     // The output variable is converted first, so the transform closure can embed
                     // it in an assignment such as "count = table.Rows.Count".
                     string countVarName = IExConverters.convertExpression(outputExpression, in contex, xAction, in targetProperty);

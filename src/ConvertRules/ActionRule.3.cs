@@ -223,9 +223,9 @@ partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertResultConv
                 _setPropertyByParamName( designerItem.Content.Properties["ResultTaskCreated"], in xAction, "Loaded DateTime", outputParams, getVal );
                 _setPropertyByParamName( designerItem.Content.Properties["ResultTaskUpdated"], in xAction, "Deferred DateTime", outputParams, getVal );
                 // These three datetime outputs all write to the same ResultTaskUpdated property,
-                // one after another.
-                _setPropertyByParamName( designerItem.Content.Properties["ResultTaskUpdated"], in xAction, "Completed DateTime", outputParams, getVal );
-                _setPropertyByParamName( designerItem.Content.Properties["ResultTaskUpdated"], in xAction, "Exception DateTime", outputParams, getVal );
+                // one after another; the last two only when mapped, so an unmapped one keeps it.
+                _setPropertyByParamName( designerItem.Content.Properties["ResultTaskUpdated"], in xAction, "Completed DateTime", outputParams );
+                _setPropertyByParamName( designerItem.Content.Properties["ResultTaskUpdated"], in xAction, "Exception DateTime", outputParams );
                 _setPropertyByParamName( designerItem.Content.Properties["ResultTaskTags"], in xAction, "Tags", outputParams, getVal );
                 _setPropertyByParamName( designerItem.Content.Properties["ResultTaskParameters"], in xAction, "Data", outputParams, getVal );
                 return IWithConvertResultConverter.ToConvertResultConverter.createResult( in xAction, in designerItem);

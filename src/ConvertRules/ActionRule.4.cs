@@ -218,7 +218,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
                 // alone already spans Success, both failure kinds, Postponed and Abandoned.
                 item.Content.Properties[nameof(OrchGetListTaskWorkArg.FilterTaskStatus)].Value = getStatus(inputs, new Dictionary<string, string>()
                 {
-                    ["Include Pending"] = "Abandoned",
+                    ["Include Pending"] = "New",
                     ["Include Deferred"] = "Postponed",
                     ["Include Completed"] = "Success",
                     ["Include Terminated"] = "Success,Failed (Application),Failed (Business),Postponed,Abandoned"
@@ -295,19 +295,18 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
             List<string> listVariables = new List<string>();
 
             // Walks a fixed path through the exported release: release, contents, process,
-            // process, stage. The casts to JArray only hold when each of these nodes exists. A
-            // release with a single stage serialises that stage as an object rather than an array,
-            // and the cast throws.
-            var testStages = (Newtonsoft.Json.Linq.JArray)jsonObj["bpr:release"]["bpr:contents"]["process"]["process"]["stage"];
+            // process, stage; a single-process export starts at its own process. A single stage
+            // serialises as an object rather than an array, and is read as an array of one.
+            var testStages = asArray((jsonObj["bpr:release"]?["bpr:contents"]?["process"] ?? jsonObj)["process"]?["stage"]);
             if (testStages != null)
             {
                 var testDoc = testStages.FirstOrDefault(x => (string)x["@name"] == BluePrismCollectionName);
                 if (testDoc != null)
                 {
                     // Field names of the collection stage come from collectioninfo/field. A
-                    // collection with exactly one field serialises as a single object, not an
-                    // array, so the cast fails there too.
-                    colVariables = (Newtonsoft.Json.Linq.JArray)testDoc["collectioninfo"]["field"];
+                    // collection with exactly one field serialises as a single object, read the
+                    // same way.
+                    colVariables = asArray(testDoc["collectioninfo"]["field"]);
                     if (colVariables != null)
                     {
                         count = colVariables.Count();
@@ -328,6 +327,9 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
             }
             else return null;
         }
+
+        private static Newtonsoft.Json.Linq.JArray asArray(Newtonsoft.Json.Linq.JToken token)
+            => token is Newtonsoft.Json.Linq.JObject single ? new Newtonsoft.Json.Linq.JArray(single) : (Newtonsoft.Json.Linq.JArray)token;
 
         RuleConvertResult Send(in XAction xAction)
         {

@@ -142,11 +142,11 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
             // A missing parameter's null Expression falls back to these defaults, and an empty or
             // whitespace one is caught by the checks below. Both cases end up with WaitForAppear
             // "true", WaitBefore "true" and Timeout "60".
-            string in_param_WaitXPath = FindParamByParamName("WaitXPath", pxParams).Expression ?? "";
-            string in_param_XPath = FindParamByParamName("XPath", pxParams).Expression ?? "";
-            string in_param_WaitForAppear = FindParamByParamName("WaitForAppear", pxParams).Expression ?? "true";
-            string in_param_WaitBefore = FindParamByParamName("WaitBefore", pxParams).Expression ?? "true";
-            string in_param_Timeout = FindParamByParamName("Timeout", pxParams).Expression ?? "60";
+            string in_param_WaitXPath = FindParamByParamName("WaitXPath", pxParams)?.Expression ?? "";
+            string in_param_XPath = FindParamByParamName("XPath", pxParams)?.Expression ?? "";
+            string in_param_WaitForAppear = FindParamByParamName("WaitForAppear", pxParams)?.Expression ?? "true";
+            string in_param_WaitBefore = FindParamByParamName("WaitBefore", pxParams)?.Expression ?? "true";
+            string in_param_Timeout = FindParamByParamName("Timeout", pxParams)?.Expression ?? "60";
 
             if (String.IsNullOrWhiteSpace(in_param_WaitForAppear))
                 in_param_WaitForAppear = "true";
@@ -197,7 +197,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
             string name = "";
             string typeWait = "";
             // This reads the stage name from the WaitSuccess output, not its expression.
-            string WaitSuccessValue = FindParamByParamName("WaitSuccess", pxOutParams).Stage ?? "Exist";
+            string WaitSuccessValue = FindParamByParamName("WaitSuccess", pxOutParams)?.Stage ?? "Exist";
             // Only the exact text "true" picks the appear block with the "Exist" property. Every
             // other value picks the disappear block with the "Disappear" property.
             if (in_param_WaitForAppear == "true")

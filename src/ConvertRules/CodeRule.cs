@@ -33,7 +33,7 @@ namespace BluePrismCnv.Business.ConvertRules
         /// Matches only the word "sub" after "exit" so just that group is swapped, keeping the
         /// original spacing and casing of "exit".
         /// </summary>
-        private static readonly Regex exitSubRegex = new(@"\bexit\s+(?<sub>sub\b)", RegexOptions.Compiled);
+        private static readonly Regex exitSubRegex = new(@"\bexit\s+(?<sub>sub\b)", RegexOptions.Compiled | RegexOptions.IgnoreCase);
 
         internal static RuleConvertResult convertInvokeCodeBlock(in XCode xCode, in ConvertContext contex)
         {

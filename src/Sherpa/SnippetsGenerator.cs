@@ -31,6 +31,7 @@ namespace BluePrismCnv.Business.Sherpa
             {
                 foreach (var objFolder in objFolders)
                 {
+                    cancellation.Check();
                     // Initialise and Clean Up pages are excluded by name suffix, ignoring case, so
                     // they never become snippets.
                     var files = Directory.EnumerateFiles(objFolder, "*.process", SearchOption.TopDirectoryOnly)

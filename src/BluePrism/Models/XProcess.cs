@@ -884,8 +884,7 @@ public record XProcess : XBase
     public string Type => _type;
 
     /// <summary>
-    /// HasDll reads ProcessInfo.Code, so it needs ProcessInfo set. That is not the case for an
-    /// existing object built in conversion mode.
+    /// Not set for an existing object built in conversion mode; HasDll is false there.
     /// </summary>
     private XProcessInfo _processInfo = null;
     /// <summary>
@@ -899,7 +898,7 @@ public record XProcess : XBase
     /// <summary>
     /// Access if this process has a <see cref="XProcessInfo"/> stage with contained code
     /// </summary>
-    public bool HasDll => !String.IsNullOrWhiteSpace(ProcessInfo.Code);
+    public bool HasDll => !String.IsNullOrWhiteSpace(ProcessInfo?.Code);
 
     private IReadOnlyDictionary<Guid, IEnumerable<XStage>> _stagesDic = null;
     /// <summary>

@@ -12,7 +12,7 @@ public record XSherpaTryCatchContainer : XStage
     {
         return new XSherpaTryCatchContainer(createStageXElement(
                 subsheetid: xSubsheet.SubsheetId,
-                stageType: StageTypesEm.SherpaTryCatchContainer, name),
+                stageType: StageTypesEm.SherpaTryCatchContainer, name, stageId),
             xSubsheet);
     }
 

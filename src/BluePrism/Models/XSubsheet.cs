@@ -48,7 +48,7 @@ public record XSubsheet : XBase
 
         Should.True(xElement.Name.LocalName == "subsheet");
 
-        var name = FileHelper.MakeValidFilename(xElement.GetChild("name").InnerXml());
+        var name = FileHelper.MakeValidFilename(xElement.GetChild("name").InnerXml(correct: true));
         // After this step, name always holds the special name. It becomes OriginName, and name2
         // can still be replaced by a duplicates-map entry below.
         var name2 = GetSpecialSubsheetName(name, xProcess);
@@ -78,7 +78,7 @@ public record XSubsheet : XBase
         // their main page is not IsMain and is named "<process> - Initialise".
         var xElement = XElement.Parse($"""
                 <subsheet subsheetid="{(xProcess.Object is null? MainId: Helpers.MyGuid.NewGuid())}" type="{SubsheetTypeEm.MainPage}" published="True">
-                    <name>{name ?? (xProcess.Object is not null? GetSpecialSubsheetName("Initialise",xProcess): "MainPage")}</name>
+                    <name>{System.Web.HttpUtility.HtmlEncode(name ?? (xProcess.Object is not null? GetSpecialSubsheetName("Initialise",xProcess): "MainPage"))}</name>
                 </subsheet>
                 """);
 

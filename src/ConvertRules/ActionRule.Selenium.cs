@@ -112,14 +112,13 @@ namespace BluePrismCnv.Business.ConvertRules
                 {
                     var inputs = xAction.GetInputs();
                     var outputs = xAction.GetOutputs();
-                    // The next-stage parameters are resolved before the block is built because
-                    // WriteCorrectResult needs them to decide whether the wait result feeds a
-                    // following condition.
-                    var (nextStageId, nextInputName, nextInputValue, nextOutputName, nextOutputValue, hasConditions)
+                    // The wait parameters are resolved before the block is built because the
+                    // block takes the stage id they return: a fresh one when the wait comes first.
+                    var (xAction_Stageid, in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, in_param_XPath, in_beforTrue)
                         = GetCorrectParam(xAction, inputs, xAction.Stageid);
 
                     var block = DesignerItem.Create(
-                        contex.BlocksPalette, "MyBlocke55cbd", nextStageId);
+                        contex.BlocksPalette, "MyBlocke55cbd", xAction_Stageid);
                     _setSeleniumPropertyByParamName(block.Content.Properties["XPath"],
                         in xAction, "XPath", inputs);
                     _setSeleniumPropertyByParamName(block.Content.Properties["AttributeName"],
@@ -137,7 +136,7 @@ namespace BluePrismCnv.Business.ConvertRules
                     // WriteCorrectResult may return null when it has nothing special to write; the
                     // plain result is the fallback in that case.
                     return WriteCorrectResult(xAction, block,
-                        nextInputName, nextInputValue, nextOutputName, outputs, nextOutputValue, hasConditions)
+                        in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, outputs, in_param_XPath, in_beforTrue)
                         ?? createResult(in xAction, in block);
                 }
                 else return null;
@@ -269,7 +268,7 @@ namespace BluePrismCnv.Business.ConvertRules
 
             /// <summary>
             /// Wait variant of GetText; follows the same order as the other "+Wait" converters:
-            /// resolve next-stage parameters, build the block, fill inputs, then outputs, then
+            /// resolve the wait parameters, build the block, fill inputs, then outputs, then
             /// write the result.
             /// </summary>
             private RuleConvertResult GetTextPlusWait(in XAction xAction)
@@ -278,11 +277,11 @@ namespace BluePrismCnv.Business.ConvertRules
                 {
                     var inputs = xAction.GetInputs();
                     var outputs = xAction.GetOutputs();
-                    var (nextStageId, nextInputName, nextInputValue, nextOutputName, nextOutputValue, hasConditions)
+                    var (xAction_Stageid, in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, in_param_XPath, in_beforTrue)
                         = GetCorrectParam(xAction, inputs, xAction.Stageid);
 
                     var block = DesignerItem.Create(
-                        contex.BlocksPalette, "MyBlock2c3645", nextStageId);
+                        contex.BlocksPalette, "MyBlock2c3645", xAction_Stageid);
                     _setSeleniumPropertyByParamName(block.Content.Properties["XPath"],
                         in xAction, "XPath", inputs);
                     _setSeleniumPropertyByParamName(block.Content.Properties["Timeout"],
@@ -294,7 +293,7 @@ namespace BluePrismCnv.Business.ConvertRules
                         in xAction, "WaitSuccess", outputs);
 
                     return WriteCorrectResult(xAction, block,
-                        nextInputName, nextInputValue, nextOutputName, outputs, nextOutputValue, hasConditions)
+                        in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, outputs, in_param_XPath, in_beforTrue)
                         ?? createResult(in xAction, in block);
                 }
                 else return null;
@@ -383,11 +382,11 @@ namespace BluePrismCnv.Business.ConvertRules
                 {
                     var inputs = xAction.GetInputs();
                     var outputs = xAction.GetOutputs();
-                    var (nextStageId, nextInputName, nextInputValue, nextOutputName, nextOutputValue, hasConditions)
+                    var (xAction_Stageid, in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, in_param_XPath, in_beforTrue)
                         = GetCorrectParam(xAction, inputs, xAction.Stageid);
 
                     var block = DesignerItem.Create(
-                        contex.BlocksPalette, "MyBlock21469e", nextStageId);
+                        contex.BlocksPalette, "MyBlock21469e", xAction_Stageid);
 
                     _setSeleniumPropertyByParamName(block.Content.Properties["XPath"],
                         in xAction, "XPath", inputs);
@@ -407,7 +406,7 @@ namespace BluePrismCnv.Business.ConvertRules
                         in xAction, "WaitSuccess", outputs);
 
                     return WriteCorrectResult(xAction, block,
-                        nextInputName, nextInputValue, nextOutputName, outputs, nextOutputValue, hasConditions)
+                        in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, outputs, in_param_XPath, in_beforTrue)
                         ?? createResult(in xAction, in block);
                 }
                 else return null;
@@ -454,11 +453,11 @@ namespace BluePrismCnv.Business.ConvertRules
                     var inputs = xAction.GetInputs();
                     var outputs = xAction.GetOutputs();
 
-                    var (nextStageId, nextInputName, nextInputValue, nextOutputName, nextOutputValue, hasConditions)
+                    var (xAction_Stageid, in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, in_param_XPath, in_beforTrue)
                         = GetCorrectParam(xAction, inputs, xAction.Stageid);
 
                     var block = DesignerItem.Create(
-                        contex.BlocksPalette, "MyBlock55eaf1", nextStageId);
+                        contex.BlocksPalette, "MyBlock55eaf1", xAction_Stageid);
 
                     _setSeleniumPropertyByParamName(block.Content.Properties["XPath"],
                         in xAction, "XPath", inputs);
@@ -480,7 +479,7 @@ namespace BluePrismCnv.Business.ConvertRules
                         in xAction, "WaitSuccess", outputs);
 
                     return WriteCorrectResult(xAction, block,
-                        nextInputName, nextInputValue, nextOutputName, outputs, nextOutputValue, hasConditions)
+                        in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, outputs, in_param_XPath, in_beforTrue)
                         ?? createResult(in xAction, in block);
                 }
                 else return null;

@@ -31,43 +31,40 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
                 case ParamDirectionEm.In when !String.IsNullOrWhiteSpace(xParam.Expression):
                     {
                         string value = xParam.Expression;
-                        Property prpty;
                         switch (paramName)
                         {
                             // Accept maps case-insensitively to one of two fixed texts. Any other
                             // value leaves the property empty, and every outcome is passed to
                             // SetWarningSave together with the source value.
                             case "Accept":
-                                prpty = property;
                                 switch (value.ToLower())
                                 {
                                     case "true":
-                                        prpty.Value = "Принять алерт";
+                                        property.Value = "Принять алерт";
                                         break;
                                     case "false":
-                                        prpty.Value = "Отклонить алерт";
+                                        property.Value = "Отклонить алерт";
                                         break;
                                     default:
-                                        prpty.Value = "";
+                                        property.Value = "";
                                         break;
                                 }
-                                (prpty.Value, value, prpty.Name).SetWarningSave(in xAction, in contex);
+                                (property.Value, value, property.Name).SetWarningSave(in xAction, in contex);
                                 break;
                             case "RightClick":
-                                prpty = property;
                                 switch (value.ToLower())
                                 {
                                     case "true":
-                                        prpty.Value = "RightClick";
+                                        property.Value = "RightClick";
                                         break;
                                     case "false":
-                                        prpty.Value = "LeftClick";
+                                        property.Value = "LeftClick";
                                         break;
                                     default:
-                                        prpty.Value = "";
+                                        property.Value = "";
                                         break;
                                 }
-                                (prpty.Value, value, prpty.Name).SetWarningSave(in xAction, in contex);
+                                (property.Value, value, property.Name).SetWarningSave(in xAction, in contex);
                                 break;
                             // JSClick changes the property only when its value is "true". Any
                             // other value keeps whatever the RightClick mapping already wrote, so
@@ -77,20 +74,19 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
                                     property.Value = "JsClick";
                                 break;
                             case "OpenInNewTab":
-                                prpty = property;
                                 switch (value.ToLower())
                                 {
                                     case "true":
-                                        prpty.Value = "В новой вкладке";
+                                        property.Value = "В новой вкладке";
                                         break;
                                     case "false":
-                                        prpty.Value = "В текущей вкладке";
+                                        property.Value = "В текущей вкладке";
                                         break;
                                     default:
-                                        prpty.Value = "";
+                                        property.Value = "";
                                         break;
                                 }
-                                (prpty.Value, value, prpty.Name).SetWarningSave(in xAction, in contex);
+                                (property.Value, value, property.Name).SetWarningSave(in xAction, in contex);
                                 break;
                             // For these names the source expression is ignored and a fixed mode
                             // text is written whenever the input is non-blank.
@@ -191,8 +187,8 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
             if (in_param_XPath == in_param_WaitXPath)
                 return null;
 
-            Guid? nextId = null;
-            Guid? nextId2 = null;
+            Guid? waitNextId = null;
+            Guid? actionNextId = null;
             DesignerItem headItem = null;
             string name = "";
             string typeWait = "";
@@ -221,10 +217,10 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
                 IExConverters.setPropertyFromExpression(headItem.Content.Properties["XPath"], in in_param_WaitXPath, in contex, xAction);
                 xItem.Content.Properties["Timeout"].Value = "30";
                 // Only the after-wait gets the WaitSuccess stage bound, wrapped in square
-                // brackets. The default "Exist" from line 175 is used when no stage is given.
+                // brackets. The default "Exist" above is used when no stage is given.
                 IExConverters.setPropertyFromExpression(headItem.Content.Properties[typeWait], WaitSuccessValue.WrapWithSqureBrackets() ?? "", in contex, xAction);
-                nextId = xAction.NextId;
-                nextId2 = headItem.ID;
+                waitNextId = xAction.NextId;
+                actionNextId = headItem.ID;
             }
             else
             {
@@ -232,22 +228,22 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
                 IExConverters.setPropertyFromExpression(headItem.Content.Properties["Timeout"], in in_param_Timeout, in contex, xAction);
                 IExConverters.setPropertyFromExpression(headItem.Content.Properties["XPath"], in in_param_WaitXPath, in contex, xAction);
                 xItem.Content.Properties["Timeout"].Value = "1";
-                nextId = xItem.ID;
-                nextId2 = xAction.NextId;
+                waitNextId = xItem.ID;
+                actionNextId = xAction.NextId;
             }
-            // The first result starts at the wait block and leads to nextId. The second result
-            // wraps the action block and leads to nextId2, so the two results together form the
-            // chain.
-            var ruleConvertResult = new RuleConvertResult()
+            // The first result starts at the wait block and leads to waitNextId. The second
+            // result wraps the action block and leads to actionNextId, so the two results together
+            // form the chain.
+            var waitResult = new RuleConvertResult()
             {
                 HeadItem = headItem,
                 SubsheetId = xAction.Subsheet.SubsheetId,
-                NextId = nextId,
+                NextId = waitNextId,
             };
-            var ruleConvertResult_23 = IWithConvertResultConverter.ToConvertResultConverter.createResult(in xAction, xItem, in nextId2);
+            var actionResult = IWithConvertResultConverter.ToConvertResultConverter.createResult(in xAction, xItem, in actionNextId);
             return new MultipleConvertResult()
             {
-                Results = [ruleConvertResult, ruleConvertResult_23],
+                Results = [waitResult, actionResult],
                 Status = ConvertStatusEm.Skip
             };
         }
@@ -259,8 +255,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
         [IWithConvertResultConverter.NonConvertMethod]
         private XParam FindParamByParamName(string paramName, in IEnumerable<XParam> xParams)
         {
-            XParam xParam = xParams.FirstOrDefault(x => x.Name == paramName);
-            return xParam;
+            return xParams.FirstOrDefault(x => x.Name == paramName);
         }
 
         private RuleConvertResult Launch(in XAction xAction)
@@ -271,38 +266,20 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
             {
                 var xItem = DesignerItem.Create(contex.BlocksPalette, "MyBlock78cf87", xAction.Stageid);
                 var inputs = xAction.GetInputs();
-                DesignerItem designerItem = xItem;
-                var xParam = designerItem.Content.Properties["StartUrl"];
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "StartUrl", inputs);
-                designerItem = xItem;
-                xParam = designerItem.Content.Properties["Maximize"];
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "Maximize", inputs);
-                designerItem = xItem;
-                xParam = designerItem.Content.Properties["CloseBeforeStart"];
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "CloseBeforeStart", inputs);
-                designerItem = xItem;
-                xParam = designerItem.Content.Properties["DownloadDirectory"];
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "DownloadDirectory", inputs);
-                designerItem = xItem;
-                xParam = designerItem.Content.Properties["UserProfilePath"];
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "UserProfilePath", inputs);
-                designerItem = xItem;
-                xParam = designerItem.Content.Properties["Credentials"];
+                _setSeleniumPropertyByParamName(xItem.Content.Properties["StartUrl"], in xAction, "StartUrl", inputs);
+                _setSeleniumPropertyByParamName(xItem.Content.Properties["Maximize"], in xAction, "Maximize", inputs);
+                _setSeleniumPropertyByParamName(xItem.Content.Properties["CloseBeforeStart"], in xAction, "CloseBeforeStart", inputs);
+                _setSeleniumPropertyByParamName(xItem.Content.Properties["DownloadDirectory"], in xAction, "DownloadDirectory", inputs);
+                _setSeleniumPropertyByParamName(xItem.Content.Properties["UserProfilePath"], in xAction, "UserProfilePath", inputs);
                 // The block's Credentials property is filled from the source parameter named
                 // CredentialsName.
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "CredentialsName", inputs);
-                designerItem = xItem;
-                xParam = designerItem.Content.Properties["InstantlyDownloadPDF"];
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "InstantlyDownloadPDF", inputs);
-                designerItem = xItem;
-                xParam = designerItem.Content.Properties["DisableWebAssembly"];
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "DisableWebAssembly", inputs);
+                _setSeleniumPropertyByParamName(xItem.Content.Properties["Credentials"], in xAction, "CredentialsName", inputs);
+                _setSeleniumPropertyByParamName(xItem.Content.Properties["InstantlyDownloadPDF"], in xAction, "InstantlyDownloadPDF", inputs);
+                _setSeleniumPropertyByParamName(xItem.Content.Properties["DisableWebAssembly"], in xAction, "DisableWebAssembly", inputs);
                 var outputs = xAction.GetOutputs();
-                designerItem = xItem;
                 // The ProcessID property is filled from the output named ProcessId, not from an
                 // input.
-                xParam = designerItem.Content.Properties["ProcessID"];
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "ProcessId", outputs);
+                _setSeleniumPropertyByParamName(xItem.Content.Properties["ProcessID"], in xAction, "ProcessId", outputs);
                 return IWithConvertResultConverter.ToConvertResultConverter.createResult(in xAction, xItem, default);
             }
             else return null;
@@ -315,18 +292,10 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
                 // Edge launch reuses the launch block but fills only four of its properties.
                 var xItem = DesignerItem.Create(contex.BlocksPalette, "MyBlock78cf87", xAction.Stageid);
                 var inputs = xAction.GetInputs();
-                DesignerItem designerItem = xItem;
-                var xParam = designerItem.Content.Properties["StartUrl"];
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "StartUrl", inputs);
-                designerItem = xItem;
-                xParam = designerItem.Content.Properties["Maximize"];
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "Maximize", inputs);
-                designerItem = xItem;
-                xParam = designerItem.Content.Properties["Credentials"];
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "CredentialsName", inputs);
-                designerItem = xItem;
-                xParam = designerItem.Content.Properties["CloseBeforeStart"];
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "CloseBeforeStart", inputs);
+                _setSeleniumPropertyByParamName(xItem.Content.Properties["StartUrl"], in xAction, "StartUrl", inputs);
+                _setSeleniumPropertyByParamName(xItem.Content.Properties["Maximize"], in xAction, "Maximize", inputs);
+                _setSeleniumPropertyByParamName(xItem.Content.Properties["Credentials"], in xAction, "CredentialsName", inputs);
+                _setSeleniumPropertyByParamName(xItem.Content.Properties["CloseBeforeStart"], in xAction, "CloseBeforeStart", inputs);
                 return IWithConvertResultConverter.ToConvertResultConverter.createResult(in xAction, xItem, default);
             }
             else return null;
@@ -338,8 +307,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
             {
                 var block = DesignerItem.Create(contex.BlocksPalette, "MyBlock07b229a69f3c4f418fe874e83faeb89b", xAction.Stageid);
                 var outputs = xAction.GetOutputs();
-                var xParam = block.Content.Properties["IsRunning"];
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "IsRunning", outputs);
+                _setSeleniumPropertyByParamName(block.Content.Properties["IsRunning"], in xAction, "IsRunning", outputs);
                 return IWithConvertResultConverter.ToConvertResultConverter.createResult(in xAction, block, default);
             }
             else return null;
@@ -373,10 +341,8 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
             {
                 var block = DesignerItem.Create(contex.BlocksPalette, "MyBlock9f0b8b", xAction.Stageid);
                 var inputs = xAction.GetInputs();
-                var xParam = block.Content.Properties["Index"];
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "Index", inputs);
-                xParam = block.Content.Properties["Title"];
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "Title", inputs);
+                _setSeleniumPropertyByParamName(block.Content.Properties["Index"], in xAction, "Index", inputs);
+                _setSeleniumPropertyByParamName(block.Content.Properties["Title"], in xAction, "Title", inputs);
                 return IWithConvertResultConverter.ToConvertResultConverter.createResult(in xAction, block, default);
             }
             else return null;
@@ -408,10 +374,8 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
             {
                 var block = DesignerItem.Create(contex.BlocksPalette, "MyBlockb670ad", xAction.Stageid);
                 var inputs = xAction.GetInputs();
-                var xParam = block.Content.Properties["JS"];
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "JS", inputs);
-                xParam = block.Content.Properties["Async"];
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "Async", inputs);
+                _setSeleniumPropertyByParamName(block.Content.Properties["JS"], in xAction, "JS", inputs);
+                _setSeleniumPropertyByParamName(block.Content.Properties["Async"], in xAction, "Async", inputs);
                 return IWithConvertResultConverter.ToConvertResultConverter.createResult(in xAction, block, default);
             }
             else return null;
@@ -423,10 +387,8 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
             {
                 var block = DesignerItem.Create(contex.BlocksPalette, "MyBlock453023", xAction.Stageid);
                 var inputs = xAction.GetInputs();
-                var xParam = block.Content.Properties["Index"];
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "Index", inputs);
-                xParam = block.Content.Properties["Title"];
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "Title", inputs);
+                _setSeleniumPropertyByParamName(block.Content.Properties["Index"], in xAction, "Index", inputs);
+                _setSeleniumPropertyByParamName(block.Content.Properties["Title"], in xAction, "Title", inputs);
                 return IWithConvertResultConverter.ToConvertResultConverter.createResult(in xAction, block, default);
             }
             else return null;
@@ -438,10 +400,9 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
             {
                 var block = DesignerItem.Create(contex.BlocksPalette, "MyBlockb7a493", xAction.Stageid);
                 var inputs = xAction.GetInputs();
-                var xParam = block.Content.Properties["Mode"];
                 // The block's Mode property is driven by the Accept input through the fixed alert
                 // texts.
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "Accept", inputs);
+                _setSeleniumPropertyByParamName(block.Content.Properties["Mode"], in xAction, "Accept", inputs);
                 return IWithConvertResultConverter.ToConvertResultConverter.createResult(in xAction, block, default);
             }
             else return null;
@@ -453,8 +414,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
             {
                 var block = DesignerItem.Create(contex.BlocksPalette, "MyBlock915946", xAction.Stageid);
                 var inputs = xAction.GetInputs();
-                var xParam = block.Content.Properties["XPath"];
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "XPath", inputs);
+                _setSeleniumPropertyByParamName(block.Content.Properties["XPath"], in xAction, "XPath", inputs);
                 return IWithConvertResultConverter.ToConvertResultConverter.createResult(in xAction, block, default);
             }
             else return null;
@@ -466,15 +426,12 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
             {
                 var block = DesignerItem.Create(contex.BlocksPalette, "MyBlocka5c6b4", xAction.Stageid);
                 var inputs = xAction.GetInputs();
-                var xParam = block.Content.Properties["XPath"];
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "XPath", inputs);
+                _setSeleniumPropertyByParamName(block.Content.Properties["XPath"], in xAction, "XPath", inputs);
                 // Both inputs write the same Type property. RightClick is applied first and sets
                 // RightClick or LeftClick, then JSClick may overwrite it with JsClick, so swapping
                 // these two calls changes the result.
-                xParam = block.Content.Properties["Type"];
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "RightClick", inputs);
-                xParam = block.Content.Properties["Type"];
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "JSClick", inputs);
+                _setSeleniumPropertyByParamName(block.Content.Properties["Type"], in xAction, "RightClick", inputs);
+                _setSeleniumPropertyByParamName(block.Content.Properties["Type"], in xAction, "JSClick", inputs);
                 return IWithConvertResultConverter.ToConvertResultConverter.createResult(in xAction, block, default);
             }
             else return null;
@@ -491,23 +448,13 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
                 // take the original id.
                 var (xAction_Stageid, in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, in_param_XPath, in_beforTrue) = GetCorrectParam(xAction, inputs, xAction.Stageid);
                 var block = DesignerItem.Create(contex.BlocksPalette, "MyBlocka5c6b4", xAction_Stageid);
-                DesignerItem designerItem = block;
-                var xParam = designerItem.Content.Properties["XPath"];
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "XPath", inputs);
-                designerItem = block;
-                xParam = designerItem.Content.Properties["Type"];
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "RightClick", inputs);
-                designerItem = block;
-                xParam = designerItem.Content.Properties["Type"];
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "JSClick", inputs);
-                designerItem = block;
+                _setSeleniumPropertyByParamName(block.Content.Properties["XPath"], in xAction, "XPath", inputs);
+                _setSeleniumPropertyByParamName(block.Content.Properties["Type"], in xAction, "RightClick", inputs);
+                _setSeleniumPropertyByParamName(block.Content.Properties["Type"], in xAction, "JSClick", inputs);
                 // This Timeout value is later replaced with "30" or "1" whenever a wait block is
                 // added.
-                xParam = designerItem.Content.Properties["Timeout"];
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "Timeout", inputs);
-                designerItem = block;
-                xParam = designerItem.Content.Properties["Exist"];
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "WaitSuccess", outputs);
+                _setSeleniumPropertyByParamName(block.Content.Properties["Timeout"], in xAction, "Timeout", inputs);
+                _setSeleniumPropertyByParamName(block.Content.Properties["Exist"], in xAction, "WaitSuccess", outputs);
                 // A null result means no separate wait block is needed, so the configured click
                 // block is returned alone.
                 var result = WriteCorrectResult(in xAction, block, in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, outputs, in_param_XPath, in_beforTrue);
@@ -524,13 +471,11 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
             {
                 var block = DesignerItem.Create(contex.BlocksPalette, "MyBlockcdc185", xAction.Stageid);
                 var inputs = xAction.GetInputs();
-                var xParam = block.Content.Properties["XPath"];
                 // The source parameter is named ElementXPath, while the block property is named
                 // XPath.
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "ElementXPath", inputs);
+                _setSeleniumPropertyByParamName(block.Content.Properties["XPath"], in xAction, "ElementXPath", inputs);
                 var outputs = xAction.GetOutputs();
-                xParam = block.Content.Properties["Count"];
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "Count", outputs);
+                _setSeleniumPropertyByParamName(block.Content.Properties["Count"], in xAction, "Count", outputs);
                 return IWithConvertResultConverter.ToConvertResultConverter.createResult(in xAction, block, default);
             }
             else return null;
@@ -542,8 +487,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
             {
                 var block = DesignerItem.Create(contex.BlocksPalette, "MyBlocka5c6b4", xAction.Stageid);
                 var inputs = xAction.GetInputs();
-                var xParam = block.Content.Properties["XPath"];
-                _setSeleniumPropertyByParamName(in xParam, in xAction, "XPath", inputs);
+                _setSeleniumPropertyByParamName(block.Content.Properties["XPath"], in xAction, "XPath", inputs);
                 // Double click reuses the click block with its Type fixed, because the source
                 // gives no click-type inputs here.
                 block.Content.Properties["Type"].Value = "DoubleClick";

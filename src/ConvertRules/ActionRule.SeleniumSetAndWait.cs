@@ -22,27 +22,22 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
             {
                 var inputs = xAction.GetInputs();
                 var outputs = xAction.GetOutputs();
-                // The tuple is unpacked before the block is built; only varExpr, expr, checkProp,
-                // checkExpr and needsFix are passed on, and prop is not used here.
-                var (prop, varExpr, expr, checkProp, checkExpr, needsFix) =
+                // The tuple is unpacked before the block is built, which takes the stage id it
+                // returns; the rest is passed on to WriteCorrectResult.
+                var (xAction_Stageid, in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, in_param_XPath, in_beforTrue) =
                     GetCorrectParam(xAction, inputs, xAction.Stageid);
                 var head = DesignerItem.Create(contex.BlocksPalette, "MyBlock74e1fc",
-                    prop);
-                var prop1 = head.Content.Properties["XPath"];
-                _setSeleniumPropertyByParamName(prop1, xAction, "XPath", inputs);
-                prop1 = head.Content.Properties["AttributeName"];
-                _setSeleniumPropertyByParamName(prop1, xAction, "AttributeName", inputs);
-                prop1 = head.Content.Properties["Value"];
-                _setSeleniumPropertyByParamName(prop1, xAction, "Value", inputs);
-                prop1 = head.Content.Properties["Timeout"];
-                _setSeleniumPropertyByParamName(prop1, xAction, "Timeout", inputs);
-                prop1 = head.Content.Properties["Exist"];
+                    xAction_Stageid);
+                _setSeleniumPropertyByParamName(head.Content.Properties["XPath"], xAction, "XPath", inputs);
+                _setSeleniumPropertyByParamName(head.Content.Properties["AttributeName"], xAction, "AttributeName", inputs);
+                _setSeleniumPropertyByParamName(head.Content.Properties["Value"], xAction, "Value", inputs);
+                _setSeleniumPropertyByParamName(head.Content.Properties["Timeout"], xAction, "Timeout", inputs);
                 // "WaitSuccess" is read from the outputs, not the inputs, and feeds the block's
                 // "Exist" property.
-                _setSeleniumPropertyByParamName(prop1, xAction, "WaitSuccess", outputs);
+                _setSeleniumPropertyByParamName(head.Content.Properties["Exist"], xAction, "WaitSuccess", outputs);
                 // WriteCorrectResult may return null; the plain result below is the fallback and
                 // uses the same head block.
-                RuleConvertResult result = WriteCorrectResult(xAction, head, varExpr, expr, checkProp, outputs, checkExpr, needsFix);
+                RuleConvertResult result = WriteCorrectResult(xAction, head, in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, outputs, in_param_XPath, in_beforTrue);
                 result ??= 
                     IWithConvertResultConverter.ToConvertResultConverter.createResult(xAction, head);
                 return result;
@@ -60,12 +55,10 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
             {
                 var head = DesignerItem.Create(contex.BlocksPalette, "MyBlockc3497e", xAction.Stageid);
                 var inputs = xAction.GetInputs();
-                var prop = head.Content.Properties["XPath"];
-                _setSeleniumPropertyByParamName(prop, xAction, "XPath", inputs);
-                prop = head.Content.Properties["Value"];
+                _setSeleniumPropertyByParamName(head.Content.Properties["XPath"], xAction, "XPath", inputs);
                 // The source parameter name here is lowercase "value", unlike the "Value" used by
                 // the attribute converter.
-                _setSeleniumPropertyByParamName(prop, xAction, "value", inputs);
+                _setSeleniumPropertyByParamName(head.Content.Properties["Value"], xAction, "value", inputs);
                 return IWithConvertResultConverter.ToConvertResultConverter.createResult(xAction, head);
             }
             else return null;
@@ -81,21 +74,17 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
             {
                 var inputs = xAction.GetInputs();
                 var outputs = xAction.GetOutputs();
-                var (prop, varExpr, expr, checkProp, checkExpr, needsFix) =
+                var (xAction_Stageid, in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, in_param_XPath, in_beforTrue) =
                     GetCorrectParam(xAction, inputs, xAction.Stageid);
                 // This block is created after GetCorrectParam has run, so it is built from the
                 // same action data.
                 var head = DesignerItem.Create(contex.BlocksPalette, "MyBlockc3497e",
-                    prop);
-                var prop1 = head.Content.Properties["XPath"];
-                _setSeleniumPropertyByParamName(prop1, xAction, "XPath", inputs);
-                prop1 = head.Content.Properties["Value"];
-                _setSeleniumPropertyByParamName(prop1, xAction, "value", inputs);
-                prop1 = head.Content.Properties["Timeout"];
-                _setSeleniumPropertyByParamName(prop1, xAction, "Timeout", inputs);
-                prop1 = head.Content.Properties["Exist"];
-                _setSeleniumPropertyByParamName(prop1, xAction, "WaitSuccess", outputs);
-                RuleConvertResult result = WriteCorrectResult(xAction, head, varExpr, expr, checkProp, outputs, checkExpr, needsFix);
+                    xAction_Stageid);
+                _setSeleniumPropertyByParamName(head.Content.Properties["XPath"], xAction, "XPath", inputs);
+                _setSeleniumPropertyByParamName(head.Content.Properties["Value"], xAction, "value", inputs);
+                _setSeleniumPropertyByParamName(head.Content.Properties["Timeout"], xAction, "Timeout", inputs);
+                _setSeleniumPropertyByParamName(head.Content.Properties["Exist"], xAction, "WaitSuccess", outputs);
+                RuleConvertResult result = WriteCorrectResult(xAction, head, in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, outputs, in_param_XPath, in_beforTrue);
                 result ??= 
                     IWithConvertResultConverter.ToConvertResultConverter.createResult(xAction, head);
                 return result;
@@ -112,8 +101,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
             {
                 var head = DesignerItem.Create(contex.BlocksPalette, "MyBlocked3f52", xAction.Stageid);
                 var inputs = xAction.GetInputs();
-                var prop = head.Content.Properties["XPath"];
-                _setSeleniumPropertyByParamName(prop, xAction, "XPath", inputs);
+                _setSeleniumPropertyByParamName(head.Content.Properties["XPath"], xAction, "XPath", inputs);
                 return IWithConvertResultConverter.ToConvertResultConverter.createResult(xAction, head);
             }
             else return null;
@@ -129,17 +117,14 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
             {
                 var inputs = xAction.GetInputs();
                 var outputs = xAction.GetOutputs();
-                var (prop, varExpr, expr, checkProp, checkExpr, needsFix) =
+                var (xAction_Stageid, in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, in_param_XPath, in_beforTrue) =
                     GetCorrectParam(xAction, inputs, xAction.Stageid);
                 var head = DesignerItem.Create(contex.BlocksPalette, "MyBlocked3f52",
-                    prop);
-                var prop1 = head.Content.Properties["XPath"];
-                _setSeleniumPropertyByParamName(prop1, xAction, "XPath", inputs);
-                prop1 = head.Content.Properties["Timeout"];
-                _setSeleniumPropertyByParamName(prop1, xAction, "Timeout", inputs);
-                prop1 = head.Content.Properties["Exist"];
-                _setSeleniumPropertyByParamName(prop1, xAction, "WaitSuccess", outputs);
-                RuleConvertResult result = WriteCorrectResult(xAction, head, varExpr, expr, checkProp, outputs, checkExpr, needsFix);
+                    xAction_Stageid);
+                _setSeleniumPropertyByParamName(head.Content.Properties["XPath"], xAction, "XPath", inputs);
+                _setSeleniumPropertyByParamName(head.Content.Properties["Timeout"], xAction, "Timeout", inputs);
+                _setSeleniumPropertyByParamName(head.Content.Properties["Exist"], xAction, "WaitSuccess", outputs);
+                RuleConvertResult result = WriteCorrectResult(xAction, head, in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, outputs, in_param_XPath, in_beforTrue);
                 result ??= 
                     IWithConvertResultConverter.ToConvertResultConverter.createResult(xAction, head);
                 return result;
@@ -153,11 +138,9 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
             {
                 var head = DesignerItem.Create(contex.BlocksPalette, "MyBlockcd02fa", xAction.Stageid);
                 var inputs = xAction.GetInputs();
-                var prop = head.Content.Properties["XPath"];
-                _setSeleniumPropertyByParamName(prop, xAction, "XPath", inputs);
-                prop = head.Content.Properties["FilePath"];
+                _setSeleniumPropertyByParamName(head.Content.Properties["XPath"], xAction, "XPath", inputs);
                 // The source parameter "Path" fills the block's "FilePath" property.
-                _setSeleniumPropertyByParamName(prop, xAction, "Path", inputs);
+                _setSeleniumPropertyByParamName(head.Content.Properties["FilePath"], xAction, "Path", inputs);
                 return IWithConvertResultConverter.ToConvertResultConverter.createResult(xAction, head);
             }
             else return null;
@@ -173,17 +156,12 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
             {
                 var head = DesignerItem.Create(contex.BlocksPalette, "MyBlock93f006", xAction.Stageid);
                 var inputs = xAction.GetInputs();
-                var prop1 = head.Content.Properties["XPath"];
-                _setSeleniumPropertyByParamName(prop1, xAction, "XPath", inputs);
-                prop1 = head.Content.Properties["Timeout"];
-                _setSeleniumPropertyByParamName(prop1, xAction, "WaitTime", inputs);
-                prop1 = head.Content.Properties["SearchInFrame"];
-                _setSeleniumPropertyByParamName(prop1, xAction, "SearchInFrame", inputs);
-                prop1 = head.Content.Properties["SwitchToFrame"];
-                _setSeleniumPropertyByParamName(prop1, xAction, "SwitchToFrame", inputs);
+                _setSeleniumPropertyByParamName(head.Content.Properties["XPath"], xAction, "XPath", inputs);
+                _setSeleniumPropertyByParamName(head.Content.Properties["Timeout"], xAction, "WaitTime", inputs);
+                _setSeleniumPropertyByParamName(head.Content.Properties["SearchInFrame"], xAction, "SearchInFrame", inputs);
+                _setSeleniumPropertyByParamName(head.Content.Properties["SwitchToFrame"], xAction, "SwitchToFrame", inputs);
                 var outputs = xAction.GetOutputs();
-                prop1 = head.Content.Properties["Exist"];
-                _setSeleniumPropertyByParamName(prop1, xAction, "Exist", outputs);
+                _setSeleniumPropertyByParamName(head.Content.Properties["Exist"], xAction, "Exist", outputs);
                 return IWithConvertResultConverter.ToConvertResultConverter.createResult(xAction, head);
             }
             else return null;
@@ -199,15 +177,12 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
                 var head = DesignerItem.Create(contex.BlocksPalette, "MyBlockccdd71", 
                     xAction.Stageid);
                 var inputs = xAction.GetInputs();
-                var prop1 = head.Content.Properties["XPath"];
-                _setSeleniumPropertyByParamName(prop1, xAction, "XPath", inputs);
-                prop1 = head.Content.Properties["Timeout"];
-                _setSeleniumPropertyByParamName(prop1, xAction, "WaitTime", inputs);
+                _setSeleniumPropertyByParamName(head.Content.Properties["XPath"], xAction, "XPath", inputs);
+                _setSeleniumPropertyByParamName(head.Content.Properties["Timeout"], xAction, "WaitTime", inputs);
                 var outputs = xAction.GetOutputs();
-                prop1 = head.Content.Properties["Disappear"];
                 // "Dissapear" is the source parameter name as spelled there. Correcting the
                 // spelling would stop the match.
-                _setSeleniumPropertyByParamName(prop1, xAction, "Dissapear", outputs);
+                _setSeleniumPropertyByParamName(head.Content.Properties["Disappear"], xAction, "Dissapear", outputs);
                 return IWithConvertResultConverter.ToConvertResultConverter.createResult(xAction, head);
             }
             else return null;

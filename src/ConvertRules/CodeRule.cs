@@ -132,7 +132,7 @@ namespace BluePrismCnv.Business.ConvertRules
 
             FileHelper.EnsureFolderExists(ref targetObcjProcessLibFolderPath);
 
-            var importsStrStringBuilder = new StringBuilder();
+            var scriptBuilder = new StringBuilder();
 
             foreach (var assembly in bpProcessInstance.AssemblyReferences)
             {
@@ -170,14 +170,14 @@ namespace BluePrismCnv.Business.ConvertRules
                     }
                 }
 
-                importsStrStringBuilder.AppendLine($"Add-Type -Path \"{path}\"");
+                scriptBuilder.AppendLine($"Add-Type -Path \"{path}\"");
             }
 
             // The header goes in only when at least one reference line was written, so an empty
             // list adds no comment.
-            if (importsStrStringBuilder.Length > 0)
+            if (scriptBuilder.Length > 0)
             {
-                importsStrStringBuilder.Insert(0, $"#Determine yourself which dll's are really needed here:{Environment.NewLine}");
+                scriptBuilder.Insert(0, $"#Determine yourself which dll's are really needed here:{Environment.NewLine}");
             }
 
             string processLibFolder;
@@ -194,21 +194,21 @@ namespace BluePrismCnv.Business.ConvertRules
                 processLibFolder = targetObcjProcessLibFolderPath.Substring(Path.GetDirectoryName(contex.ObjectsLib.LibraryFolder)!.Length + 1);
             }
 
-            importsStrStringBuilder.AppendLine($"Add-Type -Path \"{Path.Combine(processLibFolder, $"{process.Name}.dll")}\"");
+            scriptBuilder.AppendLine($"Add-Type -Path \"{Path.Combine(processLibFolder, $"{process.Name}.dll")}\"");
 
             // Each out parameter gets a $__ temporary seeded with the stage's current value,
             // because [ref] needs an existing variable.
             foreach (var outParam in xCode.OutParams)
             {
-                importsStrStringBuilder.AppendLine($"$__{outParam.Stage.ToIdentifier()} = {IExConverters.convertExpression(outParam.Stage.WrapWithSqureBrackets(), contex, xCode, outParam)}");
+                scriptBuilder.AppendLine($"$__{outParam.Stage.ToIdentifier()} = {IExConverters.convertExpression(outParam.Stage.WrapWithSqureBrackets(), contex, xCode, outParam)}");
             }
 
             var actionIdentifier = xCode.GetValidName(bpProcessInstance.Language!.Value);
 
-            importsStrStringBuilder.Append($"[{process.NamespaceIdentifier}.{process.ClassIdentifier}]::Instance.{actionIdentifier}");
+            scriptBuilder.Append($"[{process.NamespaceIdentifier}.{process.ClassIdentifier}]::Instance.{actionIdentifier}");
 
             // The scope wraps the argument list in round brackets around the method call.
-            using (CodeCompiler.Braket.Round(ref importsStrStringBuilder))
+            using (CodeCompiler.Braket.Round(ref scriptBuilder))
             {
                 var allParams = new List<string>();
 
@@ -227,22 +227,22 @@ namespace BluePrismCnv.Business.ConvertRules
                     allParams.Add($"[ref] $__{outParam.Stage.ToIdentifier()}");
                 }
 
-                importsStrStringBuilder.Append(String.Join(", ", allParams));
+                scriptBuilder.Append(String.Join(", ", allParams));
             }
 
             // The call is left without a trailing newline unless copy-back lines follow.
             if (xCode.OutParams.Count() > 0)
             {
-                importsStrStringBuilder.AppendLine();
+                scriptBuilder.AppendLine();
             }
 
             // Copies each temporary back into its stage after the call returns.
             foreach (var outParam in xCode.OutParams)
             {
-                importsStrStringBuilder.AppendLine($"{IExConverters.convertExpression(outParam.Stage.WrapWithSqureBrackets(), contex, xCode, outParam)} = $__{outParam.Stage.ToIdentifier()}");
+                scriptBuilder.AppendLine($"{IExConverters.convertExpression(outParam.Stage.WrapWithSqureBrackets(), contex, xCode, outParam)} = $__{outParam.Stage.ToIdentifier()}");
             }
 
-            headItem.Content.Properties["Expression1"].Value = importsStrStringBuilder.ToString();
+            headItem.Content.Properties["Expression1"].Value = scriptBuilder.ToString();
 
             return new RuleConvertResult
             {

@@ -21,7 +21,7 @@ namespace BluePrismCnv.Business.ConvertRules
 
             var resultList = new List<RuleConvertResult>();
 
-            var stagedId = xStage.Stageid;
+            var endBlockId = xStage.Stageid;
 
             // Only the main page of a process with no owning object first runs the clean-up
             // container, then reaches the end block.
@@ -34,18 +34,18 @@ namespace BluePrismCnv.Business.ConvertRules
 
                 // The end block gets a fresh id so the container can point to it, while the
                 // container keeps the stage id that incoming links use.
-                stagedId = MyGuid.NewGuid();
+                endBlockId = MyGuid.NewGuid();
 
                 resultList.Add(
                                new RuleConvertResult
                                {
                                    HeadItem = processContainer,
                                    SubsheetId = xStage.Subsheet.SubsheetId,
-                                   NextId = stagedId,
+                                   NextId = endBlockId,
                                });
             }
 
-            var headItem = DesignerItem.Create(contex.BlocksPalette, "ReturnOrStop", stagedId);
+            var headItem = DesignerItem.Create(contex.BlocksPalette, "ReturnOrStop", endBlockId);
 
             var outParams = _getParamsToVarsMapList(xStage, false, contex);
 

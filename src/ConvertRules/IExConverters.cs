@@ -188,13 +188,11 @@ namespace BluePrismCnv.Business.ConvertRules
                     };
 
 
-                    string fieldName = null;
-                    bool isSingleRow = v.IsSingleRowCollection;
                     // Nested collection fields inherit the same previous Add Row table as their
                     // parent.
                     var innerCollectionsInfo = getNestedCollections(v.Fields, in prevAddRowTable);
 
-                    return new (isSingleRow: isSingleRow, isUsedInForeach: isUsedInForeach, prevAddRowTable: prevAddRowTable, innerCollectionsInfo: innerCollectionsInfo);
+                    return new (isSingleRow: v.IsSingleRowCollection, isUsedInForeach: isUsedInForeach, prevAddRowTable: prevAddRowTable, innerCollectionsInfo: innerCollectionsInfo);
                 }
 
                 private CollectionInfoDto(in string fieldName = null, in bool isSingleRow = false, in bool isUsedInForeach = false, in string prevAddRowTable = null, in IEnumerable<CollectionInfoDto> innerCollectionsInfo = null)

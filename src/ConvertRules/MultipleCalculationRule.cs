@@ -20,23 +20,23 @@ namespace BluePrismCnv.Business.ConvertRules
 
             // Rounds up the block count, with at least one block: 0 steps give 1, 10 give 1, 23
             // give 3.
-            var numStagesForSplitting = xSteps.Count() / 10;
+            var assignBlockCount = xSteps.Count() / 10;
 
-            numStagesForSplitting = numStagesForSplitting > 0
-                ? xSteps.Count() % 10 == 0 ? numStagesForSplitting : numStagesForSplitting + 1
+            assignBlockCount = assignBlockCount > 0
+                ? xSteps.Count() % 10 == 0 ? assignBlockCount : assignBlockCount + 1
                 : 1;
 
             List<RuleConvertResult> resultList = new();
 
             // Built backwards so each block can link to the id of the block after it; the last
             // block links to the stage's next id.
-            for (int i = numStagesForSplitting - 1; i >= 0; i--)
+            for (int i = assignBlockCount - 1; i >= 0; i--)
             {
                 resultList.Insert(
                                   0,
                                   convertAssignCodeBlock(i == 0 ? xStage.Stageid : null,
                                                          xStage,
-                                                         i == numStagesForSplitting - 1 ? xStage.NextId : resultList.First().HeadItem.ID,
+                                                         i == assignBlockCount - 1 ? xStage.NextId : resultList.First().HeadItem.ID,
                                                          contex,
                                                          xSteps.Skip(i * 10)
                                                                .Take(10)));

@@ -45,8 +45,8 @@ namespace BluePrismCnv.Business.ConvertRules
                 // converter and become placeholders below.
                 if (xStep.StepElement?.AppElement?.Application.AppTypeInfo != null && xStep.Action != null)
                 {
-                    var hi = stepConverter.Convert(xStep, id);
-                    if (hi == null)
+                    var headItem = stepConverter.Convert(xStep, id);
+                    if (headItem == null)
                     {
                         var item = SherpaCore.Models.DesignerItem.Create(contex.BlocksPalette, "ToDoBlock", id);
                         item.Content.DisplayName = $"Unknown {xStage.Type}-Step action: {xStep.Action.Id}";
@@ -62,7 +62,7 @@ namespace BluePrismCnv.Business.ConvertRules
                     {
                         rcr = new RuleConvertResult
                         {
-                            HeadItem = hi,
+                            HeadItem = headItem,
                             SubsheetId = xStage.Subsheet.SubsheetId,
                             NextId = nextId
                         };
@@ -110,12 +110,12 @@ namespace BluePrismCnv.Business.ConvertRules
                     }
                     else
                     {
-                        var itemint = SherpaCore.Models.DesignerItem.Create(contex.BlocksPalette, "Delay");
-                        itemint.Content.Properties["Time"].Value = interval!;
-                        itemint.Content.Properties["Units"].Value = "Seconds";
-                        var rcrint = new RuleConvertResult
+                        var delayItem = SherpaCore.Models.DesignerItem.Create(contex.BlocksPalette, "Delay");
+                        delayItem.Content.Properties["Time"].Value = interval!;
+                        delayItem.Content.Properties["Units"].Value = "Seconds";
+                        var delayResult = new RuleConvertResult
                         {
-                            HeadItem = itemint,
+                            HeadItem = delayItem,
                             SubsheetId = xStage.Subsheet.SubsheetId,
                             NextId = rcr.NextId,
                             Status = ConvertStatusEm.Skip
@@ -124,9 +124,9 @@ namespace BluePrismCnv.Business.ConvertRules
                         // Redirects the step to the Delay block, whose NextId holds the step's
                         // original successor, so the chain reads step, delay, next. E.g. step A to
                         // X becomes A to D, D to X.
-                        rcr = rcr with { NextId = itemint.ID };
+                        rcr = rcr with { NextId = delayItem.ID };
                         rcrList.Add(rcr);
-                        rcrList.Add(rcrint);
+                        rcrList.Add(delayResult);
                     }
                 }
 
@@ -160,9 +160,7 @@ namespace BluePrismCnv.Business.ConvertRules
             /// </summary>
             protected string getParam(in XStep xStep, ParameterNamesEm parameterName, in string defaultValue = "\"\"")
             {
-                var nMParat = xStep.Action.Arguments.FirstOrDefault(x => x.Id == parameterName)?.Value;
-
-                return nMParat ?? defaultValue;
+                return xStep.Action.Arguments.FirstOrDefault(x => x.Id == parameterName)?.Value ?? defaultValue;
             }
 
             protected void setByParam(in Property property

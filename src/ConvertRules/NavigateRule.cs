@@ -164,7 +164,7 @@ namespace BluePrismCnv.Business.ConvertRules
                     // else is treated as an expression and passed through unchanged.
                     setByParam(designerItem.Content.Properties["KeysValue"], xStep,
                         ParameterNamesEm.keys,
-                        newtext => newtext.IsWrapedByQuotes() ? convertBPKeysToSharpZipKeys(newtext) : newtext,
+                        newtext => newtext.IsWrapedByQuotes() ? convertBPKeysToSherpaKeys(newtext) : newtext,
                         defaultValue: "\"\"");
 
                     // The interval is in seconds and is scaled to whole milliseconds; for example,
@@ -508,7 +508,7 @@ namespace BluePrismCnv.Business.ConvertRules
             /// <summary>
             /// Expects the key text still wrapped in quotes, as the caller only passes quoted text.
             /// </summary>
-            internal static string convertBPKeysToSharpZipKeys(in string bpKeysText)
+            internal static string convertBPKeysToSherpaKeys(in string bpKeysText)
             {
                 // A four-character quoted control chord is converted directly; for example, quote,
                 // ^, c, quote becomes the quoted text "[CTRL][c]".

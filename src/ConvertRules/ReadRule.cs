@@ -31,13 +31,11 @@ namespace BluePrismCnv.Business.ConvertRules
 
             var convertResults = convertSteps(xRead, xRead.Steps, new ReadStepConverter(contex), contex);
 
-            MultipleConvertResult rezult = new()
+            return new MultipleConvertResult
             {
                 Results = convertResults,
                 Status = ConvertStatusEm.Skip,
             };
-
-            return rezult;
         }
 
         /// <summary>

@@ -13,7 +13,7 @@ namespace BluePrismCnv.Business.ConvertRules
     internal abstract class RuleBase : IStageConvertRule, IExConverters
     {
         protected const string defaultUipTimeout = "30";
-        private static readonly IReadOnlyDictionary<StageTypesEm, IStageConvertRule> paletteDic;
+        private static readonly IReadOnlyDictionary<StageTypesEm, IStageConvertRule> rulesByStageType;
         static RuleBase()
         {
             // Every concrete subclass is found by reflection and created once, so each needs a
@@ -41,20 +41,20 @@ namespace BluePrismCnv.Business.ConvertRules
                     Debug.WriteLine($"The '{type.Name}' rule class has'nt {nameof(StageTypesEm)} type.", "MyWarning");
                 }
             }
-            paletteDic = dic;
-            paletteList = list;
+            rulesByStageType = dic;
+            untypedRules = list;
         }
 
-        private static readonly IEnumerable<IStageConvertRule> paletteList;
+        private static readonly IEnumerable<IStageConvertRule> untypedRules;
 
         protected static readonly Regex endNumRegex = new Regex(@"[^\d]+(?<num>\d+)$", RegexOptions.Compiled);
         public StageTypesEm Type { get; private set; }
 
-        public virtual bool IsMatch(in XStage xStage) => paletteDic.ContainsKey(xStage.Type);
+        public virtual bool IsMatch(in XStage xStage) => rulesByStageType.ContainsKey(xStage.Type);
 
         public static IStageConvertRule FindRule(XStage xStage) =>
-            paletteDic.TryGetValue(xStage.Type, out var rule) ? rule :
-                paletteList.SingleOrDefault(r => r.IsMatch(xStage)) ?? ToDoRule.Instance;
+            rulesByStageType.TryGetValue(xStage.Type, out var rule) ? rule :
+                untypedRules.SingleOrDefault(r => r.IsMatch(xStage)) ?? ToDoRule.Instance;
 
         public abstract RuleConvertResult Convert(in XStage xStage, ConvertContext contex);
 

@@ -65,12 +65,11 @@ public record RuleConvertResult
     internal RuleConvertResult? SearchParent(in Func<RuleConvertResult, bool?> predicate)
     {
         //Тут инвертируем не проверку на целевые элементы, а продолжение поиска
-        var searchResult = predicate.Invoke(this) switch
+        return predicate.Invoke(this) switch
         {
             true => this,
             false => Parent?.SearchParent(in predicate),
             null => null,
         };
-        return searchResult;
     }
 }

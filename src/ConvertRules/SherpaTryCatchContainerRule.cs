@@ -14,7 +14,7 @@ namespace BluePrismCnv.Business.ConvertRules
         protected override RuleConvertResult _convert(XStage xStage, ConvertContext contex)
         {
             _checkIsRuleMatched(xStage);
-            XSherpaTryCatchContainer xSherpaBreakErrorEventStage = (XSherpaTryCatchContainer)xStage;
+            XSherpaTryCatchContainer xTryCatchContainer = (XSherpaTryCatchContainer)xStage;
 
             var trycatchDesignItem = DesignerItem.Create(contex.BlocksPalette, "TryCatchContainer", xStage.Stageid);
             // Whether the block starts collapsed comes from the convert policy.
@@ -23,7 +23,7 @@ namespace BluePrismCnv.Business.ConvertRules
             TryCatchConvertResult tryCatchConvertResult;
             // With no error connector the block is still made, but with no catch target, and a
             // warning is logged.
-            if (xSherpaBreakErrorEventStage.ErrorId == null)
+            if (xTryCatchContainer.ErrorId == null)
             {
                 contex.AddMessageToLogWithHead(MsgLevelEm.Warning, xStage, "The stage hasn't error connector.");
                 tryCatchConvertResult = new TryCatchConvertResult
@@ -37,7 +37,7 @@ namespace BluePrismCnv.Business.ConvertRules
                 tryCatchConvertResult = new TryCatchConvertResult
                 {
                     HeadItem = trycatchDesignItem,
-                    ErrorId = (Guid)xSherpaBreakErrorEventStage.ErrorId,
+                    ErrorId = xTryCatchContainer.ErrorId,
                     SubsheetId = xStage.Subsheet.SubsheetId,
                     NextId = xStage.NextId
                 };

@@ -26,10 +26,8 @@ namespace BluePrismCnv.Business.ConvertRules
 
             foreach (var xParam in isStart ? xStage.GetInputs() : xStage.GetOutputs() )
             {
-                Expression<Func<bool>> @abstractBoolLambda = () => xParam.Expression == null;
-                Helpers.Should.True(@abstractBoolLambda);
-                Expression<Func<bool>> @abstractBoolLambda1 = () => xParam.Stage != null;
-                Helpers.Should.True(@abstractBoolLambda1);
+                Helpers.Should.True(() => xParam.Expression == null);
+                Helpers.Should.True(() => xParam.Stage != null);
 
                 // A parameter named the same as its data item, ignoring case, needs no mapping
                 // line and is skipped.
@@ -39,19 +37,18 @@ namespace BluePrismCnv.Business.ConvertRules
                 var addedVarible = contex.AddBluePrismVarible(xParam.Name, isGlobal: false, typeInfo: BluePrismCnv.Business.BluePrism.Models.TypeInfoBp.GetTypeInfo(xParam.ParamType), null, default, xStage.Subsheet);
                 // Prefer a converted variable already registered for the data item, either global
                 // or in this subsheet.
-                Varible? addedSherpaVarible = contex.SherpaVaribles.FirstOrDefault(v => v.BpName == xParam.Stage
+                Varible? existingSherpaVarible = contex.SherpaVaribles.FirstOrDefault(v => v.BpName == xParam.Stage
                                                                                      && (v.IsGlobal || v.SubsheetId == xStage.Subsheet.SubsheetId));
-                if (addedSherpaVarible == null)
+                if (existingSherpaVarible == null)
                 {
                     // Otherwise the data item name is bracketed and run through the expression
                     // converter like any other reference.
-                    var wvStage = Helpers.StringExtentions.WrapWithSqureBrackets(xParam.Stage);
-                    var bpStage = IExConverters.convertExpression(wvStage, contex, xStage, xParam);
-                    paramsToVars.Add(isStart ? $"{bpStage} = ${addedVarible.Name}" : $"${addedVarible.Name} = {bpStage}");
+                    var sherpaStage = IExConverters.convertExpression(Helpers.StringExtentions.WrapWithSqureBrackets(xParam.Stage), contex, xStage, xParam);
+                    paramsToVars.Add(isStart ? $"{sherpaStage} = ${addedVarible.Name}" : $"${addedVarible.Name} = {sherpaStage}");
                 }
                 else
                 {
-                    paramsToVars.Add(isStart ? $"${addedSherpaVarible.Name} = ${addedVarible.Name}" : $"${addedVarible.Name} = ${addedSherpaVarible.Name}");
+                    paramsToVars.Add(isStart ? $"${existingSherpaVarible.Name} = ${addedVarible.Name}" : $"${addedVarible.Name} = ${existingSherpaVarible.Name}");
                 }
             }
 

@@ -95,11 +95,10 @@ namespace BluePrismCnv.Business.ConvertRules
 
             // Start is appended last in the list although it heads the chain through NextId.
             rules.Add(result);
-            MultipleConvertResult rezult = new()
+            return new MultipleConvertResult
             {
                 Results = rules,
             };
-            return rezult;
         }
     }
 }

@@ -13,19 +13,17 @@ namespace BluePrismCnv.Business.ConvertRules
             var item = SherpaCore.Models.DesignerItem.Create(contex.BlocksPalette, "ToDoBlock", xStage.Stageid);
             item.Content.IsCollapsedBlock = contex.ConvertSettings.IsCollapsedToDoContainers;
 
-            var mot = $"Unknown {xStage.Type} '{xStage.Name}'";
+            var unknownStageLabel = $"Unknown {xStage.Type} '{xStage.Name}'";
             // The prefix tag, when given, sits on its own line above either the stage's raw XML or
             // the generic "Unknown" label.
             item.Content.DisplayName = (prefixTag == "" ? "" : prefixTag + Environment.NewLine) +
-                                       (contex.ConvertSettings.IsOuterXmlAsToDoName ? Helpers.XmlHelper.OuterXml(xStage.Element) : mot);
-
-            var nextId = xStage.NextId;
+                                       (contex.ConvertSettings.IsOuterXmlAsToDoName ? Helpers.XmlHelper.OuterXml(xStage.Element) : unknownStageLabel);
 
             return new ToDoConvertResult
             {
                 HeadItem = item,
                 Status = status,
-                NextId = nextId
+                NextId = xStage.NextId
             };
         }
 

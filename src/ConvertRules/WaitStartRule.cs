@@ -46,24 +46,24 @@ namespace BluePrismCnv.Business.ConvertRules
 			{
 				// Number of groups is the choice count divided by 5, rounded up, and at least 1.
 				// Examples: 3 choices give 1 block, 10 give 2, 11 give 3.
-				int countCalcParallelSelect = xWaitStart.Choices.Count() / maxChoices;
-				if (countCalcParallelSelect <= 0)
+				int selectBlockCount = xWaitStart.Choices.Count() / maxChoices;
+				if (selectBlockCount <= 0)
 				{
-					countCalcParallelSelect = 1;
+					selectBlockCount = 1;
 				}
 				else
 				{
-					countCalcParallelSelect = xWaitStart.Choices.Count() % maxChoices == 0 ? countCalcParallelSelect : (countCalcParallelSelect + 1);
+					selectBlockCount = xWaitStart.Choices.Count() % maxChoices == 0 ? selectBlockCount : (selectBlockCount + 1);
 				}
 				List<RuleConvertResult> results = new List<RuleConvertResult>();
 				// Groups are built last first, so each group's timeout can point to the head of
 				// the group built just before it. The last group goes to the stage's next id; only
 				// group 0 takes the stage id, so incoming links reach the first select.
-				for (int idx = countCalcParallelSelect - 1; idx >= 0; idx--)
+				for (int idx = selectBlockCount - 1; idx >= 0; idx--)
 				{
 					var waitResult = getSelect(xWaitStart, xWaitStart.Choices.Skip(idx * maxChoices).Take(maxChoices),
 						idx == 0 ? xWaitStart.Stageid : null,
-						idx == countCalcParallelSelect - 1 ? xWaitStart.NextId : results.Last().HeadItem.ID, contex);
+						idx == selectBlockCount - 1 ? xWaitStart.NextId : results.Last().HeadItem.ID, contex);
 					// Choice blocks are added before their select block, so results.Last() in the
 					// next pass is always a select block.
 					results.AddRange(waitResult.Choices);

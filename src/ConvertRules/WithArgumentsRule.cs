@@ -8,7 +8,6 @@ using SherpaCore;
 using SherpaCore.Models;
 
 using static Helpers.StringExtentions;
-using WWWSring = System.String;
 using Newtonsoft.Json;
 using System.Web;
 

@@ -28,13 +28,11 @@ namespace BluePrismCnv.Business.ConvertRules
 
             var convertResults = convertSteps(xWrite, xWrite.Steps, new WriteStepConverter(contex), contex);
 
-            MultipleConvertResult rezult = new()
+            return new MultipleConvertResult
             {
                 Results = convertResults,
                 Status = ConvertStatusEm.Skip,
             };
-
-            return rezult;
         }
 
         class WriteStepConverter : StepConverter

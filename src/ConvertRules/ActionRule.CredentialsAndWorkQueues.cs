@@ -22,19 +22,19 @@ partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertResultConv
             if ( xAction.Resource.Action == "Get")
             {
                 var outputParams = xAction.GetOutputs();
-                var oep = _getPropertyByParamName( in xAction, "Expiry Date", in outputParams );
+                var expiryDateTarget = _getPropertyByParamName( in xAction, "Expiry Date", in outputParams );
                 // Stays null when the action maps no output to "Expiry Date". Then only the
                 // credentials block is returned.
-                RuleConvertResult timeoutResult=null;
-                if ( !string.IsNullOrWhiteSpace(oep) )
+                RuleConvertResult expiryAssignResult=null;
+                if ( !string.IsNullOrWhiteSpace(expiryDateTarget) )
                 {   
                     var assignItem = DesignerItem.Create( contex.BlocksPalette, "Assign" );
-                    IExConverters.setPropertyFromExpression( assignItem.Content.Properties["Variable1"], oep, contex, xAction );
+                    IExConverters.setPropertyFromExpression( assignItem.Content.Properties["Variable1"], expiryDateTarget, contex, xAction );
                     // The expiry output is always set to one year from run time, whatever the
                     // source asset holds.
                     assignItem.Content.Properties["Expression1"]. Value = "(Get-Date).AddYears(1)";
                     assignItem.Content.DisplayName = $"Assign 'Expiry Date'";
-                    timeoutResult = new RuleConvertResult()
+                    expiryAssignResult = new RuleConvertResult()
                     {
                         HeadItem = assignItem,
                         SubsheetId = xAction.Subsheet.SubsheetId,
@@ -46,15 +46,15 @@ partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertResultConv
                 // the credentials block hands on to the Assign block, which then continues to the
                 // action's original next stage. Without one, the credentials block goes straight
                 // to the original next stage.
-                var tryResult = getCredentialsAsset( xAction, timeoutResult?.HeadItem?.ID ?? xAction.NextId );
+                var credentialsResult = getCredentialsAsset( xAction, expiryAssignResult?.HeadItem?.ID ?? xAction.NextId );
                 // With no expiry assignment, the single credentials result is returned without a
                 // wrapper.
-                if ( timeoutResult == null ) return tryResult;
+                if ( expiryAssignResult == null ) return credentialsResult;
                 // The credentials block is listed first, as the head of the chain, and the Assign
                 // block follows it.
                 return new MultipleConvertResult()
                 {
-                    Results = [ tryResult, timeoutResult],
+                    Results = [ credentialsResult, expiryAssignResult],
                     Status = ConvertStatusEm.Skip,
                 };
             }

@@ -29,8 +29,6 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>
         [IWithConvertResultConverter.NonConvertMethod]
         private MultipleConvertResult WriteCorrectResult(in XAction xAction, DesignerItem xItem)
         {
-            Guid? outputReferenceId = null, inputReferenceId = null;
-
             // The write block gets no stage id, so only xItem keeps the source stage id. This
             // stops two blocks claiming the same stage.
             DesignerItem item = DesignerItem.Create(contex.BlocksPalette, "MyBlockb76ad2");
@@ -40,22 +38,20 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>
             _setPropertyByParamName(item.Content.Properties["Text"], xAction, "Value", listINParams);
             // The write block takes over the action's original successor, because it now sits last
             // in the chain.
-            outputReferenceId = xAction.NextId;
-            inputReferenceId = item.ID;
-            RuleConvertResult newrule = new RuleConvertResult()
+            RuleConvertResult writeResult = new RuleConvertResult()
             {
                 HeadItem = item,
                 SubsheetId = xAction.Subsheet.SubsheetId,
-                NextId = outputReferenceId
+                NextId = xAction.NextId
             };
 
-            // The write block's ID is passed as the input reference, so xItem's result points at
-            // the write block. Flow runs xItem, then the write block, then on to xAction.NextId.
-            var ex = IWithConvertResultConverter.ToConvertResultConverter.createResult(xAction, xItem, inputReferenceId);
+            // The write block's ID is passed as the next id, so xItem's result points at the
+            // write block. Flow runs xItem, then the write block, then on to xAction.NextId.
+            var actionResult = IWithConvertResultConverter.ToConvertResultConverter.createResult(xAction, xItem, item.ID);
 
             return new MultipleConvertResult()
             {
-                Results = new[] { newrule, ex },
+                Results = new[] { writeResult, actionResult },
                 Status = ConvertStatusEm.Skip
             };
         }
@@ -321,13 +317,13 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>
                 // The helper returns the part of the key text it could not map to a palette key,
                 // or "" when every key matched. A non-empty result is logged, but the block is
                 // still produced.
-                var mathText = _setSendKeyPropertyByParamName(item.Content.Properties["Key"], xAction, "Key", listINParams);
-                if (mathText != "")
+                var unmatchedKey = _setSendKeyPropertyByParamName(item.Content.Properties["Key"], xAction, "Key", listINParams);
+                if (unmatchedKey != "")
                 {
                     contex.AddMessageToLogWithHead(
                         MsgLevelEm.Error
                         , xAction
-                        , $"The action with the parameter 'key={mathText}' dosn't macth"
+                        , $"The action with the parameter 'key={unmatchedKey}' dosn't macth"
                         , StageEm.Algorithm
                     );
                 }

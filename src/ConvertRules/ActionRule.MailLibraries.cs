@@ -17,7 +17,7 @@ namespace BluePrismCnv.Business.ConvertRules
     internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertResultConverter, IExConverters
     {
         /// <summary>
-        /// Rule for convert action activity with action type LibraryEFFICIENCY_SERVICE to sherpa block.
+        /// Rule for convert action activity of the LibEfficiency_v2 object to sherpa block.
         /// </summary>
         private class LibEfficiency_v2Converter : IBOConverter<LibEfficiency_v2Converter>
         {
@@ -90,19 +90,13 @@ namespace BluePrismCnv.Business.ConvertRules
                 contex.AddMessageToLogWithHead(MsgLevelEm.Attention, xAction, "This action activity was not found in the 'Mail' palette. Created TODO block with name '" + xAction.Name + "'.", StageEm.DESIGNER);
 
 
-                DesignerItem todoxItem;
-                {
-                    // Copy for change block with action type=CodeCompilerEnm.TODO
-                    BlocksPalette pal = contex.BlocksPalette;
-                    // Create new block
-                    todoxItem = DesignerItem.Create(in pal, "ToDoBlock", xAction.Stageid);
-                }
-                return IWithConvertResultConverter.ToConvertResultConverter.createResult(in xAction, in todoxItem);
+                var todoItem = DesignerItem.Create(contex.BlocksPalette, "ToDoBlock", xAction.Stageid);
+                return IWithConvertResultConverter.ToConvertResultConverter.createResult(in xAction, in todoItem);
             }
         }
 
         /// <summary>
-        /// Rule for convert action activity with action type LibraryMAIL_SERVICE to sherpa block.
+        /// Rule for convert action activity of the LibMail_v1 object to sherpa block.
         /// </summary>
         private class LibMail_v1Converter : IBOConverter<LibMail_v1Converter>
         {
@@ -140,19 +134,13 @@ namespace BluePrismCnv.Business.ConvertRules
                 contex.AddMessageToLogWithHead(MsgLevelEm.Attention, xAction, "This action activity was not found in the 'Mail' palette. Created TODO block with name '" + xAction.Name + "'.", StageEm.DESIGNER);
 
 
-                DesignerItem todoxItem;
-                {
-                    // Copy for change block with action type=CodeCompilerEnm.TODO
-                    BlocksPalette pal = contex.BlocksPalette;
-                    // Create new block
-                    todoxItem = DesignerItem.Create(in pal, "ToDoBlock", xAction.Stageid);
-                }
-                return IWithConvertResultConverter.ToConvertResultConverter.createResult(in xAction, in todoxItem);
+                var todoItem = DesignerItem.Create(contex.BlocksPalette, "ToDoBlock", xAction.Stageid);
+                return IWithConvertResultConverter.ToConvertResultConverter.createResult(in xAction, in todoItem);
             }
         }
 
         /// <summary>
-        /// Rule for convert action activity with action type LibraryMAIL_SERVICE to sherpa block.
+        /// Rule for convert action activity of the LibMail_v2 object to sherpa block.
         /// </summary>
         private partial class LibMail_v2Converter : IBOConverter<LibMail_v2Converter>
         {
@@ -163,36 +151,36 @@ namespace BluePrismCnv.Business.ConvertRules
                 DesignerItem codeItem = DesignerItem.Create(contex.BlocksPalette, "InvokeExpression");
 
                 // Set all stage that was mentioned with #Columns
-                var categories = xAction.GetOutputs().Where(x => x.Stage.Trim() != "");
-                if (categories is null || !categories.Any())
+                var boundOutputs = xAction.GetOutputs().Where(x => x.Stage.Trim() != "");
+                if (boundOutputs is null || !boundOutputs.Any())
                 {
                     return null;
                 }
                 else
                 {
-                    string src = "";
+                    string script = "";
                     // One assignment per output. For an output with Name "Subject" and Stage "S1"
                     // the line is: $S1 = $Result.Rows[0].'Subject'; Only row 0 is read, so later
                     // rows of the result are not copied.
-                    foreach (XParam item in categories)
+                    foreach (XParam item in boundOutputs)
                     {
-                        src += "$" + item.Stage + " = $Result.Rows[0].'" + item.Name + "';\r\n";
+                        script += "$" + item.Stage + " = $Result.Rows[0].'" + item.Name + "';\r\n";
                     }
                     // Trim removes the trailing line break left by the last assignment, so the
                     // expression ends on its final statement.
-                    codeItem.Content.Properties["Expression1"].Value = src.Trim();
+                    codeItem.Content.Properties["Expression1"].Value = script.Trim();
 
                     // The code block keeps the action's own NextId, so the flow continues from it
                     // to wherever the source action pointed.
-                    RuleConvertResult first = new RuleConvertResult() { HeadItem = codeItem, SubsheetId = xAction.Subsheet.SubsheetId, NextId = xAction.NextId };
+                    RuleConvertResult codeResult = new RuleConvertResult() { HeadItem = codeItem, SubsheetId = xAction.Subsheet.SubsheetId, NextId = xAction.NextId };
                     // The mail block is given the code block's ID as its next step, so it always
                     // runs first and the code block reads its $Result.
-                    RuleConvertResult second = IWithConvertResultConverter.ToConvertResultConverter.createResult(in xAction, in xItem, codeItem.ID);
+                    RuleConvertResult mailResult = IWithConvertResultConverter.ToConvertResultConverter.createResult(in xAction, in xItem, codeItem.ID);
                     // The mail block is listed before the code block, matching the order in which
                     // they run.
                     return new MultipleConvertResult()
                     {
-                        Results = new RuleConvertResult[] { second, first },
+                        Results = new RuleConvertResult[] { mailResult, codeResult },
                         // Second write it
                         Status = ConvertStatusEm.Skip
                     };
@@ -208,8 +196,6 @@ namespace BluePrismCnv.Business.ConvertRules
                     {
                         result = DesignerItem.Create(contex.BlocksPalette, "MyBlock34e777d363374a9e8baca604f45ef6e1", xAction.Stageid);
 
-                        // Add XP as appropriately.
-                        // We start with first property
                         var inputs = xAction.GetInputs();
                         _setPropertyByParamName(result.Content.Properties["MailBox"], in xAction, "ln_db_name", in inputs);
                         _setPropertyByParamName(result.Content.Properties["Folder"], in xAction, "ln_email_folder", in inputs);
@@ -237,8 +223,6 @@ namespace BluePrismCnv.Business.ConvertRules
                     {
                         result = DesignerItem.Create(contex.BlocksPalette, "MyBlock34e777d363374a9e8baca604f45ef6e1", xAction.Stageid);
 
-                        // Add XP as appropriately.
-                        // We start with first property
                         var inputs = xAction.GetInputs();
                         _setPropertyByParamName(result.Content.Properties["MailBox"], in xAction, "ExDbName", in inputs);
                         _setPropertyByParamName(result.Content.Properties["Folder"], in xAction, "ExEmailFolder", in inputs);
@@ -266,8 +250,6 @@ namespace BluePrismCnv.Business.ConvertRules
                         // them apart.
                         result = DesignerItem.Create(contex.BlocksPalette, "MyBlockc16c0bef2d134b4985ccaad6a045f156", xAction.Stageid);
 
-                        // Add XP as appropriately.
-                        // We start with first property
                         var inputs = xAction.GetInputs();
                         // Source parameters here use the lower-case, underscored Lotus names.
                         // Unid, folder_out and folder_in are the same for both services.
@@ -292,8 +274,6 @@ namespace BluePrismCnv.Business.ConvertRules
                     {
                         result = DesignerItem.Create(contex.BlocksPalette, "MyBlockc16c0bef2d134b4985ccaad6a045f156", xAction.Stageid);
 
-                        // Add XP as appropriately.
-                        // We start with first property
                         var inputs = xAction.GetInputs();
                         // The Exchange mailbox parameter is matched as "exDbName", which differs
                         // in case from "ExDbName" used by GetMailExchange and SendMailExchange.
@@ -322,8 +302,6 @@ namespace BluePrismCnv.Business.ConvertRules
                         // maps more properties, for example CopyTo and SendAsMime.
                         result = DesignerItem.Create(contex.BlocksPalette, "MyBlock6c9aa306066c44f0878f9455db85bb12", xAction.Stageid);
 
-                        // Add XP as appropriately.
-                        // We start with first property
                         var inputs = xAction.GetInputs();
                         _setPropertyByParamName(result.Content.Properties["MailBox"], in xAction, "ln_db_name", in inputs);
                         _setPropertyByParamName(result.Content.Properties["SendTo"], in xAction, "send_to", in inputs);
@@ -350,8 +328,6 @@ namespace BluePrismCnv.Business.ConvertRules
                     {
                         result = DesignerItem.Create(contex.BlocksPalette, "MyBlock6c9aa306066c44f0878f9455db85bb12", xAction.Stageid);
 
-                        // Add XP as appropriately.
-                        // We start with first property
                         var inputs = xAction.GetInputs();
                         _setPropertyByParamName(result.Content.Properties["MailBox"], in xAction, "ExDbName", in inputs);
                         _setPropertyByParamName(result.Content.Properties["SendTo"], in xAction, "SendTo", in inputs);
@@ -380,7 +356,7 @@ namespace BluePrismCnv.Business.ConvertRules
         }
 
         /// <summary>
-        /// Rule for convert action activity with action type LibraryEqInformation_SERVICE to sherpa block.
+        /// Rule for convert action activity of the LibEqInformation_v1 object to sherpa block.
         /// </summary>
         private class LibEqInformation_v1Converter : IBOConverter<LibEqInformation_v1Converter>
         {
@@ -393,8 +369,6 @@ namespace BluePrismCnv.Business.ConvertRules
                     {
                         result = DesignerItem.Create(contex.BlocksPalette, "MyBlock25c7b7ac3c3640fab5a290472a6f9d1a", xAction.Stageid);
 
-                        // Add XP as appropriately.
-                        // We start with first property
                         var inputs = xAction.GetInputs();
                         _setPropertyByParamName(result.Content.Properties["Date"], in xAction, "Date", in inputs);
                         // The Unit property is filled from the action's outputs, not its inputs,
@@ -416,8 +390,6 @@ namespace BluePrismCnv.Business.ConvertRules
                     {
                         result = DesignerItem.Create(contex.BlocksPalette, "MyBlockf08f9f4faa7c43f099a05a40b6fbad88", xAction.Stageid);
 
-                        // Add XP as appropriately.
-                        // We start with first property
                         var inputs = xAction.GetInputs();
                         _setPropertyByParamName(result.Content.Properties["StartPeriod"], in xAction, "StartPeriod", in inputs);
                         _setPropertyByParamName(result.Content.Properties["EndPeriod"], in xAction, "EndPeriod", in inputs);
@@ -437,14 +409,8 @@ namespace BluePrismCnv.Business.ConvertRules
                 contex.AddMessageToLogWithHead(MsgLevelEm.Attention, xAction, "This action activity was not found in the 'Mail' palette. Created TODO block with name '" + xAction.Name + "'.", StageEm.DESIGNER);
 
 
-                DesignerItem todoxItem;
-                {
-                    // Copy for change block with action type=CodeCompilerEnm.TODO
-                    BlocksPalette pal = contex.BlocksPalette;
-                    // Create new block
-                    todoxItem = DesignerItem.Create(in pal, "ToDoBlock", xAction.Stageid);
-                }
-                return IWithConvertResultConverter.ToConvertResultConverter.createResult(in xAction, in todoxItem);
+                var todoItem = DesignerItem.Create(contex.BlocksPalette, "ToDoBlock", xAction.Stageid);
+                return IWithConvertResultConverter.ToConvertResultConverter.createResult(in xAction, in todoItem);
             }
         }
     }

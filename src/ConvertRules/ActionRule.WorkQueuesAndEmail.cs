@@ -256,8 +256,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
                     // "MailOut". Brackets in the middle of the name also become spaces and are
                     // kept.
                     container_BP_Collection = container_BP_Collection.Replace('[', ' ').Replace(']', ' ').Trim();
-                    var containBPColVar = new List<string>();
-                    containBPColVar = GetBPCollectionVar_ByName(container_BP_Collection,in paramContainedProcessCollection);
+                    var containBPColVar = GetBPCollectionVar_ByName(container_BP_Collection,in paramContainedProcessCollection);
                    
                     var sherpaPropArr =  sherpaProp.Split(',');
                     
@@ -285,9 +284,8 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
             // The whole containing document is taken from the parameter's element and reloaded as
             // XML. It is then turned into JSON so that the collection stage's field definitions
             // can be read by name.
-            string xDoc = xParam.Element.Document.Document.ToString();
             XmlDocument xmlDoc = new XmlDocument();
-            xmlDoc.LoadXml(xDoc);
+            xmlDoc.LoadXml(xParam.Element.Document.ToString());
             string jsonText = JsonConvert.SerializeXmlNode(xmlDoc);
             var jsonObj = JsonConvert.DeserializeObject<Newtonsoft.Json.Linq.JToken>(jsonText);
             int count = 0;
@@ -297,16 +295,16 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
             // Walks a fixed path through the exported release: release, contents, process,
             // process, stage; a single-process export starts at its own process. A single stage
             // serialises as an object rather than an array, and is read as an array of one.
-            var testStages = asArray((jsonObj["bpr:release"]?["bpr:contents"]?["process"] ?? jsonObj)["process"]?["stage"]);
-            if (testStages != null)
+            var stages = asArray((jsonObj["bpr:release"]?["bpr:contents"]?["process"] ?? jsonObj)["process"]?["stage"]);
+            if (stages != null)
             {
-                var testDoc = testStages.FirstOrDefault(x => (string)x["@name"] == BluePrismCollectionName);
-                if (testDoc != null)
+                var collectionStage = stages.FirstOrDefault(x => (string)x["@name"] == BluePrismCollectionName);
+                if (collectionStage != null)
                 {
                     // Field names of the collection stage come from collectioninfo/field. A
                     // collection with exactly one field serialises as a single object, read the
                     // same way.
-                    colVariables = asArray(testDoc["collectioninfo"]["field"]);
+                    colVariables = asArray(collectionStage["collectioninfo"]["field"]);
                     if (colVariables != null)
                     {
                         count = colVariables.Count();

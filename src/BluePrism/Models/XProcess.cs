@@ -77,26 +77,15 @@ public record XProcess : XBase
             // and choice ends are folded into their starts, before blocks are assigned. Blocks
             // must be assigned before recover stages are resolved, because that pass reads Block
             // on every stage. Each pass returns a new dictionary and leaves its input untouched.
-            var _stagesDic = result.StagesDic;
             var cancellation = context.Cancellation;
-            var resultOne = removeDataCollectionHelper(in _stagesDic, in cancellation);
-            var anchorCancellation = context.Cancellation;
-            var resultTwo = removeAnchorHelper(x => x.Type == StageTypesEm.Anchor, in resultOne, in anchorCancellation);
-            var resultCancellation = context.Cancellation;
-            var resultThree = resolveStageDerivationHelper(in resultTwo, in resultCancellation);
-            var globalRecoverCancellation = context.Cancellation;
-            var resultFour = resolveGlobalRecoverHelper(in resultThree, in globalRecoverCancellation);
-            var loopStageCancellation = context.Cancellation;
-            var resultFive = removeLoopStageHelper(in resultFour, in loopStageCancellation);
-            var decisionStageCancellation = context.Cancellation;
-            var resultSix = removeDecisionStageHelper(in resultFive, in decisionStageCancellation);
-            var blocksCancellation = context.Cancellation;
-            var resultSeven = assignBlocksHelper(in resultSix, in blocksCancellation);
-            var subsheetsDic = result.SubsheetsDic;
-            Action<MsgLevelEm, string, string, StageEm> addMessageToLog = context.AddMessageToLog;
-            var recoverStageCancellation = context.Cancellation;
-            var resultEight = resolveRecoverStageHelper(in resultSeven, in subsheetsDic, in addMessageToLog, in recoverStageCancellation);
-            result.StagesDic = resultEight;
+            var withParamDirections = markParamDirectionsHelper(result.StagesDic, in cancellation);
+            var withoutAnchors = removeAnchorHelper(x => x.Type == StageTypesEm.Anchor, in withParamDirections, in cancellation);
+            var withoutLoopEnds = foldLoopEndsHelper(in withoutAnchors, in cancellation);
+            var withoutWaitEnds = foldWaitEndsHelper(in withoutLoopEnds, in cancellation);
+            var withoutChoiceEnds = foldChoiceEndsHelper(in withoutWaitEnds, in cancellation);
+            var withoutResumes = bypassResumesHelper(in withoutChoiceEnds, in cancellation);
+            var withBlocks = assignBlocksHelper(in withoutResumes, in cancellation);
+            result.StagesDic = resolveRecoverStageHelper(in withBlocks, result.SubsheetsDic, context.AddMessageToLog, in cancellation);
             if (!isCreateForStatisticsOnly && result.HasDll)
             {
                 string code;
@@ -241,7 +230,7 @@ public record XProcess : XBase
         return result;
     }
 
-    internal static IReadOnlyDictionary<Guid, IEnumerable<XStage>> removeDataCollectionHelper(in IReadOnlyDictionary<Guid, IEnumerable<XStage>> stagesDic, in Helpers.ICancellationCheck cancellation)
+    internal static IReadOnlyDictionary<Guid, IEnumerable<XStage>> markParamDirectionsHelper(in IReadOnlyDictionary<Guid, IEnumerable<XStage>> stagesDic, in Helpers.ICancellationCheck cancellation)
     {
         var result = new Dictionary<Guid, IEnumerable<XStage>>();
         foreach (var kv in stagesDic)
@@ -316,7 +305,7 @@ public record XProcess : XBase
         }
         return result;
     }
-    internal static IReadOnlyDictionary<Guid, IEnumerable<XStage>> resolveStageDerivationHelper(in IReadOnlyDictionary<Guid, IEnumerable<XStage>> stagesDic, in Helpers.ICancellationCheck cancellation)
+    internal static IReadOnlyDictionary<Guid, IEnumerable<XStage>> foldLoopEndsHelper(in IReadOnlyDictionary<Guid, IEnumerable<XStage>> stagesDic, in Helpers.ICancellationCheck cancellation)
     {
         var result = new Dictionary<Guid, IEnumerable<XStage>>();
         foreach (var kv in stagesDic)
@@ -358,7 +347,7 @@ public record XProcess : XBase
         return result;
     }
 
-    internal static IReadOnlyDictionary<Guid, IEnumerable<XStage>> resolveGlobalRecoverHelper(in IReadOnlyDictionary<Guid, IEnumerable<XStage>> stagesDic, in Helpers.ICancellationCheck cancellation)
+    internal static IReadOnlyDictionary<Guid, IEnumerable<XStage>> foldWaitEndsHelper(in IReadOnlyDictionary<Guid, IEnumerable<XStage>> stagesDic, in Helpers.ICancellationCheck cancellation)
     {
         var result = new Dictionary<Guid, IEnumerable<XStage>>();
         foreach (var kv in stagesDic)
@@ -399,7 +388,7 @@ public record XProcess : XBase
         return result;
     }
 
-    internal static IReadOnlyDictionary<Guid, IEnumerable<XStage>> removeLoopStageHelper(in IReadOnlyDictionary<Guid, IEnumerable<XStage>> stagesDic, in Helpers.ICancellationCheck cancellation)
+    internal static IReadOnlyDictionary<Guid, IEnumerable<XStage>> foldChoiceEndsHelper(in IReadOnlyDictionary<Guid, IEnumerable<XStage>> stagesDic, in Helpers.ICancellationCheck cancellation)
     {
         var result = new Dictionary<Guid, IEnumerable<XStage>>();
         foreach(var kv in stagesDic)
@@ -438,7 +427,7 @@ public record XProcess : XBase
         return result;
     }
 
-    internal static IReadOnlyDictionary<Guid, IEnumerable<XStage>> removeDecisionStageHelper(in IReadOnlyDictionary<Guid, IEnumerable<XStage>> stagesDic, in Helpers.ICancellationCheck cancellation)
+    internal static IReadOnlyDictionary<Guid, IEnumerable<XStage>> bypassResumesHelper(in IReadOnlyDictionary<Guid, IEnumerable<XStage>> stagesDic, in Helpers.ICancellationCheck cancellation)
     {
         var result = new Dictionary<Guid, IEnumerable<XStage>>();
         foreach (var kv in stagesDic)

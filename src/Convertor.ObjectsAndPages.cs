@@ -238,7 +238,7 @@ public partial class Convertor
     internal static void saveSherpaPage(in SherpaPage sherpaPage, in string sherpaProjectFolder)
     {
         var folder = Path.Combine(sherpaProjectFolder, PagesFolder);
-        FileHelper.EnsureFolderExists(ref folder);
+        FileHelper.EnsureFolderExists(folder);
 
         var pageContents = sherpaPage.ToXml();
         var filePath = Path.Combine(folder, sherpaPage.ProcessName + ".process");

@@ -34,7 +34,7 @@ public partial class Convertor : IConvertor, BluePrism.Models.XObject.IFriendFor
     private static void saveSherpaPage(in SherpaPage sherpaPage, in string sherpaProjectFolder, in XSubsheet xSubsheet)
     {
         var folder = xSubsheet.GetAbsoluteFolder(in sherpaProjectFolder);
-        FileHelper.EnsureFolderExists(ref folder);
+        FileHelper.EnsureFolderExists(folder);
 
         var pageContents = sherpaPage.ToXml();
         var filePath = Path.Combine(folder, xSubsheet.PageName + ".process");

@@ -35,9 +35,7 @@ internal class BluePrismXmlParser
 
     public static XDocument LoadXDocument(in string filePath, in Action<MsgLevelEm, string, string, StageEm> addMessageToLog)
     {
-        var fileExists = File.Exists(filePath);
-        Exception? exception = null;
-        True(ref fileExists, ref exception);
+        True(File.Exists(filePath));
 
         // Only references at the very start of an attribute value are escaped here, for example
         // name="&#x1;" becomes name="&amp;#x1;".
@@ -87,9 +85,7 @@ internal class BluePrismXmlParser
     /// </summary>
     public static XDocument PreLoadXDocument(in string filePath)
     {
-        var fileExists = File.Exists(filePath);
-        Exception? exception = null;
-        True(ref fileExists, ref exception);
+        True(File.Exists(filePath));
 
         var xmlAsStr = File.ReadAllText(filePath)
             .Replace("=\"&#", "=\"&amp;#");

@@ -133,9 +133,7 @@ public class DuplicatesMappingCreator
         // The root must be "process" or "release". For a release, processes are collected at any
         // depth.
         var rootElement = document.Elements().First();
-        var isKnownRoot = rootElement.Name.LocalName is "process" or "release";
-        Exception? exception = null;
-        True(ref isKnownRoot, ref exception);
+        True(rootElement.Name.LocalName is "process" or "release");
 
         var xProcesses = rootElement.Name.LocalName == "process"
             ? new[] { rootElement }

@@ -130,7 +130,7 @@ namespace BluePrismCnv.Business.ConvertRules
             // folder under the VBO or library folder.
             var targetObcjProcessLibFolderPath = obj == null ? contex.SherpaProjectFolder : Path.Combine(obj.LibInfo.IsVbo ? contex.ObjectsLib.VboFolder : contex.ObjectsLib.LibraryFolder, obj.Name);
 
-            FileHelper.EnsureFolderExists(ref targetObcjProcessLibFolderPath);
+            FileHelper.EnsureFolderExists(targetObcjProcessLibFolderPath);
 
             var scriptBuilder = new StringBuilder();
 
@@ -208,7 +208,7 @@ namespace BluePrismCnv.Business.ConvertRules
             scriptBuilder.Append($"[{process.NamespaceIdentifier}.{process.ClassIdentifier}]::Instance.{actionIdentifier}");
 
             // The scope wraps the argument list in round brackets around the method call.
-            using (CodeCompiler.Braket.Round(ref scriptBuilder))
+            using (CodeCompiler.Braket.Round(scriptBuilder))
             {
                 var allParams = new List<string>();
 

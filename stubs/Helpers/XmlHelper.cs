@@ -23,12 +23,6 @@ namespace Helpers
             return !allowEmptyValue && value == "" ? null : value;
         }
 
-        /// <summary>
-        /// A missing attribute reads as defaultValue.
-        /// </summary>
-        public static string GetAttribute(XElement element, string name, ref bool isOptional, ref string defaultValue)
-            => element.GetAttribute(name) ?? defaultValue;
-
         public static XElement GetChild(XElement element, string name)
             => element.Elements().FirstOrDefault(e => e.Name.LocalName == name);
 

@@ -52,9 +52,7 @@ public record XProcess : XBase
         {
             if(xObject is not null)
             {
-                bool isSameName = xObject.Name == result._name;
-                Exception? nameException = null;
-                Helpers.Should.True(ref isSameName, ref nameException);
+                Helpers.Should.True(xObject.Name == result._name);
                 // An existing object library is returned as read, with none of the rewrite passes
                 // or compilation. Only a new library has its pages registered and its code
                 // compiled.
@@ -98,8 +96,7 @@ public record XProcess : XBase
                 {
                     // Any language other than C# is expected to be VB. The assertion fails
                     // otherwise.
-                    Expression<Func<bool>> newProcessInfo = () => result.ProcessInfo.Language == ExpressionLangEm.vb;
-                    Helpers.Should.True(ref newProcessInfo);
+                    Helpers.Should.True(() => result.ProcessInfo.Language == ExpressionLangEm.vb);
                     code = ProcessCompiler.CompileVbCode(in result, in context);
                 }
                 // `code` holds the path of the built dll, not source. Only objects record it as a
@@ -117,52 +114,34 @@ public record XProcess : XBase
 
     private XProcess(in XElement xElement, in XObject? xObject, in bool isCreateForStatisticsOnly) : base(in xElement)
     {
-        bool isProcess = xElement.Name.LocalName == "process";
-        Exception? processException = null;
-        Helpers.Should.True(ref isProcess, ref processException);
+        Helpers.Should.True(xElement.Name.LocalName == "process");
 
-        bool isOptional = false;
-        string? defaultValue = null;
-        string name = Helpers.XmlHelper.GetAttribute(xElement, "name", ref isOptional, ref defaultValue);
+        string name = Helpers.XmlHelper.GetAttribute(xElement, "name");
         // The name is made file-safe because it names the saved .cs/.vb and .dll files and feeds
         // ClassIdentifier.
-        _name = Helpers.FileHelper.MakeValidFilename(ref name);
+        _name = Helpers.FileHelper.MakeValidFilename(name);
 
-        isOptional = false;
-        defaultValue = null;
-        _version = Helpers.XmlHelper.GetAttribute(xElement, "version", ref isOptional, ref defaultValue);
+        _version = Helpers.XmlHelper.GetAttribute(xElement, "version");
 
-        isOptional = false;
-        defaultValue = null;
-        _bpVersion = Helpers.XmlHelper.GetAttribute(xElement, "bpversion", ref isOptional, ref defaultValue);
+        _bpVersion = Helpers.XmlHelper.GetAttribute(xElement, "bpversion");
 
-        isOptional = true;
-        defaultValue = null;
-        _narrative = Helpers.XmlHelper.GetAttribute(xElement, "narrative", ref isOptional, ref defaultValue);
+        _narrative = Helpers.XmlHelper.GetAttribute(xElement, "narrative", isOptional: true);
 
-        isOptional = false;
-        defaultValue = null;
-        string byRefCollection = Helpers.XmlHelper.GetAttribute(xElement, "byrefcollection", ref isOptional, ref defaultValue);
+        string byRefCollection = Helpers.XmlHelper.GetAttribute(xElement, "byrefcollection");
         // bool.Parse accepts only "true" or "false", ignoring case, and throws FormatException
         // otherwise. Likewise Guid.Parse and Enum.Parse below throw on values they cannot read,
         // and Enum.Parse is case-sensitive.
         _byRefCollection = byRefCollection is not null ? bool.Parse(byRefCollection) : null;
 
-        isOptional = false;
-        defaultValue = null;
-        string preferredId = Helpers.XmlHelper.GetAttribute(xElement, "preferredid", ref isOptional, ref defaultValue);
+        string preferredId = Helpers.XmlHelper.GetAttribute(xElement, "preferredid");
         _preferredId = preferredId is not null ? Guid.Parse(preferredId) : null;
 
         _object = xObject;
 
-        isOptional = false;
-        defaultValue = null;
-        string runMode = Helpers.XmlHelper.GetAttribute(xElement, "runmode", ref isOptional, ref defaultValue);
+        string runMode = Helpers.XmlHelper.GetAttribute(xElement, "runmode");
         _objectRunMode = runMode is not null ? Enum.Parse<BusinessObjectRunModeEm>(runMode) : null;
 
-        isOptional = false;
-        defaultValue = null;
-        _type = Helpers.XmlHelper.GetAttribute(xElement, "type", ref isOptional, ref defaultValue);
+        _type = Helpers.XmlHelper.GetAttribute(xElement, "type");
 
         // The application definition is read only for new, non-VBO objects in conversion mode. In
         // every other case Application stays null.
@@ -194,8 +173,7 @@ public record XProcess : XBase
         {
             // An object's XML must not declare a subsheet under MainId, because Main is created
             // separately below.
-            Expression<Func<bool>> newSubsheets = () => subsheetsDic.ContainsKey(XSubsheet.MainId);
-            Helpers.Should.False(ref newSubsheets);
+            Helpers.Should.False(() => subsheetsDic.ContainsKey(XSubsheet.MainId));
             // For an existing, non-new object in conversion mode, the model stops here.
             // ProcessInfo, StagesDic and SubsheetsDic stay null, and GetUsedObjectsNames falls
             // back to the library's dependency list.
@@ -290,11 +268,9 @@ public record XProcess : XBase
                 foreach (XStage xParent in xParents)
                 {
                     // replace a parent's NextId or OnSuccessId with the Anchor's OnSuccessId (a direct connection instead of using the anchor as a go-between)
-                    Predicate<XStage> matchParent = x => x.Stageid == xParent.Stageid;
-                    XStage patchedParent = xParent.ReplaceDerivedIds(xAnchor.Stageid, xAnchor.OnSuccessId);
                     // Stages are immutable records, so a patched copy is swapped in by matching
                     // Stageid.
-                    xStages.ReplaceItem(ref matchParent, ref patchedParent);
+                    xStages.ReplaceItem(x => x.Stageid == xParent.Stageid, xParent.ReplaceDerivedIds(xAnchor.Stageid, xAnchor.OnSuccessId));
                 }
                 // The search is repeated on the list after each removal, because patched parents
                 // were replaced by new record copies. The loop ends since every pass removes one
@@ -329,15 +305,11 @@ public record XProcess : XBase
                 var xParents = xLoopEnd.GetParents(xStages);
                 foreach (XStage xParent in xParents)
                 {
-                    Predicate<XStage> matchParent = x => x.Stageid == xParent.Stageid;
-                    XStage patchedParent = xParent.ReplaceDerivedIds(xLoopEnd.Stageid, xLoopStart.Stageid);
-                    xStages.ReplaceItem(ref matchParent, ref patchedParent);
+                    xStages.ReplaceItem(x => x.Stageid == xParent.Stageid, xParent.ReplaceDerivedIds(xLoopEnd.Stageid, xLoopStart.Stageid));
                 }
 
                 // patch the 'loop start's 'next' with the 'loop end's on-success
-                Predicate<XStage> matchStart = x => x.Stageid == xLoopStart.Stageid;
-                XStage patchedStart = xLoopStart with { NextId = xLoopEnd.OnSuccessId };
-                xStages.ReplaceItem(ref matchStart, ref patchedStart);
+                xStages.ReplaceItem(x => x.Stageid == xLoopStart.Stageid, xLoopStart with { NextId = xLoopEnd.OnSuccessId });
 
                 // next loop (while loop)
                 xLoopEnd = xStages.FirstOrDefault(x => x.Type == StageTypesEm.LoopEnd);
@@ -370,15 +342,11 @@ public record XProcess : XBase
                 var xParents = xWaitEnd.GetParents(xStages);
                 foreach (XStage xParent in xParents)
                 {
-                    Predicate<XStage> matchParent = x => x.Stageid == xParent.Stageid;
-                    XStage patchedParent = xParent.ReplaceDerivedIds(xWaitEnd.Stageid, xWaitStart.Stageid);
-                    xStages.ReplaceItem(ref matchParent, ref patchedParent);
+                    xStages.ReplaceItem(x => x.Stageid == xParent.Stageid, xParent.ReplaceDerivedIds(xWaitEnd.Stageid, xWaitStart.Stageid));
                 }
 
                 // patch the 'wait start's 'next' and on-success with the 'wait end's on-success
-                Predicate<XStage> matchStart = x => x.Stageid == xWaitStart.Stageid;
-                XStage patchedStart = xWaitStart with { NextId = xWaitEnd.OnSuccessId, OnSuccessId = xWaitEnd.OnSuccessId };
-                xStages.ReplaceItem(ref matchStart, ref patchedStart);
+                xStages.ReplaceItem(x => x.Stageid == xWaitStart.Stageid, xWaitStart with { NextId = xWaitEnd.OnSuccessId, OnSuccessId = xWaitEnd.OnSuccessId });
 
                 // next loop (while loop)
                 xWaitEnd = xStages.FirstOrDefault(x => x.Type == StageTypesEm.WaitEnd);
@@ -412,12 +380,9 @@ public record XProcess : XBase
                 var xParents = xChoiceEnd.GetParents(xStages);
                 // Choice branches must not link to the choice end, because it is removed without
                 // rewiring any parent.
-                Expression<Func<bool>> newPage = () => xParents.Count() == 0;
-                Helpers.Should.True(ref newPage);
+                Helpers.Should.True(() => xParents.Count() == 0);
 
-                Predicate<XStage> matchStart = x => x.Stageid == xChoiceStart.Stageid;
-                XStage patchedStart = xChoiceStart with { NextId = xChoiceEnd.OnSuccessId };
-                xStages.ReplaceItem(ref matchStart, ref patchedStart);
+                xStages.ReplaceItem(x => x.Stageid == xChoiceStart.Stageid, xChoiceStart with { NextId = xChoiceEnd.OnSuccessId });
 
                 // next loop (while loop)
                 xChoiceEnd = xStages.FirstOrDefault(x => x.Type == StageTypesEm.ChoiceEnd);
@@ -443,9 +408,7 @@ public record XProcess : XBase
                 var xParents = xResume.GetParents(xStages);
                 foreach (XStage? xParent in xParents)
                 {
-                    Predicate<XStage> matchParent = x => x.Stageid == xParent.Stageid;
-                    XStage patchedParent = xParent.ReplaceDerivedIds(xResume.Stageid, xResume.OnSuccessId);
-                    xStages.ReplaceItem(ref matchParent, ref patchedParent);
+                    xStages.ReplaceItem(x => x.Stageid == xParent.Stageid, xParent.ReplaceDerivedIds(xResume.Stageid, xResume.OnSuccessId));
                 }
                 xResume = xStages.FirstOrDefault(x => x.Type == StageTypesEm.Resume);
             }
@@ -510,10 +473,9 @@ public record XProcess : XBase
             while (xRecover is not null)
             {
                 // a 'recover' must not be linked to by any other stage
-                Expression<Func<bool>> noParents = () => xRecover.GetParents(xStages).Count() == 0;
                 // A Recover may not be the target of any link. It is only reachable as the error
                 // path, so it is removed outright rather than bypassed.
-                Helpers.Should.True(ref noParents);
+                Helpers.Should.True(() => xRecover.GetParents(xStages).Count() == 0);
 
                 // remove the found 'recover'
                 xStages.Remove(xRecover);
@@ -561,11 +523,10 @@ public record XProcess : XBase
                             if(xExits.Count() == 0)
                             {
                                 //Block consider global recover
-                                Expression<Func<bool>> recover = () => xGlobalRecover == null;
                                 // A block with no way in and no way out is treated like the page's
                                 // global recover. Here the rule is only asserted, not thrown as at
                                 // the block-less case.
-                                Helpers.Should.True(ref recover);
+                                Helpers.Should.True(() => xGlobalRecover == null);
                                 xGlobalRecover = xRecover;
                                 xRecover = xStages.FirstOrDefault(x => x.Type == StageTypesEm.Recover && x != xGlobalRecover);
                                 continue;
@@ -590,9 +551,7 @@ public record XProcess : XBase
                                     };
 
                                     //update start: next and on success
-                                    Predicate<XStage> matchStart = x => x.Stageid == xStart.Stageid;
-                                    XStage patchedStart = xStart.ReplaceDerivedIds(xStart.OnSuccessId!.Value, xTryContainer.Stageid);
-                                    xStages.ReplaceItem(ref matchStart, ref patchedStart);
+                                    xStages.ReplaceItem(x => x.Stageid == xStart.Stageid, xStart.ReplaceDerivedIds(xStart.OnSuccessId!.Value, xTryContainer.Stageid));
                                     xStart = xStagesInBlock.First(x => x.Type == StageTypesEm.Start)!;
 
                                     //add container to the stages
@@ -611,9 +570,7 @@ public record XProcess : XBase
                         // Reached when the block has no entrances and either has exits but no
                         // Start, or no stages besides the Recover's own chain. At most one such
                         // stage is allowed, otherwise the exception below is raised.
-                        bool isAtMostOneStage = allBlockStagesExceptRecoverChildrenInBlock.Count() <= 1;
-                        Exception? blockException = new Exception($"Page '{xRecover.Subsheet.FullPageName}': something wrong in Block '({xBlock.Name})' with the Recover ('{xRecover.Name}').");
-                        Helpers.Should.True(ref isAtMostOneStage, ref blockException);
+                        Helpers.Should.True(allBlockStagesExceptRecoverChildrenInBlock.Count() <= 1, new Exception($"Page '{xRecover.Subsheet.FullPageName}': something wrong in Block '({xBlock.Name})' with the Recover ('{xRecover.Name}')."));
                         addMessageToLog(MsgLevelEm.Warning, xRecover.Subsheet.FullPageName!, $"detected Block '({xBlock.Name})' with the Recover ('{xRecover.Name}') but without entrances.", StageEm.CONVERSION_RULE_ACTIVITY);
                         Guid? recoverBlockNextId = null;
 
@@ -635,9 +592,7 @@ public record XProcess : XBase
                             };
 
                             //change original stage
-                            Predicate<XStage> matchStart = x => x.Stageid == xStart.Stageid;
-                            XStage patchedStart = xStart with { OnSuccessId = xAbortContainer.Stageid, NextId = xAbortContainer.Stageid };
-                            xStages.ReplaceItem(ref matchStart, ref patchedStart);
+                            xStages.ReplaceItem(x => x.Stageid == xStart.Stageid, xStart with { OnSuccessId = xAbortContainer.Stageid, NextId = xAbortContainer.Stageid });
 
                             //add abort stage
                             xStages.Add(xAbortContainer);
@@ -659,8 +614,7 @@ public record XProcess : XBase
                         xRecover = xStages.FirstOrDefault(x => x.Type == StageTypesEm.Recover && x != xGlobalRecover);
                         continue;
                     }
-                    Expression<Func<bool>> newRegion = () => xEntrances.Count() > 0;
-                    Helpers.Should.True(ref newRegion);
+                    Helpers.Should.True(() => xEntrances.Count() > 0);
 
                     // there are connections coming into the block
                     // normal scenario, create the TryCatch lined stages between the 'Start' and the first entrance (from an external block) stage
@@ -682,9 +636,7 @@ public record XProcess : XBase
                         // patch all the previous control set at the entrance with the TryCatch (i.e. control will now go into the TryCatch first)
                         foreach (XStage xParent in xParents)
                         {
-                            Predicate<XStage> matchParent = x => x.Stageid == xParent.Stageid;
-                            XStage patchedParent = xParent.ReplaceDerivedIds(xEntrance.Stageid, xTryContainer.Stageid);
-                            xStages.ReplaceItem(ref matchParent, ref patchedParent);
+                            xStages.ReplaceItem(x => x.Stageid == xParent.Stageid, xParent.ReplaceDerivedIds(xEntrance.Stageid, xTryContainer.Stageid));
                         }
 
                         // add the block's TryCatch initial stage to the existing stages
@@ -713,9 +665,7 @@ public record XProcess : XBase
                             // patch all the previous non-Block parents of the entrance with the TryCatchEntrance
                             foreach (XStage xParent in xParentsInOtherBlocks)
                             {
-                                Predicate<XStage> matchParent = x => x.Stageid == xParent.Stageid;
-                                XStage patchedParent = xParent.ReplaceDerivedIds(xEntranceOther.Stageid, xTryCatchEntrance.Stageid);
-                                xStages.ReplaceItem(ref matchParent, ref patchedParent);
+                                xStages.ReplaceItem(x => x.Stageid == xParent.Stageid, xParent.ReplaceDerivedIds(xEntranceOther.Stageid, xTryCatchEntrance.Stageid));
                             }
                             // add the block's TryCatchEntrance activity
                             xStages.Add(xTryCatchEntrance);
@@ -747,9 +697,7 @@ public record XProcess : XBase
                 };
 
                 // change the global start
-                XStage patchedStart = xGlobalStart with { OnSuccessId = xTryContainer.Stageid, NextId = xTryContainer.Stageid };
-                Predicate<XStage> matchStart = x => x.Stageid == xGlobalStart.Stageid;
-                xStages.ReplaceItem(ref matchStart, ref patchedStart);
+                xStages.ReplaceItem(x => x.Stageid == xGlobalStart.Stageid, xGlobalStart with { OnSuccessId = xTryContainer.Stageid, NextId = xTryContainer.Stageid });
 
                 // add the try container itself
                 xStages.Add(xTryContainer);
@@ -797,8 +745,7 @@ public record XProcess : XBase
             // The match below uses xLink.From.Stageid. It still finds the patched copy because a
             // record `with` keeps Stageid, so the latest copy in xStages is the one replaced.
             XStage xCatcher = xFrom.ReplaceDerivedIds(xLink.To.Stageid, xContainer.Stageid);
-            Predicate<XStage> matchFrom = x => x.Stageid == xLink.From.Stageid;
-            xStages.ReplaceItem(ref matchFrom, ref xCatcher);
+            xStages.ReplaceItem(x => x.Stageid == xLink.From.Stageid, xCatcher);
 
             // add the new 'Container' to the stages
             xStages.Add(xContainer);
@@ -967,79 +914,39 @@ public record XProcess : XBase
         private static readonly Regex myClipboardRegEx = new Regex(@"My\.Computer\.Clipboard", RegexOptions.Compiled);
         internal static string CompileCsCode(in XProcess xProcess, in ConvertContext context)
         {
-            bool isCsLanguage = xProcess.ProcessInfo.Language == ExpressionLangEm.cs;
-            Exception? languageException = null;
-            Helpers.Should.True(ref isCsLanguage, ref languageException);
-            bool hasDll = xProcess.HasDll;
-            Exception? hasDllException = null;
-            Helpers.Should.True(ref hasDll, ref hasDllException);
+            Helpers.Should.True(xProcess.ProcessInfo.Language == ExpressionLangEm.cs);
+            Helpers.Should.True(xProcess.HasDll);
 
             var name = xProcess.ClassIdentifier;
-            var modifiers = CodeCompiler.ClassBuilder.ModifiersEm.PublicStatic;
-            var namespaceIdentifier = xProcess.NamespaceIdentifier;
-            CodeCompiler.ClassBuilder newClass = new CodeCompiler.CsClassBuilder(ref name, ref modifiers, ref namespaceIdentifier)
+            CodeCompiler.ClassBuilder newClass = new CodeCompiler.CsClassBuilder(name, CodeCompiler.ClassBuilder.ModifiersEm.PublicStatic, xProcess.NamespaceIdentifier)
                 .AddUsing(xProcess.ProcessInfo.NamespaceImports.ToArray());
-            string instanceMember = $"public static readonly {getInnerClassName(name)} Instance = new {getInnerClassName(name)}();";
-            int instanceLines = 2;
-            newClass = newClass.AddMember(ref instanceMember).AddLine(ref instanceLines);
+            newClass = newClass.AddMember($"public static readonly {getInnerClassName(name)} Instance = new {getInnerClassName(name)}();").AddLine(2);
 
-            var innerName = getInnerClassName(name);
-            var innerModifiers = CodeCompiler.ClassBuilder.ModifiersEm.Public;
-            string? innerNamespace = null;
-            var processCode = xProcess.ProcessInfo.Code;
-            int codeLines = 2;
-            var methodsHeader = "// ---- Code-Stages methods: ----";
-            int headerLines = 2;
-            CodeCompiler.ClassBuilder innerClass = new CodeCompiler.CsClassBuilder(ref innerName, ref innerModifiers, ref innerNamespace)
-                .AddMember(ref processCode).AddLine(ref codeLines)
-                .AddMember(ref methodsHeader).AddLine(ref headerLines);
+            CodeCompiler.ClassBuilder innerClass = new CodeCompiler.CsClassBuilder(getInnerClassName(name), CodeCompiler.ClassBuilder.ModifiersEm.Public, null)
+                .AddMember(xProcess.ProcessInfo.Code).AddLine(2)
+                .AddMember("// ---- Code-Stages methods: ----").AddLine(2);
             var codeStages = xProcess.StagesDic.Values.SelectMany(x => x).Where(x => x.Type == StageTypesEm.Code).Cast<XCode>();
-            Action<XCode> addMethod = xCode =>
-            {
-                var methodCode = createCsMethodCode(xCode);
-                innerClass.AddMember(ref methodCode);
-            };
-            codeStages.ForEachMe(ref addMethod);
-            newClass.AddMember(ref innerClass);
+            codeStages.ForEachMe(xCode => innerClass.AddMember(createCsMethodCode(xCode)));
+            newClass.AddMember(innerClass);
             var code = newClass.ToString();
             return compileAndSave(in code, in xProcess, in context);
         }
         internal static string CompileVbCode(in XProcess xProcess, in ConvertContext context)
         {
-            bool isVbLanguage = xProcess.ProcessInfo.Language == ExpressionLangEm.vb;
-            Exception? languageException = null;
-            Helpers.Should.True(ref isVbLanguage, ref languageException);
-            bool hasDll = xProcess.HasDll;
-            Exception? hasDllException = null;
-            Helpers.Should.True(ref hasDll, ref hasDllException);
+            Helpers.Should.True(xProcess.ProcessInfo.Language == ExpressionLangEm.vb);
+            Helpers.Should.True(xProcess.HasDll);
 
             var name = xProcess.ClassIdentifier;
-            var modifiers = CodeCompiler.ClassBuilder.ModifiersEm.Public;
-            var namespaceIdentifier = xProcess.NamespaceIdentifier;
-            CodeCompiler.ClassBuilder newClass = new CodeCompiler.VbClassBuilder(ref name, ref modifiers, ref namespaceIdentifier)
+            CodeCompiler.ClassBuilder newClass = new CodeCompiler.VbClassBuilder(name, CodeCompiler.ClassBuilder.ModifiersEm.Public, xProcess.NamespaceIdentifier)
                 .AddUsing(xProcess.ProcessInfo.NamespaceImports.ToArray());
-            string instanceMember = $"Public Shared ReadOnly Instance As {getInnerClassName(name)} = New {getInnerClassName(name)}()";
-            int instanceLines = 2;
-            newClass = newClass.AddMember(ref instanceMember).AddLine(ref instanceLines);
+            newClass = newClass.AddMember($"Public Shared ReadOnly Instance As {getInnerClassName(name)} = New {getInnerClassName(name)}()").AddLine(2);
 
-            var innerName = getInnerClassName(name);
-            var innerModifiers = CodeCompiler.ClassBuilder.ModifiersEm.Public;
-            string? innerNamespace = null;
-            var processCode = xProcess.ProcessInfo.Code;
-            int codeLines = 2;
-            var methodsHeader = "' ---- Code-Stages methods: ----";
-            int headerLines = 2;
-            CodeCompiler.ClassBuilder innerClass = new CodeCompiler.VbClassBuilder(ref innerName, ref innerModifiers, ref innerNamespace)
-                .AddMember(ref processCode).AddLine(ref codeLines)
-                .AddMember(ref methodsHeader).AddLine(ref headerLines);
+            CodeCompiler.ClassBuilder innerClass = new CodeCompiler.VbClassBuilder(getInnerClassName(name), CodeCompiler.ClassBuilder.ModifiersEm.Public, null)
+                .AddMember(xProcess.ProcessInfo.Code).AddLine(2)
+                .AddMember("' ---- Code-Stages methods: ----").AddLine(2);
             var codeStages = xProcess.StagesDic.Values.SelectMany(x => x).Where(x => x.Type == StageTypesEm.Code).Cast<XCode>();
-            Action<XCode> addMethod = xCode =>
-            {
-                var methodCode = createVbMethodCode(xCode);
-                innerClass.AddMember(ref methodCode);
-            };
-            codeStages.ForEachMe(ref addMethod);
-            newClass.AddMember(ref innerClass);
+            codeStages.ForEachMe(xCode => innerClass.AddMember(createVbMethodCode(xCode)));
+            newClass.AddMember(innerClass);
 
             var code = newClass.ToString();
             bool wasClipboard = false;
@@ -1060,8 +967,7 @@ public record XProcess : XBase
                 // the header to be found.
                 Regex myRegEx = new Regex(@"(?<space>\s*)Public Class " + name + "_Class");
                 var match = myRegEx.Match(code);
-                Expression<Func<bool>> findMatch = () => match.Success;
-                Helpers.Should.True(ref findMatch);
+                Helpers.Should.True(() => match.Success);
                 code = code.Substring(0, match.Index + match.Value.Length) + match.Groups["space"].Value + "   Private Shared ReadOnly MyComputer As Microsoft.VisualBasic.Devices.Computer = New Microsoft.VisualBasic.Devices.Computer()" + code.Substring(match.Index + match.Value.Length);
             }
             string[] assemblies = wasClipboard ? new string[] { "System.Windows.Forms.dll" } : new string[0];
@@ -1075,8 +981,7 @@ public record XProcess : XBase
         internal static StringBuilder createCsMethodCode(XCode xCode)
         {
             StringBuilder resultStringBuilder = new StringBuilder($"public void {xCode.GetValidName(ExpressionLangEm.cs)}");
-            string? bracketNewLine = null;
-            using (CodeCompiler.Braket.Round(ref resultStringBuilder, ref bracketNewLine))
+            using (CodeCompiler.Braket.Round(resultStringBuilder))
             {
                 List<string> parameters = new List<string>();
                 foreach (XParam inParam in xCode.InParams)
@@ -1094,8 +999,7 @@ public record XProcess : XBase
 
             resultStringBuilder.AppendLine();
 
-            bracketNewLine = null;
-            using (CodeCompiler.Braket.Curly(ref resultStringBuilder, ref bracketNewLine))
+            using (CodeCompiler.Braket.Curly(resultStringBuilder))
             {
                 string stageCode = xCode.Code;
                 string indent = "   ";
@@ -1107,31 +1011,25 @@ public record XProcess : XBase
         internal static StringBuilder createVbMethodCode(XCode xCode)
         {
             var resultStringBuilder = new StringBuilder($"Public Sub {xCode.GetValidName(ExpressionLangEm.vb)}");
-            string? bracketNewLine = null;
-            using (CodeCompiler.Braket.Round(ref resultStringBuilder, ref bracketNewLine))
+            using (CodeCompiler.Braket.Round(resultStringBuilder))
             {
                 List<string> parameters = new List<string>();
                 foreach (var inParam in xCode.InParams)
                 {
                     string inParamType = getTypeName(inParam);
-                    var pName = inParam.Name;
-                    parameters.Add("ByVal " + CodeCompiler.VbClassBuilder.GetIdentifier(ref pName) + " As " + inParamType);
+                    parameters.Add("ByVal " + CodeCompiler.VbClassBuilder.GetIdentifier(inParam.Name) + " As " + inParamType);
                 }
                 foreach (XParam outParam in xCode.OutParams)
                 {
                     string outParamType = getTypeName(outParam);
-                    var pName = outParam.Name;
-                    parameters.Add($"ByRef {CodeCompiler.VbClassBuilder.GetIdentifier(ref pName)} As {outParamType}");
+                    parameters.Add($"ByRef {CodeCompiler.VbClassBuilder.GetIdentifier(outParam.Name)} As {outParamType}");
                 }
                 resultStringBuilder.Append(string.Join(", ", parameters));
             }
 
-            string pLeft = "", pRight = "End Sub";
-            bool pCloseOnNewLine = false;
-            string pStartNewLine = null;
             // VB has no opening body bracket, so Braket is given an empty left side and appends
             // "End Sub" when disposed.
-            using (new CodeCompiler.Braket(ref resultStringBuilder, ref pLeft, ref pRight, ref  pCloseOnNewLine, ref pStartNewLine))
+            using (new CodeCompiler.Braket(resultStringBuilder, "", "End Sub", false, null))
             {
                 string stageCode = xCode.Code;
                 string indent = "   ";
@@ -1183,7 +1081,7 @@ public record XProcess : XBase
                         assemblyPath =  Path.GetFileName(assemblyPath);
                     }
                 }
-                if (compiler.AddAssembly(ref assemblyPath) == null)
+                if (compiler.AddAssembly(assemblyPath) == null)
                 {
                     // Missing references are only collected here. They reach the log only if
                     // compilation fails, along with compiler messages.
@@ -1191,18 +1089,16 @@ public record XProcess : XBase
                 }
             }
             var folderPath = xProcess.GetSaveFolder(context.SherpaProjectFolder);
-            Helpers.FileHelper.EnsureFolderExists(ref folderPath);
+            Helpers.FileHelper.EnsureFolderExists(folderPath);
             var name = xProcess.Name;
-            var addon = xProcess.ProcessInfo.Language == ExpressionLangEm.cs ? "cs" : "vb";
+            var extension = xProcess.ProcessInfo.Language == ExpressionLangEm.cs ? "cs" : "vb";
             // The source is written before compiling, so it is on disk even when the build fails.
-            File.WriteAllText(Path.Combine(folderPath, $"{name}.{addon}"), code);
+            File.WriteAllText(Path.Combine(folderPath, $"{name}.{extension}"), code);
             var dllPath = Path.Combine(folderPath, $"{name}.dll");
-            var codeToCompile = code;
-            Action<string> bufferWarning = e => errorsSb.AppendLine($"  {e}");
-            if (!compiler.CompileToDll(ref codeToCompile, ref dllPath, ref bufferWarning))
+            if (!compiler.CompileToDll(code, dllPath, e => errorsSb.AppendLine($"  {e}")))
             {
                 context.AddMessageToLogWithHead(MsgLevelEm.Error, in xProcess,
-                    $"{name}.{addon} compile errors: {errorsSb.ToString()}",
+                    $"{name}.{extension} compile errors: {errorsSb.ToString()}",
                     StageEm.CONVERSION_RULE_ACTIVITY);
             }
             // The dll path is returned whether or not compilation succeeded. Failure is only

@@ -49,18 +49,18 @@ public class DuplicatesMappingCreator
         if (!File.Exists(mapFilePath))
             return pageKeyAndFullPathMap;
 
-        foreach (var map in File
+        foreach (var line in File
             .ReadAllLines(mapFilePath)
             .Where(x => !string.IsNullOrWhiteSpace(x)))
         {
             // Each non-blank line must split into exactly two parts, so a name containing '→'
             // breaks the check.
-            var mapArr = map.Split('→');
-            Should.True(() => mapArr.Count() == 2);
+            var parts = line.Split('→');
+            Should.True(() => parts.Count() == 2);
 
             // Dictionary.Add throws on a repeated key. The stored value is Item1 of the unwrapped
             // right side.
-            pageKeyAndFullPathMap.Add(mapArr[0].Trim(), mapArr[1].Trim().UnwrapSqureBrakets().Item1);
+            pageKeyAndFullPathMap.Add(parts[0].Trim(), parts[1].Trim().UnwrapSqureBrakets().Item1);
         }
 
         return pageKeyAndFullPathMap;
@@ -96,11 +96,11 @@ public class DuplicatesMappingCreator
         // PageInfo compares by value, so a page found in several files is counted once.
         var pagesInfos = new HashSet<PageInfo>();
 
-        foreach (var (filesFullPath, i) in filesFullPaths.Select((x, i) => (x, i)))
+        foreach (var (fileFullPath, i) in filesFullPaths.Select((x, i) => (x, i)))
         {
             cancellation.Check();
             _updateFileNum.Invoke(i); // for CommonProgress
-            AddProjectPages(in filesFullPath, in pagesInfos, in cancellation);
+            AddProjectPages(in fileFullPath, in pagesInfos, in cancellation);
         }
 
         // Find duplicates: Keep only pages with the same subsheet name from different processes
@@ -149,12 +149,12 @@ public class DuplicatesMappingCreator
     private static void AddProcessPages(in XElement xProcess, in HashSet<PageInfo> pagesInfos, in ICancellationCheck cancellation)
     {
         // Processes without a name contribute no pages.
-        var text = xProcess.GetAttribute("name");
-        if (string.IsNullOrWhiteSpace(text))
+        var processName = xProcess.GetAttribute("name");
+        if (string.IsNullOrWhiteSpace(processName))
             return;
 
         // Keys use names after MakeValidFilename, not the raw XML text.
-        var processAlias = text.MakeValidFilename();
+        var processAlias = processName.MakeValidFilename();
 
         var xSubsheets = GetChildrenDeep(xProcess, (XElement x) => x.Name.LocalName == "subsheet");
         foreach (var xSubsheet in xSubsheets)

@@ -19,10 +19,10 @@ public record ActionArgument
     public ActionArgument(string id, string value)
     {
         // ToEnum takes this flag by reference; the flag is not read again after the call.
-        var result = true;
+        var isExist = true;
         // The raw id is converted to an identifier before parsing, so it has to match a
         // ParameterNamesEm member name in that converted form.
-        Id = id.ToIdentifier().ToEnum<ParameterNamesEm>(ref result);
+        Id = id.ToIdentifier().ToEnum<ParameterNamesEm>(ref isExist);
         Value = value;
     }
 
@@ -58,7 +58,7 @@ public record XStepAction : XBase
 
         // A step with no <arguments> child gets an empty list, so Arguments is never null. Each
         // argument is read from its id and value children.
-        Arguments = (xElement.GetChild("arguments") ?? (XElement?)null)?
+        Arguments = xElement.GetChild("arguments")?
             .GetChildren("argument")
             .Select(x => new ActionArgument(x.GetChild("id").InnerXml(), x.GetChild("value").InnerXml()))
             .ToList() ?? new List<ActionArgument>();

@@ -17,10 +17,8 @@ public class ParentOfAttribute : System.Attribute
     /// </summary>
     public static IdentifierTypesEm GetChildType(IdentifierTypesEm idType)
     {
-        System.Enum enumValue = idType;
-
         return Helpers.EnumTools
-            .GetAttributes<ParentOfAttribute>(enumValue, false)
+            .GetAttributes<ParentOfAttribute>(idType, false)
             .FirstOrDefault()?.ChildType
             ?? idType;
     }

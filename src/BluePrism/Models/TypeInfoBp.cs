@@ -158,8 +158,8 @@ public record TypeInfoBp : SherpaModels.DiagramProperty.TypeInfo
             {
                 // Uses TimeSpan.TryParse, not timeSpanRegex, so the accepted formats differ from
                 // ChangeInitVarValueType.
-                return TimeSpan.TryParse(valueText, out TimeSpan timeWValue)
-                    ? (timeWValue, "")
+                return TimeSpan.TryParse(valueText, out TimeSpan timeSpan)
+                    ? (timeSpan, "")
                     : (null, $"Invalid {nameof(TimeSpan)} format ({valueText})");
             }
             else
@@ -169,17 +169,17 @@ public record TypeInfoBp : SherpaModels.DiagramProperty.TypeInfo
                 return this.DataType switch
                 {
                     DataTypeEm.datetime or DataTypeEm.time =>
-                        DateTime.TryParse(valueText, out DateTime dateWTime)
-                            ? (dateWTime, "")
+                        DateTime.TryParse(valueText, out DateTime dateTime)
+                            ? (dateTime, "")
                             : (null, $"Invalid {DataType} format ({valueText})"),
                     DataTypeEm.date =>
-                        DateTime.TryParse(valueText, out DateTime dateW)
-                            ? (new DateTime(dateW.Year, dateW.Month, dateW.Day), "")
+                        DateTime.TryParse(valueText, out DateTime date)
+                            ? (new DateTime(date.Year, date.Month, date.Day), "")
                             : (null, $"Invalid Date format ({valueText})"),
-                    _ => ValueTuple(valueText),
+                    _ => changeType(valueText),
                 };
 
-                (object? thisValue, string message) ValueTuple(string valueText)
+                (object? thisValue, string message) changeType(string valueText)
                 {
                     var objectValue = valueText ?? Helper.GetDefaultValue(this.Type);
                     var type = this.Type;

@@ -4,7 +4,7 @@ using System.Xml.Linq;
 namespace BluePrismCnv.Business.BluePrism.Models;
 
 /// <summary>
-/// A record that contains element of BluePrism XML xddef file
+/// A record that contains an element of a BluePrism XML export
 /// </summary>
 public record XBase
 {

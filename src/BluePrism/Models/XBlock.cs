@@ -33,7 +33,7 @@ public record XBlock : XStage
     /// </summary>
     public IEnumerable<XStage> GetEntrances(in IEnumerable<XStage> xStages)
     {
-        var exits = new HashSet<XStage>();
+        var entrances = new HashSet<XStage>();
 
         var xBlockStages = GetInsideStages(xStages);
 
@@ -44,11 +44,11 @@ public record XBlock : XStage
 
             if (parents.Any(x => !xBlockStages.Contains(x)))
             {
-                exits.Add(item);
+                entrances.Add(item);
             }
         }
 
-        return exits;
+        return entrances;
     }
     /// <summary>
     /// Returns one link for each pair of a non-Recover inside stage and a child outside the block.

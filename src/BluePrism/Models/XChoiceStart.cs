@@ -14,7 +14,7 @@ public record XChoiceStart : XStage {
         // A choice start routes only through its choices, so a success link is rejected.
         Should.True(() => OnSuccessId == null);
         // The ontrue text must be a GUID, or Guid.Parse throws.
-        Choices = Element.GetChild("choices")!.GetChildren("choice").Select(x => new XChoice(Expression: x.GetAttribute("expression")!, Name: x.GetChild("name")!.InnerXml(), OnTrueId: x.GetChild("ontrue") is { } xx ? Guid.Parse(xx.InnerXml()) : null)).ToList();
+        Choices = Element.GetChild("choices")!.GetChildren("choice").Select(x => new XChoice(Expression: x.GetAttribute("expression")!, Name: x.GetChild("name")!.InnerXml(), OnTrueId: x.GetChild("ontrue") is { } xOnTrue ? Guid.Parse(xOnTrue.InnerXml()) : null)).ToList();
     }
 
     public IEnumerable<XChoice> Choices { get; init; }

@@ -103,15 +103,13 @@ public record XCollection : XVar
 			{
 				// A nested collection column takes the type TypeInfoBp reports for the collection
 				// type. Its inner table is built per row in convertRow.
-				var nestedBpDataType = field.Type;
-				var nestedWrapper = TypeInfoBp.GetTypeInfo(in nestedBpDataType);
+				var nestedWrapper = TypeInfoBp.GetTypeInfo(field.Type);
 				table.Columns.Add(new DataColumn(name, nestedWrapper.Type));
 			}
 			else
 			{
-				var blueprismDataType = field.Type;
-				var dataSet = TypeInfoBp.GetTypeInfo(in blueprismDataType);
-				table.Columns.Add(new DataColumn(name, dataSet.Type));
+				var typeInfo = TypeInfoBp.GetTypeInfo(field.Type);
+				table.Columns.Add(new DataColumn(name, typeInfo.Type));
 			}
 		}
 
@@ -142,8 +140,7 @@ public record XCollection : XVar
 				continue;
 			}
 
-			var dataType = thisField.Type;
-			var wrapper = TypeInfoBp.GetTypeInfo(in dataType);
+			var wrapper = TypeInfoBp.GetTypeInfo(thisField.Type);
 
 			// A null password is stored as an empty string, not DBNull.
 			if (wrapper.DataType == DataTypeEm.password)

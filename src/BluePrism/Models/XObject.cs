@@ -121,20 +121,20 @@ namespace BluePrismCnv.Business.BluePrism.Models
             HashSet<string>? oNames = Process.GetUsedObjectsNamesDic().Values.SelectMany(o => o).ToHashSet();
             List<string>? objsNames = objectsLib.Objects.Where(o => oNames.Contains(o.Name)).Select(o => o.Name)
                 .ToList();
-            List<string> ret = objsNames;
-            int counter = 0;
-            //Loop until counter == ret.Count
-            while (ret.Count != counter)
+            List<string> allObjectsNames = objsNames;
+            int previousCount = 0;
+            //Loop until previousCount == allObjectsNames.Count
+            while (allObjectsNames.Count != previousCount)
             {
-                counter = ret.Count;
+                previousCount = allObjectsNames.Count;
                 // Only the processes of the names found in the previous pass are searched here.
                 List<XProcess> xProcesses = xAllProcesses.Where(p => objsNames.Contains(p.Name)).ToList();
                 oNames = xProcesses.SelectMany(p => p.GetUsedObjectsNamesDic().Values.SelectMany(o => o)).ToHashSet();
                 objsNames = objectsLib.Objects.Where(o => oNames.Contains(o.Name)).Select(o => o.Name).ToList();
-                ret = ret.Union(objsNames).ToList();
+                allObjectsNames = allObjectsNames.Union(objsNames).ToList();
             }
 
-            return ret;
+            return allObjectsNames;
         }
 
         #endregion Methods

@@ -66,8 +66,7 @@ public record XProcess : XBase
                     // if it owns stages.
                     foreach(var xSubsheet in result.SubsheetsDic.Values)
                     {
-                        string _name = xSubsheet.Name;
-                        xObject.LibInfo.AddPageByName(in _name);
+                        xObject.LibInfo.AddPageByName(xSubsheet.Name);
                     }
                 }
             }

@@ -65,8 +65,7 @@ public record XStage : XBase
                 </stage>
                 """;
 
-        var stage = XElement.Parse(stageXmlText);
-        return stage;
+        return XElement.Parse(stageXmlText);
     }
 
     protected XStage(XElement xElement, XSubsheet xSubsheet, int index) : base(xElement)
@@ -118,8 +117,7 @@ public record XStage : XBase
         var inputsOutputs = Element.GetChild(isInput ? "inputs" : "outputs");
         // A stage without the inputs or outputs element yields an empty sequence. The Select is
         // lazy, so each enumeration builds new XParam objects.
-        var xParams = inputsOutputs?.GetChildren(isInput ? "input" : "output").Select(x => new XParam(x)) ?? new List<XParam>();
-        return xParams;
+        return inputsOutputs?.GetChildren(isInput ? "input" : "output").Select(x => new XParam(x)) ?? new List<XParam>();
     }
 
     public IEnumerable<XParam> GetInputs() => _getParams(isInput: true);

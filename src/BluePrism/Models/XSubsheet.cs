@@ -49,12 +49,12 @@ public record XSubsheet : XBase
         Should.True(xElement.Name.LocalName == "subsheet");
 
         var name = FileHelper.MakeValidFilename(xElement.GetChild("name").InnerXml(correct: true));
-        // After this step, name always holds the special name. It becomes OriginName, and name2
+        // After this step, name always holds the special name. It becomes OriginName, and mappedName
         // can still be replaced by a duplicates-map entry below.
-        var name2 = GetSpecialSubsheetName(name, xProcess);
-        if (name != name2)
+        var mappedName = GetSpecialSubsheetName(name, xProcess);
+        if (name != mappedName)
         {
-            name = name2;
+            name = mappedName;
         }
 
         // The key is built from the prefixed name, the same value DuplicatesMapKey later builds
@@ -62,11 +62,11 @@ public record XSubsheet : XBase
         var key = DuplicatesMappingCreator.GetPageKey(xProcess.Name, name);
         if (context is not null && context.PageDuplicatesMapDic.ContainsKey(key))
         {
-            name2 = context.PageDuplicatesMapDic[key];
+            mappedName = context.PageDuplicatesMapDic[key];
         }
         // The subsheetid, type and published attributes are required. The Parse calls throw if any
         // of them is missing or malformed.
-        return new XSubsheet(xElement, xProcess, name, name2,
+        return new XSubsheet(xElement, xProcess, name, mappedName,
                              Guid.Parse(xElement.GetAttribute(subsheetid)),
                              Enum.Parse<SubsheetTypeEm>(xElement.GetAttribute(type)),
                              bool.Parse(xElement.GetAttribute(published)));

@@ -129,8 +129,6 @@ namespace BluePrismCnv.Business
             XSubsheet xSubsheet,
             in IEnumerable<XCollectionField> xFields = null, in bool isSingleRowCollection = false)
         {
-            object initValue;
-
             // A non-null initial value for a password or binary variable only raises a warning.
             // The value is still passed on to the type conversion below.
             switch (typeInfo.DataType)
@@ -142,9 +140,7 @@ namespace BluePrismCnv.Business
                             $"Initial value of the '{bpVarName}' BluePrism {typeInfo.DataType}-varible is not null ({value}).", StageEm.Convert);
                     break;
             }
-            var (convValue, resultMessage) = typeInfo.ChangeInitVarValueType(in value);
-
-            initValue = convValue;
+            var (initValue, resultMessage) = typeInfo.ChangeInitVarValueType(in value);
 
             if (!string.IsNullOrWhiteSpace(resultMessage))
                 AddMessageToLogWithHead(MsgLevelEm.Warning, xSubsheet, resultMessage + $" for the '{bpVarName}' BluePrism varible.", StageEm.Convert);

@@ -285,10 +285,7 @@ namespace BluePrismCnv.Business
 
             // ToDictionary throws if one file has two rules for the same InternalName.
             IReadOnlyDictionary<string, ConvertPolicyRule> rulesDic = rules.ToDictionary(r => r.InternalName);
-            bool? isSimplifyTryCatch = policy.IsSimplifyTryCatch;
-            bool? isCollapsedTryCatch = policy.IsCollapsedTryCatch;
-            int? waitForExitDTSerializerMillisecs = policy.WaitForExitDTSerializerMillisecs;
-            return new ConvertPolicy(filePath, rulesDic, isSimplifyTryCatch, isCollapsedTryCatch, waitForExitDTSerializerMillisecs);
+            return new ConvertPolicy(filePath, rulesDic, policy.IsSimplifyTryCatch, policy.IsCollapsedTryCatch, policy.WaitForExitDTSerializerMillisecs);
         }
 
         static string replaceExprSugar(in string json) {
@@ -312,11 +309,11 @@ namespace BluePrismCnv.Business
         /// </summary>
         static ConvertPolicy joinPolicies(in ConvertPolicy policy1, in ConvertPolicy policy2) {
             //check Duplicate
-            foreach (var p in new Expression<Func<ConvertPolicy, bool?>>[] {
+            foreach (var selector in new Expression<Func<ConvertPolicy, bool?>>[] {
                 p => p.IsSimplifyTryCatch,
                 p => p.IsCollapsedTryCatch,
             }) {
-                duplicatePropertyCheck(in policy1, in policy2, in p);
+                duplicatePropertyCheck(in policy1, in policy2, in selector);
             }
             // Checked separately because an int? selector cannot share the bool? array.
             Expression<Func<ConvertPolicy, int?>> waitForExitExpression = p => p.WaitForExitDTSerializerMillisecs;
@@ -328,13 +325,13 @@ namespace BluePrismCnv.Business
             foreach (var rule in policy2._rulesDic) 
             {
                 if (rulesDic.ContainsKey(rule.Key)) {
-                    var r1 = rulesDic[rule.Key];
-                    var commonProps = r1.Properties.Select(p => p.Name).Intersect(rule.Value.Properties.Select(p => p.Name));
+                    var existingRule = rulesDic[rule.Key];
+                    var commonProps = existingRule.Properties.Select(p => p.Name).Intersect(rule.Value.Properties.Select(p => p.Name));
                     if (commonProps.Count() > 0) {
                         throw new Exception($"The [{policy1._fileName}, {policy2._fileName}] {nameof(ConvertPolicy)} duplicate definition of the [{string.Join(", ", commonProps)}] properties for the {rule.Key} Block.");
                     }
                     // Union keeps every property here, since the names were just proved disjoint.
-                    // A new rule is built instead of mutating r1.
+                    // A new rule is built instead of mutating existingRule.
                     rulesDic[rule.Key] = new ConvertPolicyRule(rule.Key, rulesDic[rule.Key].Properties.Union(rule.Value.Properties).ToList());
                 }
                 else {

@@ -23,7 +23,7 @@ public partial class Convertor
     internal static void convertVboObjects(in Convertor convertor, in ConvertContext context, in ObjectsLib objectsLib)
     {
         // Первый проход (новые vbo с одним процессом)
-        var vboMap = new List<ProcessConvertResult>();
+        var vboResults = new List<ProcessConvertResult>();
         var objects = new List<(BluePrism.Models.XObject xObject, XProcess xProcess, string filePath)>();
         foreach (var filePath in Directory.EnumerateFiles(context.ConvertSettings.VBOFolder, "*.xml", SearchOption.TopDirectoryOnly))
         {
@@ -31,12 +31,12 @@ public partial class Convertor
             var xDoc = XDocument.Load(filePath);
             var xRoot = xDoc.Elements().First();
             Should.True(() => xRoot.Name.LocalName == "process");
-            var fileName = FileHelper.MakeValidFilename(XmlHelper.GetAttribute(xRoot, "name"));
-            var folderPath = Path.Combine(objectsLib.VboFolder, fileName);
+            var objectName = FileHelper.MakeValidFilename(XmlHelper.GetAttribute(xRoot, "name"));
+            var folderPath = Path.Combine(objectsLib.VboFolder, objectName);
             // Folder names come from the process name attribute, so two files with the same name
             // give only one object.
             if (objectsLib.IsContainObjectByFolderPath(folderPath)) continue;
-            var xObject = BluePrism.Models.XObject.CreateVboObject(objectsLib, fileName, false);
+            var xObject = BluePrism.Models.XObject.CreateVboObject(objectsLib, objectName, false);
             if (xObject.LibInfo.IsNew)
             {
                 context.Cancellation.Check();
@@ -59,15 +59,14 @@ public partial class Convertor
                 .Replace(" ", "")
                 .Replace("\r", "")
                 .Replace("\n", "");
-            var conRes = ProcessConvertResult.ConvertProcess(in xProcess, in convertor, in context, in bpProcessText);
-            vboMap.Add(conRes);
+            vboResults.Add(ProcessConvertResult.ConvertProcess(in xProcess, in convertor, in context, in bpProcessText));
 
             #endregion
         }
 
         #region Добавление страниц
 
-        foreach (var objResult in vboMap)
+        foreach (var objResult in vboResults)
         {
             context.Cancellation.Check();
             // Создание root Sherpa - папки
@@ -83,16 +82,12 @@ public partial class Convertor
             {
                 context.Cancellation.Check();
                 var xSubsheet = objResult.Process.SubsheetsDic[subsheetId];
-                var sherpaProjectFolder = context.SherpaProjectFolder;
-                saveSherpaPage(in sherpaPage, in sherpaProjectFolder, in xSubsheet);
+                saveSherpaPage(in sherpaPage, context.SherpaProjectFolder, in xSubsheet);
             }
-            var projectFolder = context.SherpaProjectFolder;
-            var objFolder = objResult.Process.GetSaveFolder(in projectFolder);
 
             // Добавление объектов
             foreach (var objName in objResult.Process.GetAllUsedObjectsNames(in objectsLib, xProcesses))
             {
-                var objFolderPath = Path.Combine(objectsLib.VboFolder, objName);
                 var sherpaPagesFolder = new SherpaFolder(objName);
                 // FirstOrDefault gives null if the name is missing from the library. The code
                 // after it reads Pages without a check.
@@ -111,8 +106,7 @@ public partial class Convertor
             }
             // Сохранение Sherpa - проекта в папку "vbo"
             string sherpaProjectPath = Path.Combine(objectsLib.VboFolder, objResult.Process.Name + ".sherpa");
-            var serializeObject = JsonConvert.SerializeObject(sherpaProject, Formatting.Indented);
-            File.WriteAllText(sherpaProjectPath, serializeObject);
+            File.WriteAllText(sherpaProjectPath, JsonConvert.SerializeObject(sherpaProject, Formatting.Indented));
         }
 
         #endregion
@@ -131,8 +125,7 @@ public partial class Convertor
             context.Cancellation.Check();
             var xSubsheet = xContents.MainProcess.SubsheetsDic[keyValue.Key];
             var sherpaPage = keyValue.Value;
-            var sherpaProjectFolder = context.SherpaProjectFolder;
-            saveSherpaPage(in sherpaPage, in sherpaProjectFolder, in xSubsheet);
+            saveSherpaPage(in sherpaPage, context.SherpaProjectFolder, in xSubsheet);
         }
 
         var xObjProcesses = objectsResults.Select(x => x.Process).ToList();
@@ -152,8 +145,7 @@ public partial class Convertor
                 context.Cancellation.Check();
                 var xSubsheet = objResult.Process.SubsheetsDic[keyValue.Key];
                 var sherpaPage = keyValue.Value;
-                var sherpaProjectFolder = context.SherpaProjectFolder;
-                saveSherpaPage(in sherpaPage, in sherpaProjectFolder, in xSubsheet);
+                saveSherpaPage(in sherpaPage, context.SherpaProjectFolder, in xSubsheet);
                 var pageFileName = Path.Combine(objFolderPath, xSubsheet.PageName + ".process");
                 // The link is flagged only for an Initialise page of an object.
                 sherpaFolder.AddUniqueLink(new SherpaLink(pageFileName, xSubsheet.Process.Object != null && xSubsheet.PageName.EndsWith("Initialise")));
@@ -167,7 +159,6 @@ public partial class Convertor
             // Dependencies are resolved against all the object processes converted in this run.
             foreach (var subObjName in objResult.Process.GetAllUsedObjectsNames(in objectsLib, xObjProcesses))
             {
-                var subObjFolderPath = Path.Combine(objectsLib.LibraryFolder, subObjName);
                 var subObjSherpaFolder = new SherpaFolder(subObjName);
                 var libInfo = objectsLib.Objects.FirstOrDefault(o => o.Name == subObjName);
                 objResult.Process.Object.LibInfo.AddDependence(in libInfo);
@@ -181,8 +172,7 @@ public partial class Convertor
 
             string sherpaProjectPath = Path.Combine(objectsLib.LibraryFolder, objName + ".sherpa");
 
-            var serializeObject = JsonConvert.SerializeObject(sherpaProject, Formatting.Indented);
-            File.WriteAllText(sherpaProjectPath, serializeObject);
+            File.WriteAllText(sherpaProjectPath, JsonConvert.SerializeObject(sherpaProject, Formatting.Indented));
         }
     }
     #region SherpaProject folder & Sherpa pages

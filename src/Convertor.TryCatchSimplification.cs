@@ -30,7 +30,7 @@ namespace BluePrismCnv.Business
                 if(tryBody == null)
                 {
                     context.AddMessageToLog(MsgLevelEm.Warning, subsheetName, 
-                        $"The '{((TryCatchConvertResult)tryCatchResult).HeadItem.Content.DisplayName}' tryCatch block has empty body.",
+                        $"The '{tryCatchResult.HeadItem.Content.DisplayName}' tryCatch block has empty body.",
                         StageEm.Target);
                     continue;
                 }
@@ -50,7 +50,7 @@ namespace BluePrismCnv.Business
                         // The body takes over the try-catch's id, so incoming links still resolve.
                         // Its NextId skips the abort container. If the error path pointed at the
                         // body itself, it now points at the new id.
-                        var abortContainerResult = tryBody with {
+                        var collapsedBodyResult = tryBody with {
                             ErrorId = tryBody.HeadItem.ID == tryCatchResult.ErrorId ? tryCatchResult.HeadItem.ID : tryCatchResult.ErrorId,
                             NextId = afterTryCatch.NextId,
                             HeadItem = tryBody.HeadItem.CreateCloneWithNewId(tryCatchResult.HeadItem.ID)
@@ -58,7 +58,7 @@ namespace BluePrismCnv.Business
 
                         convertResult.Remove(tryCatchResult);
                         convertResult.Remove(afterTryCatch);
-                        convertResult.ReplaceItem(x => x.HeadItem.ID == tryBody.HeadItem.ID, abortContainerResult);
+                        convertResult.ReplaceItem(x => x.HeadItem.ID == tryBody.HeadItem.ID, collapsedBodyResult);
                     }
                 }
             }

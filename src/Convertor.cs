@@ -112,11 +112,10 @@ public partial class Convertor : IConvertor, BluePrism.Models.XObject.IFriendFor
             context.Cancellation.Check();
             // The lists are exposed as read-only enumerables. Callers must not rely on further
             // edits reaching them.
-            var res = new ProcessConvertResult(
+            return new ProcessConvertResult(
                 resultsDic.ToDictionary(kv => kv.Key, kv => kv.Value.AsEnumerable()),
                 sherpaPagesDic,
                 xProcess);
-            return res;
         }
 
         private ProcessConvertResult(

@@ -100,8 +100,7 @@ namespace BluePrismCnv.Business
             // Keeps the library root's own name. Example: LibraryFolder "D:\lib\Objs" has length
             // 11 and "Objs" has length 4, so the cut starts at 7, and "D:\lib\Objs\A\B" gives
             // "Objs\A\B".
-            var relativeFolder = FolderPath.Substring(Lib.LibraryFolder.Length - rootFolderName.Length);
-            return relativeFolder;
+            return FolderPath.Substring(Lib.LibraryFolder.Length - rootFolderName.Length);
         }
 
         public SherpaFolder CreateSherpaFolder(in string sherpaProjectFolder = null) {

@@ -44,10 +44,10 @@ public class ObjectsLib
     // folder before passing it to isCleanObjFilesFunc; with no parent, the whole path is passed.
     var libFolderLength = Path.GetDirectoryName(libraryFolder)?.Length ?? 0;
 
-    var objFolderEnumStack = Directory.EnumerateDirectories(
+    var objFolders = Directory.EnumerateDirectories(
       libraryFolder, "",
       SearchOption.TopDirectoryOnly);
-    foreach (var objFolder in objFolderEnumStack)
+    foreach (var objFolder in objFolders)
     {
       // Backup folders are neither loaded nor cleaned, whatever the callback says.
       if (Path.GetFileName(objFolder)?.ToLower() == ".backup")
@@ -58,10 +58,10 @@ public class ObjectsLib
       if (Path.GetFileName(objFolder) == VboSubFolder)
       {
         // это папка vbo
-        var vboFolderEnumStack = Directory.EnumerateDirectories(
+        var vboFolders = Directory.EnumerateDirectories(
           objFolder, "",
           SearchOption.TopDirectoryOnly);
-        foreach (var vboFolder in vboFolderEnumStack)
+        foreach (var vboFolder in vboFolders)
         {
           // A folder that fails the object test is kept only when a callback exists and returns
           // false; with a null callback it is always cleaned.
@@ -134,7 +134,7 @@ public class ObjectsLib
                 Should.True(() => folder.Links.All(l => l.AbsolutePath.StartsWith(folderPath)));
               }
 
-              // Created with isClean true and never added to Objects, so later lookups by name
+              // Created with isNew true and never added to Objects, so later lookups by name
               // will not find it.
               dependenceObj = LObjectInfo.IFriendForObjectsLib.create(in lib, in folderPath, isNew:true, in isVbo);
               foreach (var link in folder.Links)
@@ -190,9 +190,9 @@ public class ObjectsLib
     var objectName = Path.GetFileName(dir);
     var objInfo = LObjectInfo.IFriendForObjectsLib.create(in lib, in dir, isNew:false, in isVbo);
     // Union drops duplicate paths, so a page file is added once.
-    var pageFilesStack = Directory.EnumerateFiles(dir, "*.process", SearchOption.TopDirectoryOnly)
+    var pageFiles = Directory.EnumerateFiles(dir, "*.process", SearchOption.TopDirectoryOnly)
                                   .Union(Directory.EnumerateFiles(dir, "*.dll", SearchOption.TopDirectoryOnly));
-    foreach (var pageFilePath in pageFilesStack)
+    foreach (var pageFilePath in pageFiles)
     {
       var pageInfo = new LPageInfo(in pageFilePath);
       objInfo.AddPage(in pageInfo);
@@ -221,7 +221,7 @@ public class ObjectsLib
     var objDic = Objects.Where(o => !forVboOnly || o.IsVbo)
                         .ToDictionary(o => o.Name, o => o); 
 
-    var xActionsStacke = xProcess.SubsheetsDic.Values.SelectMany(s => s.Stages)
+    var xActions = xProcess.SubsheetsDic.Values.SelectMany(s => s.Stages)
                             .Where(s =>
                                         {
                                           if (s is not XAction xa)
@@ -230,7 +230,7 @@ public class ObjectsLib
                                           // when forVboOnly is set, are skipped.
                                           return objDic.ContainsKey(xa.Resource.Object);
                                         });
-    foreach (XAction xAction in xActionsStacke)
+    foreach (XAction xAction in xActions)
     {
       var obj = objDic[xAction.Resource.Object];
       LObjectInfo.IFriendForObjectsLib.used(in obj);

@@ -28,14 +28,14 @@ namespace BluePrismCnv.Business.Sherpa
             /// </summary>
             public int this[DesignerItem item] { get => _positionsDic.ContainsKey(item.ID) ? _positionsDic[item.ID] : 0; set => _positionsDic[item.ID] = value; }
         }
-        static int _horizontalStepCount;
+        static int _stepCount;
         private static void setTop(in DesignerItem item, int value) => changeTop(item, _ => value);
 
         /// <summary>
         /// Cycles through 100, 110, ... 190 and back to 100; the counter is static, so it is shared
         /// by all instances and calls, and Arrange resets it to 0 per page.
         /// </summary>
-        private static int getHorizontalStep() => 100 + 10 * (_horizontalStepCount++ % 10);
+        private static int getStep() => 100 + 10 * (_stepCount++ % 10);
 
         public void Arrange(in SherpaPage page, in ConvertContext contex, in string bpProcessName, in IEnumerable<RuleConvertResult> convertResults)
         {
@@ -43,9 +43,7 @@ namespace BluePrismCnv.Business.Sherpa
             contex.ProgessCallback.Arrangement.Start?.Invoke();
             // Resetting here makes the step sequence, and so the layout, the same for a page no
             // matter how many pages ran before.
-            _horizontalStepCount = 0;
-            var relPosX = new RelativePosition(page.DesignerItems);
-            var relPosY = new RelativePosition(page.DesignerItems);
+            _stepCount = 0;
             var roots = new List<DesignerItem>();
             var comments = new List<DesignerItem>();
             try
@@ -55,7 +53,7 @@ namespace BluePrismCnv.Business.Sherpa
                     setTop(item, 0);
                     // Each call advances the shared step counter, so the number of comment items
                     // changes the step values later items get.
-                    setLeft(item, item.Content.InternalName == "Comment" ? 3 * getHorizontalStep() : 0);
+                    setLeft(item, item.Content.InternalName == "Comment" ? 3 * getStep() : 0);
 
                     if (item.Content.InternalName == "Comment") { comments.Add(item); continue; }
                     // An item that is the sink of any connection is not a root; only unconnected
@@ -74,14 +72,14 @@ namespace BluePrismCnv.Business.Sherpa
                     var root = roots[i];
                     // Roots go in columns left to right; with step 100 the second root lands at 1
                     // * 3 * 100 = 300.
-                    setLeft(root, i * 3 * getHorizontalStep());
+                    setLeft(root, i * 3 * getStep());
                 }
                 for (int i = 0; i < comments.Count; i++)
                 {
                     var comment = comments[i];
                     // Comments are placed after all roots with one empty column between, e.g. with
                     // two roots the first comment uses column index 3.
-                    setLeft(comment, (i + roots.Count + 1) * 3 * getHorizontalStep());
+                    setLeft(comment, (i + roots.Count + 1) * 3 * getStep());
                 }
 
                 // Single throws unless exactly one result heads with a Start item; the catch below
@@ -95,13 +93,13 @@ namespace BluePrismCnv.Business.Sherpa
                 contex.Cancellation.Check();
                 // Max throws on a page with no items, which the catch below also reports.
                 var maxWidth = HorizontalStartOffset + page.DesignerItems.Max(i => i.Width);
-                foreach (var i in page.DesignerItems)
+                foreach (var item in page.DesignerItems)
                 {
                     contex.Cancellation.Check();
                     // Centres each item in a column of width maxWidth: an item 100 wide with
                     // maxWidth 800 shifts right by 350.
-                    changeLeft(i, x => x + (maxWidth - i.Width) / 2);
-                    changeTop(i, x => x + VerticalStartOffset);
+                    changeLeft(item, x => x + (maxWidth - item.Width) / 2);
+                    changeTop(item, x => x + VerticalStartOffset);
                 }
             }
             catch (Exception ex)
@@ -112,7 +110,7 @@ namespace BluePrismCnv.Business.Sherpa
         void IPositionsArranger.Arrange(in SherpaPage page, in ConvertContext contex, in string bpProcessName, in IEnumerable<RuleConvertResult> convertResults) => Arrange(in page, in contex, in bpProcessName, in convertResults);
         internal static void setLeftValue(in DesignerItem item, int value) => changeLeft(item, _ => value);
 
-        internal static void setRelativeNext(in RuleConvertResult res, in IEnumerable<RuleConvertResult> convertResults, in int left, in int top, in Stack<Guid> guids, in Action<MsgLevelEm, string> addMessageToLog)
+        internal static void setRelativeNext(in RuleConvertResult res, in IEnumerable<RuleConvertResult> convertResults, in int left, in int top, in Stack<Guid> placedIds, in Action<MsgLevelEm, string> addMessageToLog)
         {
             if (res.NextId.HasValue)
             {
@@ -120,7 +118,7 @@ namespace BluePrismCnv.Business.Sherpa
                 var next = convertResults.Single(r => r.HeadItem.ID == id);
                 // The next block sits below the current one by its height plus one step, so the
                 // step counter also advances vertically.
-                setRelative(next, convertResults, left, top + res.HeadItem.Height + getHorizontalStep(), guids, addMessageToLog);
+                setRelative(next, convertResults, left, top + res.HeadItem.Height + getStep(), placedIds, addMessageToLog);
             }
         }
         internal static void setLeft(in DesignerItem item, int value) => changeLeft(item, _ => value);
@@ -131,30 +129,30 @@ namespace BluePrismCnv.Business.Sherpa
         /// below it in the same column. The stack holds the blocks placed so far: a block reached
         /// again, by a loop or a join, keeps its first place, which is reported.
         /// </summary>
-        internal static void setRelative(in RuleConvertResult res, in IEnumerable<RuleConvertResult> convertResults, in int left, in int top, in Stack<Guid> guids, in Action<MsgLevelEm, string> addMessageToLog)
+        internal static void setRelative(in RuleConvertResult res, in IEnumerable<RuleConvertResult> convertResults, in int left, in int top, in Stack<Guid> placedIds, in Action<MsgLevelEm, string> addMessageToLog)
         {
             var item = res.HeadItem;
-            if (guids.Contains(item.ID))
+            if (placedIds.Contains(item.ID))
             {
                 addMessageToLog(MsgLevelEm.Info, $"The '{item.Content.DisplayName}' block is reached again, by a loop or a join: it keeps its place.");
                 return;
             }
-            guids.Push(item.ID);
+            placedIds.Push(item.ID);
             setLeftValue(item, left);
             setTop(item, top);
 
-            var columnWidth = convertResults.Max(r => r.HeadItem.Width) + getHorizontalStep();
-            var branchTop = top + item.Height + getHorizontalStep();
+            var columnWidth = convertResults.Max(r => r.HeadItem.Width) + getStep();
+            var branchTop = top + item.Height + getStep();
             foreach (var (id, _) in Linker.getExits(res))
             {
                 var branch = convertResults.FirstOrDefault(r => r.HeadItem.ID == id);
                 if (branch == null)
                     continue;
-                var placed = guids;
+                var placed = placedIds;
                 var column = convertResults.Where(r => placed.Contains(r.HeadItem.ID)).Max(r => r.HeadItem.Left) + columnWidth;
-                setRelative(branch, convertResults, column, branchTop, guids, addMessageToLog);
+                setRelative(branch, convertResults, column, branchTop, placedIds, addMessageToLog);
             }
-            setRelativeNext(in res, in convertResults, in left, in top, in guids, in addMessageToLog);
+            setRelativeNext(in res, in convertResults, in left, in top, in placedIds, in addMessageToLog);
         }
     }
 }

@@ -34,13 +34,13 @@ namespace BluePrismCnv.Business.Sherpa
         {
             var sheet = new SherpaPage(in processName, in isMain);
 
-            foreach (var ci in convertResults)
+            foreach (var convertResult in convertResults)
             {
-                sheet._DesignerItems.Add(ci.HeadItem);
+                sheet._DesignerItems.Add(convertResult.HeadItem);
             }
             // Copying the in-parameter lets the lambda capture it, since in-parameters cannot be
             // captured.
-            var subsheetId_ = subsheetId; // NOTE: use lacal variable to prevent a closure
+            var subsheetId_ = subsheetId;
             foreach (var v in contex.SherpaVaribles.Where(v => v.SubsheetId == subsheetId_))
             {
                 contex.Cancellation.Check();
@@ -54,24 +54,22 @@ namespace BluePrismCnv.Business.Sherpa
             }
             // Invalid connections are collected first and removed afterwards because the list
             // cannot change while it is being enumerated.
-            var pageConnections = new HashSet<Connection>();
+            var invalidConnections = new HashSet<Connection>();
             foreach (var c in sheet.Connections)
             {
                 contex.Cancellation.Check();
-                var sourceConnection = sheet.DesignerItems.FirstOrDefault(i => i.ID == c.SourceID);
-                var sinkConnection = sheet.DesignerItems.FirstOrDefault(i => i.ID == c.SinkID);
-                if (sourceConnection == null || sinkConnection == null)
+                var sourceItem = sheet.DesignerItems.FirstOrDefault(i => i.ID == c.SourceID);
+                var sinkItem = sheet.DesignerItems.FirstOrDefault(i => i.ID == c.SinkID);
+                if (sourceItem == null || sinkItem == null)
                 {
-                    pageConnections.Add(c);
-                    var sourceID = c.SourceID.ToString();
-                    var sinkID = c.SinkID.ToString();
-                    contex.AddMessageToLog(MsgLevelEm.Error, $"Process:{sheet.ProcessName}", $"Removed invalid connection {c.SourceConnectorName}(\"{sourceID}\"-{(sourceConnection == null ? "absent item!!!" : sourceConnection.Content.InternalName)}) --> {c.SinkConnectorName}(\"{sinkID}\"-{(sinkConnection == null ? "absent item!!!" : sinkConnection.Content.InternalName)})"
+                    invalidConnections.Add(c);
+                    contex.AddMessageToLog(MsgLevelEm.Error, $"Process:{sheet.ProcessName}", $"Removed invalid connection {c.SourceConnectorName}(\"{c.SourceID}\"-{(sourceItem == null ? "absent item!!!" : sourceItem.Content.InternalName)}) --> {c.SinkConnectorName}(\"{c.SinkID}\"-{(sinkItem == null ? "absent item!!!" : sinkItem.Content.InternalName)})"
                                            , StageEm.Linking
                                            );
                 }
             }
-            foreach (var kv in pageConnections)
-                sheet._Connections.Remove(kv);
+            foreach (var connection in invalidConnections)
+                sheet._Connections.Remove(connection);
 
             return sheet;
         }

@@ -24,8 +24,7 @@ namespace BluePrismCnv.Business.Sherpa
         {
             // A folder with exactly one .sherpa file is treated as a single object; otherwise each
             // direct subfolder is one object.
-            var vboObjsFolders = isSingleObjectFolder(in vboFolderForSnippets) ? new List<string>(new[] { vboFolderForSnippets }) : Directory.EnumerateDirectories(vboFolderForSnippets, "", SearchOption.TopDirectoryOnly).ToList();
-            var objFolders = vboObjsFolders.ToList();
+            var objFolders = isSingleObjectFolder(in vboFolderForSnippets) ? new List<string>(new[] { vboFolderForSnippets }) : Directory.EnumerateDirectories(vboFolderForSnippets, "", SearchOption.TopDirectoryOnly).ToList();
 
             if (objFolders.Count > 0)
             {
@@ -72,9 +71,7 @@ namespace BluePrismCnv.Business.Sherpa
             var root = new TagBuilder("DesignerItems");
             root.InnerHtml += item.ToXml();
             var ret = new TagBuilder("Root") { InnerHtml = root.ToString(TagRenderMode.Normal) };
-            string content;
-
-            content = $"<?xml version=\"1.0\" encoding=\"utf-8\"?>{Environment.NewLine}{XmlHelper.XmlIdent(ret.ToString(TagRenderMode.Normal))}";
+            var content = $"<?xml version=\"1.0\" encoding=\"utf-8\"?>{Environment.NewLine}{XmlHelper.XmlIdent(ret.ToString(TagRenderMode.Normal))}";
 
             File.WriteAllText(filePath, content);
 
@@ -88,11 +85,11 @@ namespace BluePrismCnv.Business.Sherpa
             var xPropertiesElement = xRoot.GetChild("Properties");
             var item = DesignerItem.Create(in blocksPalette, "ProcessContainer");
             var itemName = Path.GetFileNameWithoutExtension(file);
-            var itemAreaName = Path.GetFileName(Path.GetDirectoryName(file));
+            var objectFolderName = Path.GetFileName(Path.GetDirectoryName(file));
             // DiagramName holds the page name in quotes; the display name adds the object folder
             // name to tell apart pages with the same name.
             item.Content.Properties["DiagramName"].Value = itemName.WrapWithQuotes();
-            item.Content.DisplayName = $"{itemName} ({itemAreaName})";
+            item.Content.DisplayName = $"{itemName} ({objectFolderName})";
             var processArguments = getProcessArguments(in xPropertiesElement);
             if (processArguments != null)
             {

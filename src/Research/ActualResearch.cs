@@ -73,9 +73,9 @@ namespace _TestCodeCompilerNS_
     }
 }", @"C:\VS\rpa\objectsLib\Utility.dll", e => err += e);
 
-            // Passing null as the second argument compiles in memory; assembly1 is null when
+            // Passing null as the second argument compiles in memory; assembly is null when
             // compilation fails.
-            var assembly1 = compilerBox.CompileToAssembly(@"
+            var assembly = compilerBox.CompileToAssembly(@"
 using System;
 
 namespace _TestCodeCompilerNS_
@@ -89,7 +89,7 @@ namespace _TestCodeCompilerNS_
 
             // The type name must match the namespace and class in the source above, or
             // CreateInstance returns null.
-            dynamic obj = assembly1?.CreateInstance("_TestCodeCompilerNS_._TestCodeCompilerClass_");
+            dynamic obj = assembly?.CreateInstance("_TestCodeCompilerNS_._TestCodeCompilerClass_");
             dynamic res = obj.test1(123);
 
             System.Diagnostics.Debugger.Break();

@@ -551,7 +551,6 @@ public record XProcess : XBase
 
                                     //update start: next and on success
                                     xStages.ReplaceItem(x => x.Stageid == xStart.Stageid, xStart.ReplaceDerivedIds(xStart.OnSuccessId!.Value, xTryContainer.Stageid));
-                                    xStart = xStagesInBlock.First(x => x.Type == StageTypesEm.Start)!;
 
                                     //add container to the stages
                                     xStages.Add(xTryContainer);
@@ -624,8 +623,8 @@ public record XProcess : XBase
                     // block links to it. Parents inside the same block keep their direct link.
                     if (xParents.Count() > 0)
                     {
-                        string newrecoverNameWithoutSuffix = "TryCatch: " + xBlock.Name + ", Entrance: " + xEntrance.Name;
-                        XSherpaTryCatchContainer xTryContainer = XSherpaTryCatchContainer.Create(in xSubsheet, newrecoverNameWithoutSuffix, xRecover.Stageid) with
+                        string tryCatchNameWithoutSuffix = "TryCatch: " + xBlock.Name + ", Entrance: " + xEntrance.Name;
+                        XSherpaTryCatchContainer xTryContainer = XSherpaTryCatchContainer.Create(in xSubsheet, tryCatchNameWithoutSuffix, xRecover.Stageid) with
                         {
                             OnSuccessId = xEntrance.Stageid, // i.e. Starting the process (recieving success signal) leads to the starting of the TryCatch
                             NextId = xEntrance.Stageid,
@@ -643,18 +642,18 @@ public record XProcess : XBase
                     }
 
                     // for all entrances into the Block from outside the Block sprouting off a 'TryCatch'
-                    var xEntrancesInOtherBlocks = xEntrances.Where(x => xEntrance.Stageid != x.Stageid);
-                    foreach (XStage xEntranceOther in xEntrancesInOtherBlocks)
+                    var xOtherEntrances = xEntrances.Where(x => xEntrance.Stageid != x.Stageid);
+                    foreach (XStage xEntranceOther in xOtherEntrances)
                     {
                         // Unlike the first entrance, only parents that belong to no block at all
                         // are rerouted through a TryCatchEntrance. ErrorId uses .Value, so a
                         // Recover with no next stage throws InvalidOperationException here.
-                        var xParentsInOtherBlocks = xEntranceOther.GetParents(xStages).Where(x => x.Block is null).ToList();
-                        if (xParentsInOtherBlocks.Count() > 0)
+                        var xParentsOutsideBlocks = xEntranceOther.GetParents(xStages).Where(x => x.Block is null).ToList();
+                        if (xParentsOutsideBlocks.Count() > 0)
                         {
                             // if there's no connection going into the TryCatch entrance, we don't need to perform the TryCatchEntrance
-                            string recoverNameWithoutSuffix = "TryCatchEntrance: " + xBlock.Name;
-                            XTryCatchEntrance xTryCatchEntrance = XTryCatchEntrance.Create(in xSubsheet, recoverNameWithoutSuffix) with {
+                            string entranceNameWithoutSuffix = "TryCatchEntrance: " + xBlock.Name;
+                            XTryCatchEntrance xTryCatchEntrance = XTryCatchEntrance.Create(in xSubsheet, entranceNameWithoutSuffix) with {
                                 OnSuccessId = xEntranceOther.Stageid,
                                 NextId = xEntranceOther.Stageid,
                                 ErrorId = xRecover.NextId!.Value,
@@ -662,7 +661,7 @@ public record XProcess : XBase
                             };
 
                             // patch all the previous non-Block parents of the entrance with the TryCatchEntrance
-                            foreach (XStage xParent in xParentsInOtherBlocks)
+                            foreach (XStage xParent in xParentsOutsideBlocks)
                             {
                                 xStages.ReplaceItem(x => x.Stageid == xParent.Stageid, xParent.ReplaceDerivedIds(xEntranceOther.Stageid, xTryCatchEntrance.Stageid));
                             }
@@ -687,8 +686,7 @@ public record XProcess : XBase
                 var xGlobalStart = xStages.Single(x => x.Type == StageTypesEm.Start);
                 // Single throws unless the page has exactly one Start. The global try container
                 // takes over Start's successors, so everything after Start runs inside it.
-                var name = "TryCatch: Global";
-                XSherpaTryCatchContainer xTryContainer = XSherpaTryCatchContainer.Create(in xSubsheet, name, null) with
+                XSherpaTryCatchContainer xTryContainer = XSherpaTryCatchContainer.Create(in xSubsheet, "TryCatch: Global", null) with
                 {
                     OnSuccessId = xGlobalStart.OnSuccessId,
                     NextId = xGlobalStart.NextId,
@@ -720,8 +718,7 @@ public record XProcess : XBase
         foreach(var xLink in xExits)
         {
             // create the new 'Container'
-            string? nameWithoutSuffix = null;
-            var xContainer = XSherpaAbortContainer.Create(in xSubsheet, nameWithoutSuffix) with
+            var xContainer = XSherpaAbortContainer.Create(in xSubsheet, null) with
             {
                 OnSuccessId = xLink.To.Stageid,
                 NextId = xLink.To.Stageid                     // this will be the only child of the Container, as the "From" will be patched with a new 'Catch' (instead of fully removing it)
@@ -880,17 +877,17 @@ public record XProcess : XBase
     {
         var oNames = GetUsedObjectsNames();
         var objsNames = objectsLib.Objects.Where(o => oNames.Contains(o.Name)).Select(o => o.Name).ToList();
-        var allOldONames = objsNames;
+        var allObjectsNames = objsNames;
         var oldCount = 0;
-        while (allOldONames.Count != oldCount)
+        while (allObjectsNames.Count != oldCount)
         {
-            oldCount = allOldONames.Count;
+            oldCount = allObjectsNames.Count;
             var processesUses = xAllProcesses.Where(p => objsNames.Contains(p.Name)).ToList();
             oNames = processesUses.SelectMany(p => p.GetUsedObjectsNames()).ToHashSet();
             objsNames = objectsLib.Objects.Where(o => oNames.Contains(o.Name)).Select(o => o.Name).ToList();
-            allOldONames = allOldONames.Union(objsNames).ToList();
+            allObjectsNames = allObjectsNames.Union(objsNames).ToList();
         }
-        return allOldONames.Distinct();
+        return allObjectsNames.Distinct();
     }
 
     /// <summary>
@@ -964,8 +961,8 @@ public record XProcess : XBase
                 // class header. The MyComputer field is therefore inserted on a new line right
                 // after the header, with the same indent plus three spaces. The assertion requires
                 // the header to be found.
-                Regex myRegEx = new Regex(@"(?<space>\s*)Public Class " + name + "_Class");
-                var match = myRegEx.Match(code);
+                Regex innerClassHeaderRegex = new Regex(@"(?<space>\s*)Public Class " + name + "_Class");
+                var match = innerClassHeaderRegex.Match(code);
                 Helpers.Should.True(() => match.Success);
                 code = code.Substring(0, match.Index + match.Value.Length) + match.Groups["space"].Value + "   Private Shared ReadOnly MyComputer As Microsoft.VisualBasic.Devices.Computer = New Microsoft.VisualBasic.Devices.Computer()" + code.Substring(match.Index + match.Value.Length);
             }

@@ -128,8 +128,8 @@ public class RulesTests : IClassFixture<RulesConversion>
 
     /// <summary>
     /// "_SetValue+Wait" (ActionRule.SeleniumSetAndWait.cs) and "_GetText+Wait" (ActionRule.Selenium.cs, reached only
-    /// when the catch-all TODO converter is tried last) run through GetCorrectParam and
-    /// WriteCorrectResult like every "+Wait" action; the second has no WaitBefore input and no
+    /// when the catch-all TODO converter is tried last) run through GetWaitParams and
+    /// WriteResultWithWait like every "+Wait" action; the second has no WaitBefore input and no
     /// WaitSuccess output, so it takes their defaults.
     /// </summary>
     [Fact]

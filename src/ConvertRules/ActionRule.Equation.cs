@@ -27,7 +27,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>
         /// and does not treat it as a single converted block.
         /// </summary>
         [IWithConvertResultConverter.NonConvertMethod]
-        private MultipleConvertResult WriteCorrectResult(in XAction xAction, DesignerItem xItem)
+        private MultipleConvertResult WriteResultWithWriteBlock(in XAction xAction, DesignerItem xItem)
         {
             // The write block gets no stage id, so only xItem keeps the source stage id. This
             // stops two blocks claiming the same stage.
@@ -73,7 +73,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>
 
                 // Erase-and-write becomes two blocks: this clear block at the cursor position,
                 // followed by a write block at the same position carrying the text.
-                return WriteCorrectResult(xAction, item);
+                return WriteResultWithWriteBlock(xAction, item);
             }
 
             return null;
@@ -275,7 +275,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>
             if (xAction.Resource.Action == "WriteInFields")
             {
                 // WriteInFields and WriteInField map to the same palette block and parameters as
-                // the write block built in WriteCorrectResult.
+                // the write block built in WriteResultWithWriteBlock.
                 DesignerItem item = DesignerItem.Create(contex.BlocksPalette, "MyBlockb76ad2", xAction.Stageid);
                 var listINParams = xAction.GetInputs();
                 _setPropertyByParamName(item.Content.Properties["StartX"], xAction, "CursorPosX", listINParams);

@@ -146,7 +146,7 @@ namespace BluePrismCnv.Business.ConvertRules
         {
             #region Sub routine
             [IWithConvertResultConverter.NonConvertMethod]
-            private MultipleConvertResult WriteCorrectResult(in XAction xAction, DesignerItem xItem)
+            private MultipleConvertResult WriteResultWithOutputsCode(in XAction xAction, DesignerItem xItem)
             {
                 DesignerItem codeItem = DesignerItem.Create(contex.BlocksPalette, "InvokeExpression");
 
@@ -205,9 +205,9 @@ namespace BluePrismCnv.Business.ConvertRules
                         result.Content.Properties["Service"].Value = "Lotus";
 
                         // With stage-bound outputs this yields the mail block plus the code block.
-                        // Otherwise WriteCorrectResult returns null and only the mail block is
-                        // written.
-                        return WriteCorrectResult(in xAction, result) // Get result 
+                        // Otherwise WriteResultWithOutputsCode returns null and only the mail block
+                        // is written.
+                        return WriteResultWithOutputsCode(in xAction, result) // Get result 
                             ?? IWithConvertResultConverter.ToConvertResultConverter.createResult(in xAction, in result); // Write itself
                     }
                 }
@@ -232,7 +232,7 @@ namespace BluePrismCnv.Business.ConvertRules
                         result.Content.Properties["Service"].Value = "Exchange";
                         // Same fallback as GetMail: a single block when no output is bound to a
                         // stage.
-                        return WriteCorrectResult(in xAction, result) // Get result 
+                        return WriteResultWithOutputsCode(in xAction, result) // Get result 
                             ?? IWithConvertResultConverter.ToConvertResultConverter.createResult(in xAction, in result); // Write itself
                     }
                 }

@@ -115,7 +115,7 @@ namespace BluePrismCnv.Business.ConvertRules
                     // The wait parameters are resolved before the block is built because the
                     // block takes the stage id they return: a fresh one when the wait comes first.
                     var (xAction_Stageid, in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, in_param_XPath, in_beforTrue)
-                        = GetCorrectParam(xAction, inputs, xAction.Stageid);
+                        = GetWaitParams(xAction, inputs, xAction.Stageid);
 
                     var block = DesignerItem.Create(
                         contex.BlocksPalette, "MyBlocke55cbd", xAction_Stageid);
@@ -133,9 +133,9 @@ namespace BluePrismCnv.Business.ConvertRules
                     _setSeleniumPropertyByParamName(block.Content.Properties["Exist"],
                         in xAction, "WaitSuccess", outputs);
 
-                    // WriteCorrectResult may return null when it has nothing special to write; the
+                    // WriteResultWithWait may return null when it has nothing special to write; the
                     // plain result is the fallback in that case.
-                    return WriteCorrectResult(xAction, block,
+                    return WriteResultWithWait(xAction, block,
                         in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, outputs, in_param_XPath, in_beforTrue)
                         ?? createResult(in xAction, in block);
                 }
@@ -278,7 +278,7 @@ namespace BluePrismCnv.Business.ConvertRules
                     var inputs = xAction.GetInputs();
                     var outputs = xAction.GetOutputs();
                     var (xAction_Stageid, in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, in_param_XPath, in_beforTrue)
-                        = GetCorrectParam(xAction, inputs, xAction.Stageid);
+                        = GetWaitParams(xAction, inputs, xAction.Stageid);
 
                     var block = DesignerItem.Create(
                         contex.BlocksPalette, "MyBlock2c3645", xAction_Stageid);
@@ -292,7 +292,7 @@ namespace BluePrismCnv.Business.ConvertRules
                     _setSeleniumPropertyByParamName(block.Content.Properties["Exist"],
                         in xAction, "WaitSuccess", outputs);
 
-                    return WriteCorrectResult(xAction, block,
+                    return WriteResultWithWait(xAction, block,
                         in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, outputs, in_param_XPath, in_beforTrue)
                         ?? createResult(in xAction, in block);
                 }
@@ -383,7 +383,7 @@ namespace BluePrismCnv.Business.ConvertRules
                     var inputs = xAction.GetInputs();
                     var outputs = xAction.GetOutputs();
                     var (xAction_Stageid, in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, in_param_XPath, in_beforTrue)
-                        = GetCorrectParam(xAction, inputs, xAction.Stageid);
+                        = GetWaitParams(xAction, inputs, xAction.Stageid);
 
                     var block = DesignerItem.Create(
                         contex.BlocksPalette, "MyBlock21469e", xAction_Stageid);
@@ -405,7 +405,7 @@ namespace BluePrismCnv.Business.ConvertRules
                     _setSeleniumPropertyByParamName(block.Content.Properties["Exist"],
                         in xAction, "WaitSuccess", outputs);
 
-                    return WriteCorrectResult(xAction, block,
+                    return WriteResultWithWait(xAction, block,
                         in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, outputs, in_param_XPath, in_beforTrue)
                         ?? createResult(in xAction, in block);
                 }
@@ -454,7 +454,7 @@ namespace BluePrismCnv.Business.ConvertRules
                     var outputs = xAction.GetOutputs();
 
                     var (xAction_Stageid, in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, in_param_XPath, in_beforTrue)
-                        = GetCorrectParam(xAction, inputs, xAction.Stageid);
+                        = GetWaitParams(xAction, inputs, xAction.Stageid);
 
                     var block = DesignerItem.Create(
                         contex.BlocksPalette, "MyBlock55eaf1", xAction_Stageid);
@@ -478,7 +478,7 @@ namespace BluePrismCnv.Business.ConvertRules
                     _setSeleniumPropertyByParamName(block.Content.Properties["Exist"],
                         in xAction, "WaitSuccess", outputs);
 
-                    return WriteCorrectResult(xAction, block,
+                    return WriteResultWithWait(xAction, block,
                         in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, outputs, in_param_XPath, in_beforTrue)
                         ?? createResult(in xAction, in block);
                 }

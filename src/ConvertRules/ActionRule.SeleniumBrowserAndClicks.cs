@@ -133,7 +133,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
         }
 
         [IWithConvertResultConverter.NonConvertMethod]
-        private (Guid? xAction_Stageid, string in_param_WaitXPath, string in_param_WaitForAppear, string in_param_Timeout, string in_param_XPath, bool in_beforTrue) GetCorrectParam(XStage xAction, IEnumerable<XParam> pxParams, Guid xAction_Stageid)
+        private (Guid? xAction_Stageid, string in_param_WaitXPath, string in_param_WaitForAppear, string in_param_Timeout, string in_param_XPath, bool in_beforTrue) GetWaitParams(XStage xAction, IEnumerable<XParam> pxParams, Guid xAction_Stageid)
         {
             // A missing parameter's null Expression falls back to these defaults, and an empty or
             // whitespace one is caught by the checks below. Both cases end up with WaitForAppear
@@ -157,7 +157,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
             Guid? xAction_Stageid_result = default;
             // The wait goes before the action only when both XPaths are non-empty, they differ and
             // WaitBefore is "true" in any letter case. In that case the action block gets a fresh
-            // Guid so the wait block can take over the stage's own id (see WriteCorrectResult).
+            // Guid so the wait block can take over the stage's own id (see WriteResultWithWait).
             // Otherwise the action keeps the original stage id and beforTrue is false.
             if (in_param_WaitXPath != "" && in_param_XPath != "" && in_param_WaitXPath != in_param_XPath && in_param_WaitBefore.ToLower() == "true")
             {
@@ -169,14 +169,14 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
                 xAction_Stageid_result = xAction_Stageid;
                 beforTrue = false;
             }
-            // WaitForAppear is lowered and trimmed here because WriteCorrectResult compares it
+            // WaitForAppear is lowered and trimmed here because WriteResultWithWait compares it
             // with "true" exactly. For example, " True " becomes "true" and selects the appear
             // wait, while any other text selects the disappear wait.
             return (xAction_Stageid_result, in_param_WaitXPath, in_param_WaitForAppear.ToLower().Trim(), in_param_Timeout.Trim(), in_param_XPath, beforTrue);
         }
 
         [IWithConvertResultConverter.NonConvertMethod]
-        private MultipleConvertResult WriteCorrectResult(in XAction xAction, DesignerItem xItem, string in_param_WaitXPath, string in_param_WaitForAppear, string in_param_Timeout, IEnumerable<XParam> pxOutParams, string in_param_XPath, bool in_beforTrue)
+        private MultipleConvertResult WriteResultWithWait(in XAction xAction, DesignerItem xItem, string in_param_WaitXPath, string in_param_WaitForAppear, string in_param_Timeout, IEnumerable<XParam> pxOutParams, string in_param_XPath, bool in_beforTrue)
         {
             // A null result tells the caller to emit the action block alone. That happens when an
             // XPath is given without a wait XPath, or when both XPaths are equal, which includes
@@ -446,7 +446,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
                 // The returned stage id is either the original one or a fresh Guid when a wait
                 // must come first. The action block must be created with it so the wait block can
                 // take the original id.
-                var (xAction_Stageid, in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, in_param_XPath, in_beforTrue) = GetCorrectParam(xAction, inputs, xAction.Stageid);
+                var (xAction_Stageid, in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, in_param_XPath, in_beforTrue) = GetWaitParams(xAction, inputs, xAction.Stageid);
                 var block = DesignerItem.Create(contex.BlocksPalette, "MyBlocka5c6b4", xAction_Stageid);
                 _setSeleniumPropertyByParamName(block.Content.Properties["XPath"], in xAction, "XPath", inputs);
                 _setSeleniumPropertyByParamName(block.Content.Properties["Type"], in xAction, "RightClick", inputs);
@@ -457,7 +457,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
                 _setSeleniumPropertyByParamName(block.Content.Properties["Exist"], in xAction, "WaitSuccess", outputs);
                 // A null result means no separate wait block is needed, so the configured click
                 // block is returned alone.
-                var result = WriteCorrectResult(in xAction, block, in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, outputs, in_param_XPath, in_beforTrue);
+                var result = WriteResultWithWait(in xAction, block, in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, outputs, in_param_XPath, in_beforTrue);
                 if (result is null)
                     return IWithConvertResultConverter.ToConvertResultConverter.createResult(in xAction, block, default);
                 else return result;

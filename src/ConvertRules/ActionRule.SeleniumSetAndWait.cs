@@ -23,9 +23,9 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
                 var inputs = xAction.GetInputs();
                 var outputs = xAction.GetOutputs();
                 // The tuple is unpacked before the block is built, which takes the stage id it
-                // returns; the rest is passed on to WriteCorrectResult.
+                // returns; the rest is passed on to WriteResultWithWait.
                 var (xAction_Stageid, in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, in_param_XPath, in_beforTrue) =
-                    GetCorrectParam(xAction, inputs, xAction.Stageid);
+                    GetWaitParams(xAction, inputs, xAction.Stageid);
                 var head = DesignerItem.Create(contex.BlocksPalette, "MyBlock74e1fc",
                     xAction_Stageid);
                 _setSeleniumPropertyByParamName(head.Content.Properties["XPath"], xAction, "XPath", inputs);
@@ -35,9 +35,9 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
                 // "WaitSuccess" is read from the outputs, not the inputs, and feeds the block's
                 // "Exist" property.
                 _setSeleniumPropertyByParamName(head.Content.Properties["Exist"], xAction, "WaitSuccess", outputs);
-                // WriteCorrectResult may return null; the plain result below is the fallback and
+                // WriteResultWithWait may return null; the plain result below is the fallback and
                 // uses the same head block.
-                RuleConvertResult result = WriteCorrectResult(xAction, head, in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, outputs, in_param_XPath, in_beforTrue);
+                RuleConvertResult result = WriteResultWithWait(xAction, head, in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, outputs, in_param_XPath, in_beforTrue);
                 result ??= 
                     IWithConvertResultConverter.ToConvertResultConverter.createResult(xAction, head);
                 return result;
@@ -75,8 +75,8 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
                 var inputs = xAction.GetInputs();
                 var outputs = xAction.GetOutputs();
                 var (xAction_Stageid, in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, in_param_XPath, in_beforTrue) =
-                    GetCorrectParam(xAction, inputs, xAction.Stageid);
-                // This block is created after GetCorrectParam has run, so it is built from the
+                    GetWaitParams(xAction, inputs, xAction.Stageid);
+                // This block is created after GetWaitParams has run, so it is built from the
                 // same action data.
                 var head = DesignerItem.Create(contex.BlocksPalette, "MyBlockc3497e",
                     xAction_Stageid);
@@ -84,7 +84,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
                 _setSeleniumPropertyByParamName(head.Content.Properties["Value"], xAction, "value", inputs);
                 _setSeleniumPropertyByParamName(head.Content.Properties["Timeout"], xAction, "Timeout", inputs);
                 _setSeleniumPropertyByParamName(head.Content.Properties["Exist"], xAction, "WaitSuccess", outputs);
-                RuleConvertResult result = WriteCorrectResult(xAction, head, in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, outputs, in_param_XPath, in_beforTrue);
+                RuleConvertResult result = WriteResultWithWait(xAction, head, in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, outputs, in_param_XPath, in_beforTrue);
                 result ??= 
                     IWithConvertResultConverter.ToConvertResultConverter.createResult(xAction, head);
                 return result;
@@ -108,7 +108,7 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
         }
 
         /// <summary>
-        /// Same block as SwitchToFrame. If WriteCorrectResult returns null, the plain result is
+        /// Same block as SwitchToFrame. If WriteResultWithWait returns null, the plain result is
         /// used instead.
         /// </summary>
         private RuleConvertResult SwitchToFramePlusWait(in XAction xAction)
@@ -118,13 +118,13 @@ internal partial class ActionRule : WithArgumentsRule<ActionRule>, IWithConvertR
                 var inputs = xAction.GetInputs();
                 var outputs = xAction.GetOutputs();
                 var (xAction_Stageid, in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, in_param_XPath, in_beforTrue) =
-                    GetCorrectParam(xAction, inputs, xAction.Stageid);
+                    GetWaitParams(xAction, inputs, xAction.Stageid);
                 var head = DesignerItem.Create(contex.BlocksPalette, "MyBlocked3f52",
                     xAction_Stageid);
                 _setSeleniumPropertyByParamName(head.Content.Properties["XPath"], xAction, "XPath", inputs);
                 _setSeleniumPropertyByParamName(head.Content.Properties["Timeout"], xAction, "Timeout", inputs);
                 _setSeleniumPropertyByParamName(head.Content.Properties["Exist"], xAction, "WaitSuccess", outputs);
-                RuleConvertResult result = WriteCorrectResult(xAction, head, in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, outputs, in_param_XPath, in_beforTrue);
+                RuleConvertResult result = WriteResultWithWait(xAction, head, in_param_WaitXPath, in_param_WaitForAppear, in_param_Timeout, outputs, in_param_XPath, in_beforTrue);
                 result ??= 
                     IWithConvertResultConverter.ToConvertResultConverter.createResult(xAction, head);
                 return result;

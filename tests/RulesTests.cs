@@ -127,10 +127,10 @@ public class RulesTests : IClassFixture<RulesConversion>
     }
 
     /// <summary>
-    /// "_SetValue+Wait" (ActionRule.SeleniumSetAndWait.cs) and "_GetText+Wait" (ActionRule.Selenium.cs, reached only
-    /// when the catch-all TODO converter is tried last) run through GetWaitParams and
-    /// WriteResultWithWait like every "+Wait" action; the second has no WaitBefore input and no
-    /// WaitSuccess output, so it takes their defaults.
+    /// "_SetValue+Wait" (ActionRule.SeleniumSetAndWait.cs) and "_GetText+Wait"
+    /// (ActionRule.Selenium.cs, reached only when the catch-all TODO converter is tried last) run
+    /// through GetWaitParams and WriteResultWithWait like every "+Wait" action; the second has no
+    /// WaitBefore input and no WaitSuccess output, so it takes their defaults.
     /// </summary>
     [Fact]
     public void A_Selenium_action_that_waits_first_becomes_a_wait_block_with_the_stage_id_then_the_action_block()

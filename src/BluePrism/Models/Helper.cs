@@ -20,7 +20,7 @@ internal static class Helper
     /// Converts the value to the type; a value that does not convert is given back unchanged, so
     /// callers can tell by its type.
     /// </summary>
-    public static object ChangeType(ref object value, ref Type type, ref NumberFormatInfo nfi)
+    public static object ChangeType(in object value, in Type type, in NumberFormatInfo nfi)
     {
         if (value is null || type.IsInstanceOfType(value))
             return value;

@@ -71,10 +71,7 @@ public record TypeInfoBp : SherpaModels.DiagramProperty.TypeInfo
                 {
                     // A null value converts the default of Type instead, so it produces no error
                     // message.
-                    var objectValue = value ?? Helper.GetDefaultValue(this.Type);
-                    var type = this.Type;
-                    var numberFormatInfo = Helper.DotNumberFormatInfo;
-                    var dateTimeValue = Helper.ChangeType(ref objectValue, ref type, ref numberFormatInfo);
+                    var dateTimeValue = Helper.ChangeType(value ?? Helper.GetDefaultValue(this.Type), this.Type, Helper.DotNumberFormatInfo);
                     if (dateTimeValue is DateTime theValue)
                     {
                         // Truncates to midnight, e.g. 14:30 on a given day becomes 00:00 of that
@@ -92,10 +89,7 @@ public record TypeInfoBp : SherpaModels.DiagramProperty.TypeInfo
 
             case DataTypeEm.time: // There's no date element to a Time.
                 {
-                    var objectValue = value ?? Helper.GetDefaultValue(this.Type);
-                    var type = this.Type;
-                    var numberFormatInfo = Helper.DotNumberFormatInfo;
-                    var dateTimeValue = Helper.ChangeType(ref objectValue, ref type, ref numberFormatInfo);
+                    var dateTimeValue = Helper.ChangeType(value ?? Helper.GetDefaultValue(this.Type), this.Type, Helper.DotNumberFormatInfo);
                     if (dateTimeValue is DateTime theValue)
                     {
                         // Returned unchanged, including its date part.
@@ -133,11 +127,8 @@ public record TypeInfoBp : SherpaModels.DiagramProperty.TypeInfo
 
             default:
                 {
-                    var objectValue = value ?? Helper.GetDefaultValue(this.Type);
-                    var type = this.Type;
-                    var numberFormatInfo = Helper.DotNumberFormatInfo;
                     // Conversion problems are not reported here, and the message is always empty.
-                    return (Helper.ChangeType(ref objectValue, ref type, ref numberFormatInfo), "");
+                    return (Helper.ChangeType(value ?? Helper.GetDefaultValue(this.Type), this.Type, Helper.DotNumberFormatInfo), "");
                 }
         }
     }
@@ -181,10 +172,7 @@ public record TypeInfoBp : SherpaModels.DiagramProperty.TypeInfo
 
                 (object? thisValue, string message) changeType(string valueText)
                 {
-                    var objectValue = valueText ?? Helper.GetDefaultValue(this.Type);
-                    var type = this.Type;
-                    var numberFormatInfo = Helper.DotNumberFormatInfo;
-                    return (Helper.ChangeType(ref objectValue, ref type, ref numberFormatInfo), "");
+                    return (Helper.ChangeType(valueText ?? Helper.GetDefaultValue(this.Type), this.Type, Helper.DotNumberFormatInfo), "");
                 }
             }
         }
